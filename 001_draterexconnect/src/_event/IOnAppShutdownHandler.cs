@@ -1,0 +1,10 @@
+using System.ComponentModel.Composition;
+
+namespace draterex.connect._event
+{
+    [InheritedExport]
+    interface IOnAppShutdownHandler
+    {
+        void RunOnAppShutdown();
+    }
+}

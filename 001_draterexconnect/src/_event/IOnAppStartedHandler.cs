@@ -1,0 +1,11 @@
+using System.ComponentModel.Composition;
+using System.Threading.Tasks;
+
+namespace draterex.connect._event
+{
+    [InheritedExport]
+    interface IOnAppStartedHandler
+    {
+        Task RunOnAppStart();
+    }
+}

@@ -1,0 +1,12 @@
+using draterex.core.services.reg;
+
+namespace draterex.connect._event.handlers
+{
+    class OnAppShutdown : IOnAppShutdownHandler
+    {
+        public void RunOnAppShutdown()
+        {
+            RegLandera.SetValue(0, contracts.ConstConnectReg.VALUE_CONNECT_STATUS, null);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using draterex.core.services.logging;
+using draterex.core.services.reg;
+
+namespace draterex.connect.service.reg
+{
+    public static class RegConnectorRunningService
+    {
+        public static bool IsConnectorRunning()
+        {
+            Log.Debug("Checking for running connector...", nameof(IsConnectorRunning));
+            if (RegLandera.GetValueInt("ConnectStatus") == 1)
+            {
+                Log.Debug("Connect is already running...", nameof(IsConnectorRunning));
+                return true;
+            }
+
+            return false;
+        }
+    }
+}

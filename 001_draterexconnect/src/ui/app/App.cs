@@ -1,0 +1,69 @@
+using draterex.connect.@event;
+using draterex.infra;
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using draterex.infra.services.logging;
+using System.Threading;
+
+namespace draterex.connect.ui.app
+{
+    /// <summary>
+    /// Application context: builds the container and tray icon, and tears down on exit or on an
+    /// unhandled UI-thread exception.
+    /// </summary>
+    public class App : ApplicationContext
+    {
+        public App()
+        {
+            try
+            {
+                Application.ApplicationExit += HandleApplicationExit;
+                Application.ThreadException += Application_ThreadException;
+                // Must be set before any window is created for CatchException to take effect.
+                Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+
+                // The container must exist before AppIcon is resolved and before start handlers
+                // run.
+                AppContainer.CreateCompositionContainer(new AppCatalog());
+
+                // Resolving AppIcon creates the tray icon and, through its import, the menu.
+                AppContainer.Get<AppIcon>();
+
+                IOnAppStarted.Emit();
+                Log.Debug("Landera Connect started.");
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex);
+                Application.Exit();
+            }
+        }
+
+        /// <summary>
+        /// Any unhandled UI-thread exception runs the same shutdown steps as a normal exit.
+        /// </summary>
+        private void Application_ThreadException(object sender, ThreadExceptionEventArgs e) => HandleApplicationExit(sender, e);
+
+        private void HandleApplicationExit(object sender, EventArgs e)
+        {
+            try
+            {
+                // Copied to a list first because closing a form changes OpenForms during the loop.
+                var forms = Application.OpenForms.Cast<Form>().ToList();
+                foreach (var form in forms) form.Close();
+
+                IOnAppShutdown.Emit();
+                // Shutdown handlers run before the container is disposed so their parts still
+                // exist.
+                AppContainer.Dispose();
+
+                Log.Debug("Application exited.");
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex);
+            }
+        }
+    }
+}

@@ -1,0 +1,67 @@
+/*
+ * Adds a "Submit local package" item for Client users that opens PackageSubmitForm as a modal
+ * dialog and stays disabled until that form closes. Unlike the add command, it has no separator of
+ * its own.
+ */
+using draterex.connect.ui.models;
+using draterex.infra.services.logging;
+using draterex.pm.account._events;
+using draterex.pm.account.user_profile;
+using draterex.pm.package.package_submit;
+using System;
+using System.ComponentModel.Composition;
+using System.Windows.Forms;
+
+namespace draterex.connect.ui.commands
+{
+    internal class PackageSubmitCommand : ITrayCommand, IOnUserLoaded
+    {
+        public int SortIndex { get => 250; }
+        public UserRoleEnum[] Scope => new UserRoleEnum[]{ UserRoleEnum.Client };
+        public ToolStripMenuItem MenuItem { get; private set; }
+
+        public PackageSubmitCommand()
+        {
+            MenuItem = new ToolStripMenuItem("Submit local package")
+            {
+                Visible = false,
+            };
+            MenuItem.Click += HandleAction;
+        }
+
+        public void HandleAction(object sender, EventArgs e)
+        {
+            try
+            {
+                // Another open form blocks the click so dialogs do not stack; in that case the
+                // item stays enabled.
+                if ( Application.OpenForms.Count > 0 )
+                {
+                    return;
+                }
+
+                var currentForm = new PackageSubmitForm();
+                currentForm.FormClosed += Form_FormClosed;
+                // ShowDialog blocks here, and Form_FormClosed enables the item again once the form
+                // closes.
+                MenuItem.Enabled = false;            
+                currentForm.ShowDialog();
+            }
+            catch(Exception ex)
+            {
+                Log.Error(ex);
+            }
+        }
+
+        private void Form_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            MenuItem.Enabled = true;
+        }
+
+        public void OnUserLoaded(UserProfile user)
+        {
+            // A null user or any non-Client role hides the item, matching the Client-only Scope.
+            MenuItem.Visible = (user != null) && (user.Role == UserRoleEnum.Client);
+        }
+    }
+}

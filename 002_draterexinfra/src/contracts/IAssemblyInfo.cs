@@ -1,0 +1,7 @@
+namespace draterex.infra.contracts
+{
+   public interface IAssemblyInfo
+   {
+      string GetAssemblyVersion();
+   }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace draterex.infra.services.logging
+{
+   /// <summary>
+   /// Values are 0 to 3 in declaration order, so reordering changes them.
+   /// </summary>
+   [Flags]
+   public enum LogLevel
+   {
+      DEBUG,
+      INFO,
+      WARNING,
+      ERROR
+   }
+}

@@ -1,0 +1,49 @@
+using System;
+using draterex.infra.constants;
+
+namespace draterex.mso {
+    public static class MsoHost {
+        /// <summary>
+        /// Takes the fourth dot-separated segment of the factory type name, so a name with fewer
+        /// than four segments throws IndexOutOfRangeException before the switch runs. An unmatched
+        /// segment throws, leaving Host and HostShort at their previous values.
+        /// </summary>
+        public static void SetHostKey(string factoryTypeName) {
+            string _parsed = factoryTypeName.Split('.')[3];
+            switch (_parsed) {
+              case "Excel":
+                Host = EnumHost.Excel;
+                HostShort = EnumHostShort.X;
+                break;
+              case "FactoryAppLevelImpl":
+                Host = EnumHost.PowerPoint;
+                HostShort = EnumHostShort.P;
+                break;
+              case "Word":
+                Host = EnumHost.Word;
+                HostShort = EnumHostShort.W;
+                break;
+              default: throw new Exception("unknown host key: " + _parsed); }
+        }
+        public static Version HostVersion { get; set; }
+
+        /// <summary>
+        /// Stays F until SetHostKey succeeds.
+        /// </summary>
+        public static EnumHostShort HostShort {
+            get;
+            private set;
+        } = EnumHostShort.F;
+
+        /// <summary>
+        /// Stays Factory until SetHostKey succeeds.
+        /// </summary>
+        public static EnumHost Host {
+            get;
+            private set;
+        } = EnumHost.Factory;
+
+        public static string RibbonName { get; set; } = "LandeRa";
+        public static string RibbonNameShort { get; set; } = "LandeRa";
+    }
+}

@@ -1,0 +1,9 @@
+namespace draterex.mso.services
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    public class IDocSaveAsTemplate
+    {
+    }
+}

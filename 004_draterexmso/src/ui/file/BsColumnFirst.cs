@@ -1,0 +1,16 @@
+/*
+ * Produces an empty firstColumn element in namespace ns, with no attributes or children.
+ */
+using System.Xml.Linq;
+
+namespace draterex.mso.ui.file
+{
+    public class BsColumnFirst : UxElement
+    {
+        public override XElement GetXElement()
+        {
+            return new XElement(ns + "firstColumn"
+               );
+        }
+    }
+}

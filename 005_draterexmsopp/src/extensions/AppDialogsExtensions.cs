@@ -1,0 +1,74 @@
+using System;
+using System.IO;
+using Microsoft.Office.Core;
+using Microsoft.Office.Interop.PowerPoint;
+
+namespace draterex.mso.pp.extensions
+{
+	public static class AppDialogsExtensions
+	{
+		public static string ShowSaveAs(
+			this Application host, string initialFileName,
+			string filterDecr, string filterExts, string title)
+		{
+			FileDialog d = null; 
+			string fileName = string.Empty;
+
+			d = (Microsoft.Office.Core.FileDialog)host.FileDialog[MsoFileDialogType.msoFileDialogSaveAs];
+			d.Title = title;
+			d.InitialFileName = initialFileName;
+
+			d.AllowMultiSelect = false;
+
+			// Show returns -1 when the user confirms; otherwise an empty string is returned.
+			if (d.Show() == -1)
+			{
+				// Dialog item indexes start at 1.
+				fileName = d.SelectedItems.Item(1);
+			}
+			else
+			{
+				// cancelled by user
+			}
+
+			d = null;
+			return fileName;
+		}
+
+		public static string ShowFilePicker(
+			this Application host,
+			string filterDecr, string filterExts, string title,
+			string iniFilePath = "")
+		{
+			var fileName = string.Empty;
+			var d = (FileDialog)host.FileDialog[MsoFileDialogType.msoFileDialogFilePicker];
+			d.Title = title;
+
+			if (!string.IsNullOrEmpty(iniFilePath))
+			{
+					// Cuts the file name off, leaving the folder with its trailing separator, for
+					// example "C:\a\b.pptx" becomes "C:\a\".
+					iniFilePath = iniFilePath.Remove(iniFilePath.LastIndexOf(Path.GetFileName(iniFilePath)));
+
+				d.InitialFileName = iniFilePath;
+			}
+
+			// Filters from an earlier use of the shared dialog are cleared before the single
+			// filter is added.
+			d.Filters.Clear();
+			d.Filters.Add(filterDecr, filterExts, Type.Missing);
+
+			if (d.Show() == -1)
+			{
+				fileName = d.SelectedItems.Item(1);
+			}
+			else
+			{
+				// cancelled by user
+			}
+
+			d = null;
+			return fileName;
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace draterex.mso.pp.ui.backstage
+{
+	class BackstagePage
+	{
+	}
+}

@@ -1,0 +1,80 @@
+using System;
+using System.Linq;
+
+using Microsoft.Office.Core;
+using mso = Microsoft.Office.Interop.Word;
+
+namespace draterex.mso.wd.extensions
+{
+	public static class SelectionExtensions
+	{
+		public static mso.Range SelectAll(this mso.Document doc)
+		{
+			if (doc == null) throw new Exception($"Document is null");
+			var range = doc.Content;
+			range.Select();
+			return range;
+		}
+
+		public static void SelectSelectionParagraph(this mso.Application app)
+		{
+			var selection = app.Application.Selection;
+			// Paragraphs is 1-based; index 1 is the first paragraph the selection touches.
+			var range = selection.Paragraphs[1].Range;
+			range.Select();
+			// The empty paragraphs are added before and after the selected range.
+			range.InsertParagraphBefore();
+			range.InsertParagraphAfter();
+		}
+
+		public static void SelectSelectionLine(this mso.Application app)
+		{
+			var selection = app.Application.Selection;
+			selection.SelectRow();
+			var range = selection.Paragraphs[1];
+		}
+
+		public static void InsertAtStartOfLine(this mso.Application app)
+		{
+			if (app == null)
+				throw new Exception($"host is null");
+
+			var selection = app.Selection;
+			// Moves the cursor one line left without extending, so the text goes in at the start
+			// of the line.
+			selection.MoveLeft(mso.WdUnits.wdLine, 1, false);
+			app.Selection.InsertAfter("Test");
+		}
+
+		public static void InsertAtStartOfSelection(this mso.Application app)
+		{
+			var myRange = app.Selection;
+			// An insertion point and a normal selection are handled apart; any other selection
+			// type is left as it is.
+			if (myRange.Type == mso.WdSelectionType.wdSelectionIP)
+			{
+				// Insert text and a paragraph at the insertion point.
+				myRange.TypeText("Inserting at insertion point. ");
+				myRange.TypeParagraph();
+			}
+			else if (myRange.Type == mso.WdSelectionType.wdSelectionNormal)
+			{
+				// Collapse the selection to the start of the selection.
+				if (app.Options.ReplaceSelection)
+				{
+					object selAction = mso.WdCollapseDirection.wdCollapseStart;
+					myRange.Collapse(ref selAction);
+				}
+
+				// Insert text and a paragraph before the original selection.
+				myRange.TypeText("Inserting before a text block. ");
+				myRange.TypeParagraph();
+			}
+			else
+			{
+				// Insert could not be performed because the insertion point is not on screen.
+				// First use the ScrollIntoView method.
+			}
+		}
+	}
+}

@@ -1,0 +1,69 @@
+using Microsoft.Office.Interop.Excel;
+using System;
+using System.Collections.Generic;
+using draterex.infra.services.logging;
+using System.Linq;
+using draterex.mso.host;
+using System.ComponentModel.Composition;
+
+namespace draterex.mso.xl.events.handlersCustom
+{
+    [Export]
+    public class RunOnBooksCountChange : IRunOnBookNew, IRunOnBookOpen, IRunOnBookClose, IRunOnStartedXl
+    {
+        [ImportMany]
+        IEnumerable<IRunOnBooksCountChange> BookExistsSubs { get; set; }
+
+        int count = 0;
+
+        public void RunOnBookNew(Workbook book)
+        {
+            FireEvent(++count);
+        }
+
+        public void RunOnBookOpen(Workbook book)
+        {
+            FireEvent(++count);
+        }
+
+        public void RunOnBookClose(Workbook book, ref bool Cancel)
+        {
+            // Decrements before the close can be cancelled, so a cancelled close leaves the count
+            // one too low.
+            FireEvent(--count);
+        }
+
+        /// <summary>
+        /// Replaces the running tally with Excel's actual count, so workbooks already open before
+        /// the add-in loaded are included. With zero workbooks no event fires.
+        /// </summary>
+        public void RunOnStartedXl(Application app)
+        {
+            count = app.Workbooks.Count;
+
+            if (count > 0)
+                FireEvent(count);
+        }
+
+        private void FireEvent(int c)
+        {
+            // With no listeners composed the list may be null or empty, and nothing is sent.
+            if (BookExistsSubs != null && BookExistsSubs.Any())
+            {
+                foreach (IRunOnBooksCountChange s in BookExistsSubs)
+                {
+                    try
+                    {
+                        s.RunOnBooksCountChange(c);
+                    }
+                    catch (Exception ex)
+                    {
+                        // A throwing listener is logged and skipped, so the remaining listeners
+                        // still receive the count.
+                        Log.Error(ex);
+                    }
+                }
+            }
+        }
+    }
+}

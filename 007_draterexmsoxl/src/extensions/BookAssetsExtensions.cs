@@ -1,0 +1,97 @@
+using Microsoft.Office.Core;
+using draterex.infra.exceptions;
+using draterex.mso.host;
+using Microsoft.Office.Interop.Excel;
+using draterex.mso.ui.resx;
+using draterex.utils.text;
+using draterex.utils.data;
+using System;
+using System.Collections.Generic;
+
+namespace draterex.mso.xl.extensions
+{
+    public static class BookAssetsExtensions
+    {
+        public static string GetTemplateName(this Workbook book)
+        {
+            string strTemplate = book.GetPropertyCustomValue<string>("LorbeTro.Theme");
+            return strTemplate;
+        }
+
+        /// <summary>
+        /// Cached by path, or by name for unsaved books, so a later change of the book's language
+        /// is not seen here.
+        /// </summary>
+        public static Dictionary<string, int> localeCache = new Dictionary<string, int>();
+        public static int Locale(this Workbook book)
+        {
+            // Two unsaved books with the same name share one cache entry.
+            var id = String.IsNullOrEmpty(book.Path) ? book.Name : book.Path;
+            if (!localeCache.ContainsKey(id))
+            {
+                Int32 langLocale = 0;
+                try
+                {
+                    langLocale = book.GetPropertyCustomValue<int>("Landera.LID");
+                }
+                catch (Exception)
+                {
+                    // just no value
+                }
+
+                // A missing or zero property falls back to the legacy language, then to the UI
+                // language; the result is written back.
+                if (langLocale == default(int))
+                {
+                    // for backward compitibilty
+                    langLocale = book.GetLocaleLegacy();
+                    if (langLocale == default(int))
+                    {
+                        // UI language is default langauge for office 
+                        langLocale = book.Application.UILanguage;
+                    }
+                    book.SetPropertyCustomValue("Landera.LID", langLocale);
+                }
+                localeCache.Add(id, langLocale);
+            }
+            return localeCache[id];
+        }
+
+        /// <summary>
+        /// Deleting first lets the value be set even when the property exists with a different
+        /// type.
+        /// </summary>
+        public static void Locale(this Workbook book, Int32 langTo)
+        {
+            book.DeletePropertyCustom("Landera.LID");
+            book.SetPropertyCustomValue("Landera.LID", langTo);
+        }
+
+        public static Int32 GetLocaleLegacy(this Workbook book)
+        {
+            Int32 langLcid = 0;
+            string langStr = book.GetBuiltInProperty<string>(EnumPropBuiltIn.xlPropertyLanguage);
+            if (langStr.HasValue())
+            {
+                // Numeric text is taken as an LCID; "ru" and "en" are mapped, anything else gives
+                // 0.
+                langLcid = langStr.TryInt();
+                if (langLcid == 0)
+                {
+                    switch(langStr)
+                    {
+                        case "ru":
+                            langLcid = (int)MsoLanguageID.msoLanguageIDRussian;
+                            break;
+                        case "en":
+                            langLcid = (int)MsoLanguageID.msoLanguageIDEnglish_US;
+                            break;
+                    }
+                }
+            }
+
+            // Values not in MsoLanguageID become 0, so the caller moves on to the next fallback.
+            return Enum.IsDefined(typeof(MsoLanguageID), langLcid) ? langLcid : 0;
+        }
+    }
+}

@@ -1,0 +1,130 @@
+using draterex.infra.exceptions;
+using draterex.infra.services.logging;
+using draterex.infra.services.Message;
+using Microsoft.Office.Interop.Excel;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace draterex.mso.xl.extensions
+{
+    public static class BookExtensions
+    {
+        /// <summary>
+        /// Only visible sheets are returned by default; chart sheets in Sheets make the cast fail,
+        /// which yields an empty list.
+        /// </summary>
+        public static IEnumerable<Worksheet> GetSheets(this Workbook book, XlSheetVisibility visibility = XlSheetVisibility.xlSheetVisible)
+        {
+            IEnumerable<Worksheet> sheets;
+            try
+            {
+                // The query is lazy, so errors during enumeration happen at the caller, outside
+                // this try block.
+                sheets = book
+                    .Sheets
+                    .Cast<Worksheet>()
+                    .Where(sh => sh.Visible == visibility);
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex);
+                sheets = Enumerable.Empty<Worksheet>();
+            }
+
+            return sheets;
+        }
+
+        public static Worksheet GetSheetActive(this Workbook book, bool @throw = true)
+        {
+            try
+            {
+                // The active sheet comes from the application, not from this book, and a chart
+                // sheet makes the cast fail.
+                return (Worksheet)book.Application.ActiveSheet;
+            }
+            catch (Exception)
+            {
+                if(@throw)
+                {
+                    throw new AppExceptionWarning("No active worksheets found");
+                }
+                return null;
+            }
+        }
+
+        public static Worksheet ActivateSheet(this Workbook book, String shtName, bool @throw = true)
+        {
+            // Name matching is exact and case sensitive; a missing sheet shows a warning and
+            // returns null unless throwing.
+            var sh = book.Sheets.Cast<Worksheet>().FirstOrDefault(sht => sht.Name == shtName);
+
+            if (sh == null)
+            {
+                string pathNfo = "Sorry, the sheet " + shtName + " cannot be found in its original place: " + Environment.NewLine;
+                pathNfo += "File path: " + book.FullName + Environment.NewLine;
+
+                if(@throw)
+                {
+                    throw new AppExceptionWarning(pathNfo);
+                }
+                Msg.Warning(pathNfo);
+            }
+
+            return sh;
+        }
+
+        public static bool IsWorkbookNewAndSaved(this Workbook oBook)
+        {
+            // A book that has never been saved has an empty path; it counts as new and saved only
+            // when nothing has changed.
+            if (String.IsNullOrEmpty(oBook.Path))
+            {
+                if (oBook.Saved)
+                    return true;
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// Without throwing, this returns true even for an unsaved book.
+        /// </summary>
+        public static bool IsWorkbookSaved(this Workbook oBook, bool @throw = true)
+        {
+            // if has no path, a workbook has not been saved
+            if (String.IsNullOrEmpty(oBook.Path))
+            {
+                if (@throw)
+                    throw new AppExceptionWarning("Active workbook has not been saved. Please save the workbook and try again. ");
+            }
+            return true;
+        }
+
+        public static List<string> GetOpenBooksNames(this Application app)
+        {
+            // Throws when no workbook is active.
+            var curBookName = app.ActiveWorkbook.Name;
+
+            // Only books whose window is visible are listed, and the active book is left out.
+            var operatingXlFiles = app.Workbooks.Cast<Workbook>()
+                .Where(w => w.Name != curBookName)
+                .Where(w => app.Windows[w.Name].Visible)
+                .Select(w => w.Name)
+                .ToList();
+
+            return operatingXlFiles;
+        }
+
+        public static bool SheetExists(this Workbook book, string sheetName)
+        {
+            return book.Worksheets.Cast<Worksheet>().Any(s => s.Name == sheetName);
+        }
+
+        public static List<Worksheet> SheetsSelection(this Workbook book)
+        {
+            // The cast fails when a chart sheet is among the selected sheets.
+            return book.Application.ActiveWindow.SelectedSheets.Cast<Worksheet>().ToList();
+        }
+    }
+}

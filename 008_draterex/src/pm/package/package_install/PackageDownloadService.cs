@@ -1,0 +1,47 @@
+using draterex.infra.constants;
+using draterex.infra.services.api;
+using draterex.infra.services.logging;
+using System;
+using System.ComponentModel.Composition;
+using System.IO;
+using System.Threading.Tasks;
+
+namespace draterex.pm.package.package_install
+{
+	[Export]
+	public class PackageDownloadService
+	{
+		public async Task<string> PackageDownload(string packageId, int packageVersion)
+		{
+			var fileDownloadUrl = GetPackageDownloadFileUrl(packageId, packageVersion);
+			var fileSavePath = GetSaveFilePath(fileDownloadUrl);
+
+			var downloadedFilePath = await StartDownload(fileDownloadUrl, fileSavePath);
+
+			return downloadedFilePath;
+		}
+
+		/// <summary>
+		/// Build the URL of the extension file to be downloaded from the server  
+		/// </summary>
+		public string GetPackageDownloadFileUrl(string packageId, int packageVersion)
+		{
+			var extArchive = $"{ConstUrls.LANDERA_CDN}/packages/{packageId}/{packageId}_{packageVersion}.zip";
+			return extArchive;
+		}
+
+		public string GetSaveFilePath(string versionLatestUrl)
+		{
+			var archiveName = Path.GetFileName(versionLatestUrl);
+			var fileSavePath = Path.Combine(ConstFolders.INSTALL_ROOT, "packages", archiveName);
+
+			return fileSavePath;
+		}
+
+		public async Task<string> StartDownload(string fileDownloadUrl, string fileSavePath)
+		{
+			var actionDownload = new DownloadService(fileDownloadUrl, fileSavePath, null);
+			return await actionDownload.StartDownloadAsync();
+		}
+	}
+}

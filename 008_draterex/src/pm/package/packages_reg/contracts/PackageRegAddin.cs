@@ -1,0 +1,6 @@
+namespace draterex.pm.package.packages_reg.contracts
+{
+    public class PackageRegAddin
+    {
+    }
+}

@@ -1,0 +1,110 @@
+using draterex.infra.constants;
+using draterex.infra.exceptions;
+using draterex.infra.services;
+using draterex.infra.services.api;
+using draterex.infra.services.logging;
+using draterex.infra.services.pkg.contracts;
+using draterex.infra.services.reg;
+using draterex.pm.account.user_profile;
+using draterex.pm.package.contracts;
+using draterex.pm.package.packages_list.contracts;
+using draterex.pm.package.packages_reg;
+using draterex.pm.package.packages_reg.contracts;
+using draterex.pm.package.packages_remote.contracts;
+using draterex.utils.@dynamic;
+using draterex.utils.reg;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace draterex.pm.package.packages_remote
+{
+    [System.ComponentModel.Composition.Export]
+    public class PackagesRemoteService
+    {
+        private const string URL_API_PACKAGES = "user/packages";
+        private Package[] _packagesExtended = null;
+
+        public async Task<Package[]> GetUserPackagesAsync(bool noCache = false)
+        {
+            if (noCache)
+            {
+                _packagesExtended = null;
+            }
+
+            var user = UserProfileRegService.GetUserProfile();
+            if (user == null)
+            {
+                Log.Warning("User profile is null. Can't get user packages.");
+                return Enumerable.Empty<Package>().ToArray();
+            }
+
+            if (_packagesExtended == null)
+            {
+                var packagesExtended = new List<Package>();
+
+                var token = RegLanderaAuth.Token;
+                var packagesRemote = await ApiClient.GetAsync<PackageRemote[]>(URL_API_PACKAGES, token);
+
+                Log.Debug($"User packages count: {packagesRemote.Length}");
+
+                foreach (var packageRemote in packagesRemote)
+                {
+                    var package = GetAddinPackage(user.Email, packageRemote);
+                    packagesExtended.Add(package);
+                }
+
+                _packagesExtended = packagesExtended.ToArray();
+            }
+
+            return _packagesExtended;
+        }
+
+        public async Task<EnumHost[]> GetUsedHosts()
+        {
+            try
+            {
+                var addins = await GetUserPackagesAsync();
+                var types = addins.GroupBy(a => a.Host)
+                    .Select(a => a.Key)
+                    .ToArray();
+
+                return types;
+            }
+            catch (ApiRequestException ae)
+            {
+                if (ae.Status != ApiRequestStatus.CancelledByUser)
+                {
+                    Log.Error(ae);
+                }
+
+                return Enumerable.Empty<EnumHost>().ToArray();
+            }
+            catch (Exception e)
+            {
+                Log.Error(e);
+                return Enumerable.Empty<EnumHost>().ToArray();
+            }
+        }
+
+        public Package GetAddinPackage(string userId, PackageRemote packageRemote)
+        {
+            var package = new Package(packageRemote);
+
+            using (var key = PackagesRegUtils.OpenKeyPackage(userId, package.Host, package.Id))
+            {
+                key.SetValueOrThrow("Name", package.Name);
+                package.VersionInstalled = key.GetValueInt("VersionInstalled");
+                package.Path = key.GetValueString("Path");
+                var addinStatusLoad = key.GetValueInt("StatusLoad", -1);
+                package.StatusLoad = addinStatusLoad == -1
+                    ? EnumPackageStatusLoad.NotFound
+                    : (EnumPackageStatusLoad)addinStatusLoad;
+            }
+
+            return package;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System.IO;
+using System.ComponentModel.Composition;
+using draterex.infra.constants;
+
+namespace draterex.pm.version.download
+{
+    [Export(typeof(IConnectSavePathService))]
+    class ConnectSavePathService : IConnectSavePathService
+    {
+        public string GetFileSavePath(string versionLatestUrl)
+        {
+
+            var fileName = Path.GetFileName(versionLatestUrl);
+            var saveFileName = Path.Combine(
+                ConstFolders.INSTALL_ROOT,
+                fileName);
+
+            return saveFileName;
+        }
+
+    }
+
+}

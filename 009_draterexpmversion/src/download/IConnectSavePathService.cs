@@ -1,0 +1,7 @@
+namespace draterex.pm.version.download
+{
+    internal interface IConnectSavePathService
+    {
+        string GetFileSavePath(string versionLatestUrl);
+    }
+}

@@ -1,0 +1,88 @@
+using System;
+using draterex.infra.constants;
+using System.ComponentModel.Composition;
+using System.IO;
+using draterex.pm.version.version;
+using draterex.infra.contracts;
+using System.Threading.Tasks;
+using draterex.pm.version.install;
+using draterex.infra.services.api;
+using draterex.infra.services.logging;
+
+namespace draterex.pm.version.update
+{
+    [Export(typeof(IAppVersionUpdateService))]
+    internal class AppVersionUpdateService : IAppVersionUpdateService
+    {
+        [Import] private IAppVersionService appVersionService { get; set; }
+        [Import] private IAppInstallService appInstallService { get; set; }
+        private IServiceCancellable serviceCancellable;
+        public UpdateStatusEnum Status { get; private set; }
+        public string Error { get; private set; }
+
+        public event EventHandler<UpdateStatusEventArgs> UpdateStatusEvent;
+
+        private void SetStatus(UpdateStatusEnum status)
+        {
+            Status = status;
+            UpdateStatusEvent?.Invoke(this, new UpdateStatusEventArgs
+            {
+                UpdateStatus = status
+            });
+        }
+        public void Cancel()
+        {
+            try
+            {
+                serviceCancellable?.Cancel();
+            }
+            catch (Exception e)
+            {
+                Log.Error(e);
+            }
+            SetStatus(UpdateStatusEnum.Cancelled);
+        }
+
+        public async Task StartUpdateAsync()
+        {
+            try
+            {
+                var appVersionLatest = await appVersionService.GetVersionRemoteAsync();
+                var fileDownloadUrl = appVersionLatest.UrlInstall;
+                var fileSavePath = GetDownloadFilePath(fileDownloadUrl);
+                if (Status == UpdateStatusEnum.Cancelled) return;
+                var downloadedFilePath = await StartDownload(fileDownloadUrl, fileSavePath);
+                if (Status == UpdateStatusEnum.Cancelled) return;
+                SetStatus(UpdateStatusEnum.Installing);
+                appInstallService.StartMsi(downloadedFilePath);
+            }
+            catch (Exception e)
+            {
+                UpdateStatusEvent?.Invoke(this, new UpdateStatusEventArgs
+                {
+                    UpdateStatus = UpdateStatusEnum.Error,
+                    Error = e.Message
+                });
+                Log.Error(e);
+            }
+            finally
+            {
+                serviceCancellable = null;
+            }
+        }
+
+        private string GetDownloadFilePath(string versionLatestUrl)
+        {
+            var fileName = Path.GetFileName(versionLatestUrl);
+            var filePath = Path.Combine(ConstFolders.INSTALL_ROOT, fileName);
+            return filePath;
+        }
+
+        private async Task<string> StartDownload(string fileDownloadUrl, string fileSavePath)
+        {
+            SetStatus(UpdateStatusEnum.Downloading);
+            var actionDownload = new DownloadService(fileDownloadUrl, fileSavePath, null);
+            return await actionDownload.StartDownloadAsync();
+        }
+    }
+}

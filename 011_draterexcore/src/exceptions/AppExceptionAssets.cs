@@ -1,0 +1,10 @@
+namespace draterex.core.exceptions
+{
+    public class AppExceptionAssets : AppException
+    {
+        public AppExceptionAssets(string message = "Template assets specification is corrupted. Please try reinstall asset package.") : base(message)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace draterex.core.exceptions
+{
+    public class AppExceptionIntergation : AppException
+    {
+        public AppExceptionIntergation(string message = "Fatal intergation exception. Please file a support issue.") : base(message)
+        {
+
+        }
+    }
+}

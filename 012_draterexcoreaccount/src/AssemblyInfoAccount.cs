@@ -1,0 +1,8 @@
+using draterex.core.contracts;
+
+namespace draterex.core.account
+{
+    public partial class AssemblyInfoAccount : IAssemblyInfo
+    {
+    }
+}
