@@ -11,8 +11,7 @@ namespace draterex.utils.env {
                 // environment, so changes made in this process are not seen.
                 using (RegistryKey key = Registry.CurrentUser.OpenSubKey("Environment", false)) {
                     if (key == null) {
-                        // Returns null instead of defaultValue when the key is missing.
-                        return null;
+                        return defaultValue;
                     }
                     // Non-string values such as DWORDs are treated as missing and give
                     // defaultValue.

@@ -31,6 +31,8 @@ namespace draterex.infra.services.api
       ERROR_DATA_VALIDATION,
       [Description("Invalid server response.\r\n\r\nTry again later.")]
       ERROR_INVALID_RESPONSE,
+      [Description("Cancelled by user.")]
+      CancelledByUser,
       SUCCESS = 200,
    }
 }

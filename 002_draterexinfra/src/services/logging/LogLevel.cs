@@ -3,7 +3,7 @@ using System;
 namespace draterex.infra.services.logging
 {
    /// <summary>
-   /// Values are 0 to 3 in declaration order, so reordering changes them.
+   /// Values are 0 to 4 in declaration order, so reordering changes them.
    /// </summary>
    [Flags]
    public enum LogLevel
@@ -11,6 +11,7 @@ namespace draterex.infra.services.logging
       DEBUG,
       INFO,
       WARNING,
-      ERROR
+      ERROR,
+      FATAL
    }
 }

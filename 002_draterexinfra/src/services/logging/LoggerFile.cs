@@ -124,6 +124,16 @@ namespace draterex.infra.services.logging
 			WriteLog(e.ToString(), LogLevel.ERROR);
 		}
 
+		public void Write(string text, LogLevel level)
+		{
+			if (!this.initialised)
+			{
+				return;
+			}
+
+			WriteLog(text, level);
+		}
+
 		private void WriteLog(string text, LogLevel level)
 		{
 			lock (lockObj)

@@ -5,6 +5,8 @@ using System.Net.Http.Headers;
 using System.Security.Authentication;
 using System.Threading.Tasks;
 using draterex.core.services.logging;
+using draterex.infra.constants;
+using draterex.infra.services.api;
 using draterex.utils.data;
 using draterex.utils.dynamic;
 using draterex.utils.serialization;
@@ -19,7 +21,7 @@ namespace draterex.core.services.api
             if (string.IsNullOrEmpty(url)) throw new ArgumentNullException(nameof(url));
             if (!url.StartsWith("http", StringComparison.Ordinal))
             {
-                url = "https://service.example/api/" + url;
+                url = $"{ConstUrls.LANDERA_API}/api/" + url;
             }
             using (var handler = new HttpClientHandler())
             {
@@ -57,7 +59,7 @@ namespace draterex.core.services.api
             if (string.IsNullOrEmpty(url)) throw new ArgumentNullException(nameof(url));
             if (!url.StartsWith("http", StringComparison.Ordinal))
             {
-                url = "https://service.example/api/" + url;
+                url = $"{ConstUrls.LANDERA_API}/api/" + url;
             }
             using (var handler = new HttpClientHandler())
             {

@@ -2,7 +2,8 @@ using System;
 using System.Net;
 using System.Net.Http;
 using draterex.utils.@dynamic;
-using draterex.core.exceptions;
+using draterex.infra.exceptions;
+using draterex.infra.services.api;
 
 namespace draterex.core.services.api
 {

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Net;
 using System.Threading.Tasks;
-using draterex.core.contracts;
+using draterex.infra.contracts;
 using draterex.core.services.logging;
 
 namespace draterex.core.services.api

@@ -6,7 +6,7 @@ using System.Net;
 using System.Net.Cache;
 using System.Text;
 using draterex.core.services.logging;
-using draterex.core.services.api.models;
+using draterex.infra.services.api.models;
 
 namespace draterex.core.services.api
 {

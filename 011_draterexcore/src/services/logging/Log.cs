@@ -1,4 +1,5 @@
-using draterex.core.constants;
+using draterex.infra.constants;
+using draterex.infra.services.logging;
 using System;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;

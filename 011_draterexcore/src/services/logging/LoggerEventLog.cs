@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using draterex.infra.services.logging;
 
 namespace draterex.core.services.logging
 {

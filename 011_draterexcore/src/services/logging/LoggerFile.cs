@@ -1,4 +1,5 @@
-using draterex.core.constants;
+using draterex.infra.constants;
+using draterex.infra.services.logging;
 using draterex.utils.dynamic;
 using System;
 using System.IO;

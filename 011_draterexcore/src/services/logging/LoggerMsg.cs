@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using draterex.core.exceptions;
-using draterex.core.services.Message;
+using draterex.infra.exceptions;
+using draterex.infra.services.Message;
+using draterex.infra.services.logging;
 
 namespace draterex.core.services.logging
 {

@@ -1,4 +1,4 @@
-using draterex.core.constants;
+using draterex.infra.constants;
 
 namespace draterex.core.services.reg.models {
     /// <summary>

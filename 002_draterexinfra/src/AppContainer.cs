@@ -2,12 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
+using System.ComponentModel.Composition.Primitives;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using draterex.utils.text;
 
-namespace draterex.core
+namespace draterex.infra
 {
     public static class AppContainer
     {
@@ -46,7 +47,16 @@ namespace draterex.core
             if (lastOne.HasValue()) throw new Exception(lastOne);
         }
 
-        public static void SatisfyImports<T>(T obj)
+        /// <summary>
+        /// Builds the container from the catalog without composing a root; parts are then taken
+        /// with Get and SatisfyImports.
+        /// </summary>
+        public static void CreateCompositionContainer(ComposablePartCatalog catalog)
+        {
+            _container = new CompositionContainer(catalog, CompositionOptions.DisableSilentRejection);
+        }
+
+                public static void SatisfyImports<T>(T obj)
         {
             AttributedModelServices.SatisfyImportsOnce(_container, obj);
         }

@@ -1,8 +1,8 @@
-using draterex.core.services.logging;
-using draterex.core.services.Message;
+using draterex.infra.services.logging;
+using draterex.infra.services.Message;
 using System;
 
-namespace draterex.core.exceptions
+namespace draterex.infra.exceptions
 {
     public static class ExceptionInspector
     {

@@ -1,9 +1,9 @@
 using System;
-using draterex.core.constants;
-using draterex.core.services.logging;
+using draterex.infra.constants;
+using draterex.infra.services.logging;
 using Microsoft.Win32;
 
-namespace draterex.core.services.reg
+namespace draterex.infra.services.reg
 {
     using Reg = Microsoft.Win32.Registry;
 
@@ -40,6 +40,15 @@ namespace draterex.core.services.reg
         {
             var path = $@"{ConstReg.KEY_APP}\{userId}\addins\{hostKey}";
             return Reg.CurrentUser.CreateSubKey(path);
+        }
+
+        /// <summary>
+        /// Read-only; null when the user has no add-ins for the host.
+        /// </summary>
+        public static RegistryKey OpenKeyAddinsFromHive(string userId, EnumHost host)
+        {
+            var path = $@"{ConstReg.KEY_APP}\{userId}\addins\{host}";
+            return Reg.CurrentUser.OpenSubKey(path);
         }
 
         public static RegistryKey OpenKeyPackage(string userId, string pkgType, EnumHost keyHost, string packageId)

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
-namespace draterex.core.services.Message
+namespace draterex.infra.services.Message
 {
     public static class Msg
     {

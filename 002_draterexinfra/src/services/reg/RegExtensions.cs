@@ -1,8 +1,8 @@
 using Microsoft.Win32;
 using System;
-using draterex.core.services.logging;
+using draterex.infra.services.logging;
 
-namespace draterex.core.services.reg
+namespace draterex.utils.reg
 {
     /// <summary>
     /// Extension helpers over RegistryKey: reads log and fall back to the default, writes log and

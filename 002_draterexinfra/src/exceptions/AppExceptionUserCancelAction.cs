@@ -1,4 +1,4 @@
-namespace draterex.core.exceptions
+namespace draterex.infra.exceptions
 {
     public class AppExceptionUserCancelAction : AppException
     {

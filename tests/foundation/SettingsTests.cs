@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using draterex.infra.constants;
+using draterex.utils.env;
+using Microsoft.Win32;
+using Xunit;
+
+namespace draterex.tests.foundation
+{
+    /// <summary>
+    /// The URLs that point the program at a server come from HKCU\Environment; without it, the
+    /// built-in defaults. The key's values are put back afterwards.
+    /// </summary>
+    public class SettingsTests : IDisposable
+    {
+        private readonly Dictionary<string, (object, RegistryValueKind)> saved;
+
+        public SettingsTests()
+        {
+            using (var key = Registry.CurrentUser.OpenSubKey("Environment"))
+            {
+                saved = new Dictionary<string, (object, RegistryValueKind)>();
+                if (key == null) { saved = null; return; }
+                foreach (var name in key.GetValueNames()) saved[name] = (key.GetValue(name), key.GetValueKind(name));
+            }
+        }
+
+        public void Dispose()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree("Environment", false);
+            if (saved != null)
+                using (var key = Registry.CurrentUser.CreateSubKey("Environment"))
+                    foreach (var v in saved) key.SetValue(v.Key, v.Value.Item1, v.Value.Item2);
+            ReloadConstUrls();
+        }
+
+        private static void ReloadConstUrls() => typeof(ConstUrls).TypeInitializer.Invoke(null, null);
+
+        [Fact]
+        public void MissingEnvironmentKeyGivesDefaults()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree("Environment", false);
+            ReloadConstUrls();
+
+            Assert.Equal("fallback", Env.GetVariable("LANDERA2_URL_API", "fallback"));
+            Assert.Equal("https://portal.example", ConstUrls.LANDERA_API);
+            Assert.Equal("https://files.portal.example", ConstUrls.LANDERA_CDN);
+        }
+
+        [Fact]
+        public async Task CoreApiClientCallsTheConfiguredApi()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var api = $"http://127.0.0.1:{port}";
+            using (var key = Registry.CurrentUser.CreateSubKey("Environment"))
+                key.SetValue("LANDERA2_URL_API", api);
+            ReloadConstUrls();
+            Assert.Equal(api, ConstUrls.LANDERA_API);
+
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add(api + "/");
+                listener.Start();
+                var served = Task.Run(() =>
+                {
+                    var ctx = listener.GetContext();
+                    var body = Encoding.UTF8.GetBytes("{\"data\":{\"Path\":\"" + ctx.Request.Url.AbsolutePath + "\"}}");
+                    ctx.Response.OutputStream.Write(body, 0, body.Length);
+                    ctx.Response.Close();
+                });
+
+                var answer = await draterex.core.services.api.ApiClient.GetAsync<Answer>("version/info");
+                await served;
+
+                Assert.Equal("/api/version/info", answer.Path);
+            }
+        }
+
+        public class Answer
+        {
+            public string Path { get; set; }
+        }
+    }
+}
