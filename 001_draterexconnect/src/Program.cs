@@ -7,6 +7,8 @@ using draterex.infra.services.logging;
 using draterex.connect.ui.app;
 using System;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 namespace draterex.connect
 {
@@ -43,6 +45,11 @@ namespace draterex.connect
             var processName = Process.GetCurrentProcess().ProcessName;
             var processes = Process.GetProcessesByName(processName);
 
+            // Under Mono on Linux another copy runs as "mono landera.exe" and reports the
+            // runtime's name, so copies are found by the exe on their command line.
+            if ( Environment.OSVersion.Platform == PlatformID.Unix )
+                processes = Process.GetProcesses().Where(p => RunsExe(p.Id, processName + ".exe")).ToArray();
+
             // The current process is always in this list, so a count above one means another copy
             // is running.
             if ( processes.Length > 1 )
@@ -51,6 +58,21 @@ namespace draterex.connect
             }
 
             return false;
+        }
+
+        private static bool RunsExe(int pid, string exeName)
+        {
+            try
+            {
+                // The runtime first, so a shell or xvfb-run that names the exe is not counted.
+                var args = File.ReadAllText($"/proc/{pid}/cmdline").Split('\0');
+                return Path.GetFileName(args[0]).StartsWith("mono") && args.Skip(1).Any(arg => Path.GetFileName(arg) == exeName);
+            }
+            catch ( Exception )
+            {
+                // The process has ended since it was listed.
+                return false;
+            }
         }
 
     }

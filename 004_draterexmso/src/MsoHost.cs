@@ -13,35 +13,35 @@ namespace draterex.mso {
             switch (_parsed) {
               case "Excel":
                 Host = EnumHost.Excel;
-                HostShort = EnumHostShort.X;
+                HostShort = EnumHostShort.Xl;
                 break;
               case "FactoryAppLevelImpl":
                 Host = EnumHost.PowerPoint;
-                HostShort = EnumHostShort.P;
+                HostShort = EnumHostShort.Pp;
                 break;
               case "Word":
                 Host = EnumHost.Word;
-                HostShort = EnumHostShort.W;
+                HostShort = EnumHostShort.Wd;
                 break;
               default: throw new Exception("unknown host key: " + _parsed); }
         }
         public static Version HostVersion { get; set; }
 
         /// <summary>
-        /// Stays F until SetHostKey succeeds.
+        /// Stays Undefined until SetHostKey succeeds.
         /// </summary>
         public static EnumHostShort HostShort {
             get;
             private set;
-        } = EnumHostShort.F;
+        } = EnumHostShort.Undefined;
 
         /// <summary>
-        /// Stays Factory until SetHostKey succeeds.
+        /// Stays Undefined until SetHostKey succeeds.
         /// </summary>
         public static EnumHost Host {
             get;
             private set;
-        } = EnumHost.Factory;
+        } = EnumHost.Undefined;
 
         public static string RibbonName { get; set; } = "LandeRa";
         public static string RibbonNameShort { get; set; } = "LandeRa";

@@ -34,14 +34,10 @@ namespace draterex.mso.wd
 			Application = app ?? throw new AppException($"host object is null");
 			Init(app.Build);
 
-			// init to current context
-			var docActive = Application.GetDocumentActive();
-
-			// The active document is read once here, so HasOpenDocs and GetWindowHandle reflect
-			// start-up state, not later document changes.
-			HasOpenDocs = () => (docActive != null);
-			// Gives IntPtr.Zero when no document was active at start.
-			GetWindowHandle = () => (docActive == null)
+			// init to current context: both delegates read the active document at call time
+			HasOpenDocs = () => (Application?.GetDocumentActive() != null);
+			// Gives IntPtr.Zero when no document is active.
+			GetWindowHandle = () => !(Application?.GetDocumentActive() is Document docActive)
 					? IntPtr.Zero
 					: (IntPtr)docActive.ActiveWindow.Hwnd;
 		}

@@ -39,7 +39,7 @@ namespace draterex.core.account
 
             var result = await ApiClient
                 .PostAsync<AuthResult>
-                ("auth/login", payload, message: null);
+                ("auth/login", payload, token: null);
 
             // An empty token is rejected before anything is written, so the registry keeps its
             // previous values.

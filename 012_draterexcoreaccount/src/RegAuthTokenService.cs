@@ -3,7 +3,7 @@
  * exactly as given, without CryptoService.
  */
 using draterex.core.account.contracts;
-using draterex.core.services.reg;
+using draterex.infra.services.reg;
 
 namespace draterex.core.account
 {

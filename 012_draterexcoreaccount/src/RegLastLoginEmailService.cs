@@ -4,7 +4,7 @@
  * decrypted value is cached in a static field after the first read.
  */
 using draterex.core.account.contracts;
-using draterex.core.services.reg;
+using draterex.infra.services.reg;
 using draterex.utils.text;
 using draterex.utils.windows;
 using System;

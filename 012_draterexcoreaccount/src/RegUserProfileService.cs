@@ -3,7 +3,7 @@
  * empty value is written as a plain empty string, so clearing works even when no token is stored.
  */
 using draterex.core.account.contracts;
-using draterex.core.services.reg;
+using draterex.infra.services.reg;
 using draterex.utils.text;
 
 namespace draterex.core.account

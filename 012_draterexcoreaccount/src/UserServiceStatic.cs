@@ -5,7 +5,7 @@
 using draterex.core.account.contracts;
 using draterex.core.account.events;
 using draterex.core.services.logging;
-using draterex.core.services.reg;
+using draterex.infra.services.reg;
 using draterex.utils.serialization;
 using draterex.utils.text;
 using System.ComponentModel.Composition;

@@ -8,11 +8,11 @@ namespace draterex.mso.ui {
     /// </summary>
     [MetadataAttribute]
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
-    public class Parent : ExportAttribute {
+    public class ParentAttribute : ExportAttribute {
         /// <summary>
         /// A null parent leaves ParentType null, and SortIndex defaults to 0.
         /// </summary>
-        public Parent(Type parent, bool beginGroup = false) : base(typeof(UxElement)) {
+        public ParentAttribute(Type parent, bool beginGroup = false) : base(typeof(UxElement)) {
             if (parent != null) {
                 ParentType = parent;
             }
@@ -22,18 +22,18 @@ namespace draterex.mso.ui {
         /// <summary>
         /// BeginsGroup stays false with this overload.
         /// </summary>
-        public Parent(Type parentType, int sorIndex) : base(typeof(UxElement)) {
+        public ParentAttribute(Type parentType, int sortOrder) : base(typeof(UxElement)) {
             if (parentType != null) {
                 ParentType = parentType;
             }
-            SortIndex = sorIndex;
+            SortIndex = sortOrder;
         }
 
-        public Parent(Type parent, int sorIndex, bool beginGroup) : base(typeof(UxElement)) {
+        public ParentAttribute(Type parent, int sortOrder, bool beginGroup) : base(typeof(UxElement)) {
             if (parent != null) {
                 ParentType = parent;
             }
-            SortIndex = sorIndex;
+            SortIndex = sortOrder;
             BeginsGroup = beginGroup;
         }
 

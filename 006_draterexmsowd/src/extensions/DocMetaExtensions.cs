@@ -5,10 +5,11 @@ using System;
 using System.Linq;
 using draterex.utils.text;
 using System.IO;
-using mso = Microsoft.Office.Interop.Word;
 
 namespace draterex.mso.wd.extensions
 {
+	// Declared inside the namespace: at file level the name mso binds to the namespace draterex.mso.
+	using mso = Microsoft.Office.Interop.Word;
 	public static class DocMetaExtensions
 	{
 		public static string GetTemplateName(this mso.Document doc)

@@ -1,10 +1,11 @@
 using System;
 using System.Linq;
 using Microsoft.Office.Core;
-using mso = Microsoft.Office.Interop.Word;
 
 namespace draterex.mso.wd.extensions
 {
+	// Declared inside the namespace: at file level the name mso binds to the namespace draterex.mso.
+	using mso = Microsoft.Office.Interop.Word;
 	/// <summary>
 	/// Various from https://docs.microsoft.com/en-us/dotnet/framework/interop/how-to-insert-new-text-range-preserve-formatting
 	/// </summary>

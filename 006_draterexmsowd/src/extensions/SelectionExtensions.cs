@@ -2,10 +2,11 @@ using System;
 using System.Linq;
 
 using Microsoft.Office.Core;
-using mso = Microsoft.Office.Interop.Word;
 
 namespace draterex.mso.wd.extensions
 {
+	// Declared inside the namespace: at file level the name mso binds to the namespace draterex.mso.
+	using mso = Microsoft.Office.Interop.Word;
 	public static class SelectionExtensions
 	{
 		public static mso.Range SelectAll(this mso.Document doc)

@@ -5,10 +5,11 @@ using draterex.mso.ui.shell;
 using draterex.mso.wd.events;
 using draterex.mso.wd.extensions;
 using Microsoft.Office.Core;
-using mso = Microsoft.Office.Interop.Word;
 
 namespace draterex.mso.wd.ui
 {
+	// Declared inside the namespace: at file level the name mso binds to the namespace draterex.mso.
+	using mso = Microsoft.Office.Interop.Word;
 
 	/// <summary>
 	/// Placed under A121_RnTabs with the value 3 passed to Parent.

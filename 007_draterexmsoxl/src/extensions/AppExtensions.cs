@@ -15,7 +15,7 @@ namespace draterex.mso.xl.extensions
     public static int GetLocaleUid(this XlApplication app)
     {
       // Returns the language ID of the user interface, not of editing or help.
-      return app.LanguageSettings[Microsoft.Office.Core.MsoAppLanguageID.msoLanguageIDUI];
+      return app.LanguageSettings.LanguageID[Microsoft.Office.Core.MsoAppLanguageID.msoLanguageIDUI];
     }
         
     public static Microsoft.Office.Core.CommandBar CommandBar(this XlApplication app)
@@ -213,7 +213,7 @@ namespace draterex.mso.xl.extensions
     
     public static string GetSelectionTypeName(this XlApplication app)
     {
-      return app.Selection.GetTypeName;
+      return ComExtensions.GetComTypeName(app.Selection);
     }
     
     public static EnumXlSelType GetSelectionType(this HostXl context)

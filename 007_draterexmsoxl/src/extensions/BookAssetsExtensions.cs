@@ -2,7 +2,6 @@ using Microsoft.Office.Core;
 using draterex.infra.exceptions;
 using draterex.mso.host;
 using Microsoft.Office.Interop.Excel;
-using draterex.mso.ui.resx;
 using draterex.utils.text;
 using draterex.utils.data;
 using System;
@@ -19,14 +18,13 @@ namespace draterex.mso.xl.extensions
         }
 
         /// <summary>
-        /// Cached by path, or by name for unsaved books, so a later change of the book's language
-        /// is not seen here.
+        /// Cached by full name (the name for unsaved books); the setter below updates the cache.
         /// </summary>
         public static Dictionary<string, int> localeCache = new Dictionary<string, int>();
         public static int Locale(this Workbook book)
         {
             // Two unsaved books with the same name share one cache entry.
-            var id = String.IsNullOrEmpty(book.Path) ? book.Name : book.Path;
+            var id = String.IsNullOrEmpty(book.Path) ? book.Name : book.FullName;
             if (!localeCache.ContainsKey(id))
             {
                 Int32 langLocale = 0;
@@ -65,12 +63,13 @@ namespace draterex.mso.xl.extensions
         {
             book.DeletePropertyCustom("Landera.LID");
             book.SetPropertyCustomValue("Landera.LID", langTo);
+            localeCache[String.IsNullOrEmpty(book.Path) ? book.Name : book.FullName] = langTo;
         }
 
         public static Int32 GetLocaleLegacy(this Workbook book)
         {
             Int32 langLcid = 0;
-            string langStr = book.GetBuiltInProperty<string>(EnumPropBuiltIn.xlPropertyLanguage);
+            string langStr = book.GetBuiltInProperty<string>(EnumPropBuiltIn.Language);
             if (langStr.HasValue())
             {
                 // Numeric text is taken as an LCID; "ru" and "en" are mapped, anything else gives
@@ -84,7 +83,7 @@ namespace draterex.mso.xl.extensions
                             langLcid = (int)MsoLanguageID.msoLanguageIDRussian;
                             break;
                         case "en":
-                            langLcid = (int)MsoLanguageID.msoLanguageIDEnglish_US;
+                            langLcid = (int)MsoLanguageID.msoLanguageIDEnglishUS;
                             break;
                     }
                 }

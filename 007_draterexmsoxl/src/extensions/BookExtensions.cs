@@ -87,9 +87,6 @@ namespace draterex.mso.xl.extensions
             return false;
         }
 
-        /// <summary>
-        /// Without throwing, this returns true even for an unsaved book.
-        /// </summary>
         public static bool IsWorkbookSaved(this Workbook oBook, bool @throw = true)
         {
             // if has no path, a workbook has not been saved
@@ -97,6 +94,7 @@ namespace draterex.mso.xl.extensions
             {
                 if (@throw)
                     throw new AppExceptionWarning("Active workbook has not been saved. Please save the workbook and try again. ");
+                return false;
             }
             return true;
         }

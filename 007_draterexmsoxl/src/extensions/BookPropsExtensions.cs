@@ -7,11 +7,9 @@ using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
 
 using draterex.infra.services.logging;
-using draterex.infra.services.ui;
 using draterex.mso.host.extensions;
 using draterex.mso.host;
 
-using draterex.utils.extensions;
 
 
 namespace draterex.mso.xl.extensions

@@ -166,7 +166,7 @@ Continue?";
                         {
                             // Reassigning the cell's current style name re-applies that style's
                             // formats, replacing formatting set directly on the cell.
-                            cell.Style = (string)cell.Style;
+                            cell.Style = ((Style)cell.Style).Name;
                         }
                     }
                 }

@@ -150,9 +150,7 @@ namespace draterex.mso.xl.extensions
             if (!format.Contains(".")) // as "0"
                 return format;
 
-            var formatPrecision = GetNumberFormatPrecision(format);
-
-            return format;
+            return CorrectPrecision(format, precision);
         }
 
 

@@ -1,5 +1,4 @@
 using draterex.infra.services.logging;
-using draterex.infra.utils;
 using draterex.mso.constants;
 using draterex.mso.host;
 using Microsoft.Office.Interop.Excel;

@@ -4,10 +4,13 @@ using System.Threading.Tasks;
 
 namespace draterex.pm.version.update
 {
-    public interface IAppVersionUpdateService: IServiceCancellable
+    public partial interface IAppVersionUpdateService: IServiceCancellable
     {
         UpdateStatusEnum Status { get; }
         event EventHandler<UpdateStatusEventArgs> UpdateStatusEvent;
+        /// <summary>
+        /// Download update msi and run installer.
+        /// </summary>
         Task StartUpdateAsync();
     }
 }

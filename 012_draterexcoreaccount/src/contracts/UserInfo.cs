@@ -5,9 +5,9 @@
 namespace draterex.core.account.contracts
 {
     /// <summary>
-    /// Numeric values are 0, 1 and 2 in declaration order.
+    /// Numeric values are 0, 1 and 2 in declaration order; the later roles follow Managed.
     /// </summary>
-    public enum UserRoleEnum { User = 0, Vendor, Managed }
+    public enum UserRoleEnum { User = 0, Vendor, Managed, ProUser, ProTestUser, Member, BusinessOwner }
 
     /// <summary>
     /// Structure from the server: User account (login/logout actions)

@@ -4,6 +4,7 @@
  */
 using draterex.core.account.contracts;
 using draterex.core.services.logging;
+using draterex.infra;
 using System;
 using System.ComponentModel.Composition;
 

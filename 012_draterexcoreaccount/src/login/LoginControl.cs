@@ -6,6 +6,7 @@
  * prefilled on load, so the user usually types only the password.
  */
 using draterex.core.account.events;
+using draterex.infra;
 using draterex.utils.forms;
 using draterex.utils.text;
 using System;

@@ -1,23 +1,22 @@
 /*
  * At startup, reads the stored user profile and broadcasts it, possibly null, through OnUserLoaded
- * so every IOnUserLoaded handler updates for it.
+ * so every IOnUserLoaded handler updates for it. The user service does both, and keeps its User in
+ * step with what was broadcast.
  */
-using draterex.infra.services.logging;
-using draterex.pm.account.user_profile;
+using draterex.core.account;
+using System.ComponentModel.Composition;
 using System.Threading.Tasks;
 
 namespace draterex.connect.@event.handlers
 {
     internal class OnAppStartLoadUser : IOnAppStartedHandler
     {
+        [Import] private IUserService userService { get; set; }
 
         public Task RunOnAppStart()
         {
-            var user = UserProfileRegService.GetUserProfile();
-
-            // The return value is only logged.
-            var handlers = draterex.pm.account._events.OnUserLoaded.Emit(user);
-            Log.Debug("OnUserLoaded handlers fired..." + handlers);
+            // Logs how many OnUserLoaded handlers ran.
+            userService.ReloadUser();
 
             return Task.CompletedTask;
         }

@@ -1,6 +1,6 @@
 /*
- * At startup, asks the version service whether updates exist and broadcasts VERSION_DIFF,
- * VERSION_MATCH or ERROR through IOnAppVersionChecked. Handlers such as the tray's update command
+ * At startup, asks the version service whether updates exist and broadcasts VersionIsStale,
+ * VersionIsOk or Error through IOnAppVersionChecked. Handlers such as the tray's update command
  * relabel themselves from that status. Dev builds return at once, so this handler broadcasts no
  * status for them.
  */
@@ -36,24 +36,24 @@ namespace draterex.connect.@event.handlers
 
                 if ( hasUpdates == true )
                 {
-                    IOnAppVersionChecked.Emit(VersionStatusEnum.VERSION_DIFF);
+                    IOnAppVersionChecked.Emit(VersionStatusEnum.VersionIsStale);
 
                     Log.Debug($"Loading version status is outdated.");
                 }
                 else
                 {
-                    IOnAppVersionChecked.Emit(VersionStatusEnum.VERSION_MATCH);
+                    IOnAppVersionChecked.Emit(VersionStatusEnum.VersionIsOk);
 
                     Log.Debug($"Loading version status is up to date");
                 }
             }
             catch ( Exception e )
             {
-                // Any exception from the check is logged and reported as ERROR, so listeners get
+                // Any exception from the check is logged and reported as Error, so listeners get
                 // exactly one status per non-dev run.
                 Log.Error(e);
 
-                IOnAppVersionChecked.Emit(VersionStatusEnum.ERROR);
+                IOnAppVersionChecked.Emit(VersionStatusEnum.Error);
             }
         }
     }

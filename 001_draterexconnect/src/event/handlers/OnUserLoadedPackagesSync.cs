@@ -1,5 +1,5 @@
 /*
- * Syncs packages when a user profile loads. It skips null users, Client users, cases with more
+ * Syncs packages when a user profile loads. It skips null users, Vendor users, cases with more
  * than two recorded sync errors, and the same user if that user synced less than a day ago. The
  * day check compares a stored last-user hash and last-sync date, both read through RegLandera,
  * with the current user and clock.
@@ -7,7 +7,7 @@
 using draterex.infra.constants;
 using draterex.infra.services.logging;
 using draterex.infra.services.reg;
-using draterex.pm.account.user_profile;
+using draterex.core.account.contracts;
 using draterex.pm.packages.services;
 using System;
 using System.ComponentModel.Composition;
@@ -15,7 +15,7 @@ using System.ComponentModel.Composition;
 namespace draterex.connect.@event.handlers
 {
 
-    internal class OnUserLoadedPackagesSync : draterex.pm.account._events.IOnUserLoaded
+    internal class OnUserLoadedPackagesSync : draterex.core.account.events.IOnUserLoaded
     {
         [Import]
         private PackagesSyncService PackagesSyncService { get; set; }
@@ -24,15 +24,15 @@ namespace draterex.connect.@event.handlers
         /// This is async void, so the emitter cannot await the sync and does not receive any
         /// exception from SyncPackages.
         /// </summary>
-        public async void OnUserLoaded(UserProfile user)
+        public async void OnUserLoaded(UserInfo user)
         {
             if ( user == null )
                 return;
 
             Log.Debug("On User Loaded: Sync packages: starting...");
 
-            // Client users do not sync automatically here.
-            if ( user.Role == UserRoleEnum.Client )
+            // Vendor users do not sync automatically here.
+            if ( user.Role == UserRoleEnum.Vendor )
             {
                 Log.Debug("On User Loaded: Sync packages: skipping: Vendor role (manual sync only)");
                 return;

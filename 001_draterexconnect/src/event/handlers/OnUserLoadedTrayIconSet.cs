@@ -4,11 +4,11 @@
  */
 using draterex.connect.ui.app;
 using System.ComponentModel.Composition;
-using draterex.pm.account.user_profile;
+using draterex.core.account.contracts;
 
 namespace draterex.connect.@event.handlers
 {
-    internal class OnUserLoadedTrayIconSet : draterex.pm.account._events.IOnUserLoaded
+    internal class OnUserLoadedTrayIconSet : draterex.core.account.events.IOnUserLoaded
     {
         /// <summary>
         /// MEF composition supplies this; it stays null until the part is composed.
@@ -16,7 +16,7 @@ namespace draterex.connect.@event.handlers
         [Import]
         public AppIcon AppIcon { get; set; }
 
-        public void OnUserLoaded(UserProfile user)
+        public void OnUserLoaded(UserInfo user)
         {
             AppIcon.OnUserLoaded(user);
         }

@@ -4,17 +4,17 @@
 using draterex.infra;
 using draterex.infra.services.reg;
 using System.ComponentModel.Composition;
-using draterex.pm.account.user_profile;
+using draterex.core.account.contracts;
 using draterex.connect.ui.commands;
 
 namespace draterex.connect.@event.handlers
 {
     [Export]
-    internal class OnUserMissingFirstRunShowAuth : draterex.pm.account._events.IOnUserLoaded
+    internal class OnUserMissingFirstRunShowAuth : draterex.core.account.events.IOnUserLoaded
     {
         private const string VALUE_FIRST_RUN = "FirstRun";
 
-        public void OnUserLoaded(UserProfile user)
+        public void OnUserLoaded(UserInfo user)
         {
             if ( user != null )
                 return;

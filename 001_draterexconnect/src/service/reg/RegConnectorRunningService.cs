@@ -1,5 +1,5 @@
 using draterex.core.services.logging;
-using draterex.core.services.reg;
+using draterex.infra.services.reg;
 
 namespace draterex.connect.service.reg
 {

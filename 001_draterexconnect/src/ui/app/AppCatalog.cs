@@ -15,7 +15,7 @@ namespace draterex.connect.ui.app
             Catalogs.Add(new AssemblyCatalog(typeof(AppContainer).Assembly));
             Catalogs.Add(new AssemblyCatalog(typeof(pm.version.AssemblyInfoVersion).Assembly));
             Catalogs.Add(new AssemblyCatalog(typeof(pm.package.AssemblyInfoPackage).Assembly));
-            Catalogs.Add(new AssemblyCatalog(typeof(pm.account.AssemblyInfoAccount).Assembly));
+            Catalogs.Add(new AssemblyCatalog(typeof(core.account.AssemblyInfoAccount).Assembly));
         }
     }
 }

@@ -1,5 +1,5 @@
 using draterex.connect.Properties;
-using draterex.pm.account.user_profile;
+using draterex.core.account.contracts;
 using draterex.utils.pinvoke;
 using System;
 using System.ComponentModel.Composition;
@@ -10,10 +10,11 @@ using System.Windows.Forms;
 namespace draterex.connect.ui.app
 {
     /// <summary>
-    /// Exported so the container can build it; constructing it makes the tray icon appear.
+    /// Exported so the container can build it; constructing it makes the tray icon appear, and
+    /// disposing the container removes it.
     /// </summary>
     [Export]
-    internal class AppIcon
+    internal class AppIcon : IDisposable
     {
         private readonly NotifyIcon _trayIcon = null;
 
@@ -35,7 +36,9 @@ namespace draterex.connect.ui.app
         /// <summary>
         /// Null means signed out; any non-null profile shows the signed-in icon.
         /// </summary>
-        public void OnUserLoaded(UserProfile user) => _trayIcon.Icon = user != null ? Resources.icon_app_signed_in : Resources.icon_app_signed_out;
+        public void OnUserLoaded(UserInfo user) => _trayIcon.Icon = user != null ? Resources.icon_app_signed_in : Resources.icon_app_signed_out;
+
+        public void Dispose() => _trayIcon.Dispose();
 
         private void HandleTrayIconClick(object sender, MouseEventArgs e)
         {

@@ -1,11 +1,11 @@
 /*
  * Adds the update item with a separator that is always shown. Its label and enabled state follow
  * the version status broadcast at startup, and clicking it opens FormCheckForUpdate as a modal
- * dialog. In dev builds the item starts disabled, and only a VERSION_MATCH or VERSION_DIFF status
+ * dialog. In dev builds the item starts disabled, and only a VersionIsOk or VersionIsStale status
  * enables it.
  */
 using draterex.connect.ui.models;
-using draterex.pm.account.user_profile;
+using draterex.core.account.contracts;
 using draterex.pm.version.update.ui;
 using draterex.pm.version.version;
 using draterex.pm.version.version.events;
@@ -20,7 +20,7 @@ namespace draterex.connect.ui.commands
     internal class AppCheckForUpdatesCommand : ITrayCommandSeparated, IOnAppVersionCheckedHandler
     {
         public int SortIndex { get => 900; }
-        public UserRoleEnum[] Scope => new UserRoleEnum[] { UserRoleEnum.Client, UserRoleEnum.ProUser, UserRoleEnum.ProTestUser };
+        public UserRoleEnum[] Scope => new UserRoleEnum[] { UserRoleEnum.Vendor, UserRoleEnum.ProUser, UserRoleEnum.ProTestUser };
         public ToolStripMenuItem MenuItem { get; private set; }
         /// <summary>
         /// Holds the last status received. RunOnVersionChecked sets it, and nothing else in this
@@ -82,19 +82,19 @@ namespace draterex.connect.ui.commands
         public void RunOnVersionChecked(VersionStatusEnum versionStatus)
         {
             VersionStatus = versionStatus;
-            // Any other status leaves the text and enabled state unchanged. Example: VERSION_DIFF
+            // Any other status leaves the text and enabled state unchanged. Example: VersionIsStale
             // renames the item to Update, and it still opens the same check form.
             switch ( VersionStatus )
             {
-                case VersionStatusEnum.VERSION_MATCH:
+                case VersionStatusEnum.VersionIsOk:
                     MenuItem.Text = "Check for updates";
                     MenuItem.Enabled = true;
                     break;
-                case VersionStatusEnum.VERSION_DIFF:
+                case VersionStatusEnum.VersionIsStale:
                     MenuItem.Text = "Update";
                     MenuItem.Enabled = true;
                     break;
-                case VersionStatusEnum.ERROR:
+                case VersionStatusEnum.Error:
                     MenuItem.Text = "Update check error";
                     MenuItem.Enabled = false;
                     break;

@@ -3,7 +3,7 @@
  * loop.
  */
 using draterex.connect.ui.models;
-using draterex.pm.account.user_profile;
+using draterex.core.account.contracts;
 using System;
 using System.ComponentModel.Composition;
 using System.Windows.Forms;
@@ -16,7 +16,7 @@ namespace draterex.connect.ui.commands
         /// 990 is the highest sort index among these commands, which puts Exit last in the menu.
         /// </summary>
         public int SortIndex { get => 990; }
-        public UserRoleEnum[] Scope => new UserRoleEnum[]{ UserRoleEnum.Client, UserRoleEnum.ProUser, UserRoleEnum.ProTestUser };
+        public UserRoleEnum[] Scope => new UserRoleEnum[]{ UserRoleEnum.Vendor, UserRoleEnum.ProUser, UserRoleEnum.ProTestUser };
 
         public AppExit()
         {

@@ -1,13 +1,13 @@
 /*
  * Adds a "Show log" item that opens the log file with its shell-associated program. At first it is
- * shown only if the logger has a file path. After a user loads, it shows for Client users, or for
+ * shown only if the logger has a file path. After a user loads, it shows for Vendor users, or for
  * everyone in dev builds.
  */
 using draterex.connect.ui.models;
-using draterex.pm.account._events;
+using draterex.core.account.events;
 using System;
 using System.Windows.Forms;
-using draterex.pm.account.user_profile;
+using draterex.core.account.contracts;
 using draterex.utils.procs;
 using draterex.infra.services.logging;
 using draterex.utils.text;
@@ -19,7 +19,7 @@ namespace draterex.connect.ui.commands
     internal class AppLogShowCommand : ITrayCommand, IOnUserLoaded
     {
         public int SortIndex { get => 910; }
-        public UserRoleEnum[] Scope => new UserRoleEnum[] { UserRoleEnum.Client };
+        public UserRoleEnum[] Scope => new UserRoleEnum[] { UserRoleEnum.Vendor };
         public ToolStripMenuItem MenuItem { get; private set; }
 
         public AppLogShowCommand()
@@ -41,7 +41,7 @@ namespace draterex.connect.ui.commands
             UtilsProcs.StartShellExecute(Log.LoggerFullFilePath);
         }
 
-        public void OnUserLoaded(UserProfile user)
+        public void OnUserLoaded(UserInfo user)
         {
             // This replaces the earlier check, so visibility from here on no longer depends on the
             // log path.

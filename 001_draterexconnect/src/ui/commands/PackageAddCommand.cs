@@ -1,11 +1,11 @@
 /*
- * Adds an "Add local package" item with a separator, for Client users only. Clicking it opens
+ * Adds an "Add local package" item with a separator, for Vendor users only. Clicking it opens
  * PackageLinkForm as a modal dialog, and the item stays disabled until the form closes.
  */
 using draterex.connect.ui.models;
 using draterex.infra.services.logging;
-using draterex.pm.account._events;
-using draterex.pm.account.user_profile;
+using draterex.core.account.events;
+using draterex.core.account.contracts;
 using draterex.pm.package.package_add;
 using System;
 using System.ComponentModel.Composition;
@@ -16,7 +16,7 @@ namespace draterex.connect.ui.commands
     internal class PackageAddCommand : ITrayCommandSeparated, IOnUserLoaded
     {
         public int SortIndex { get => 240; }
-        public UserRoleEnum[] Scope => new UserRoleEnum[]{ UserRoleEnum.Client };
+        public UserRoleEnum[] Scope => new UserRoleEnum[]{ UserRoleEnum.Vendor };
         public ToolStripMenuItem MenuItem { get; private set; }
         public ToolStripSeparator Separator { get; private set; }
 
@@ -59,10 +59,10 @@ namespace draterex.connect.ui.commands
             MenuItem.Enabled = true;
         }
 
-        public void OnUserLoaded(UserProfile user)
+        public void OnUserLoaded(UserInfo user)
         {
-            // Visible only for a loaded Client user; the item and separator toggle together.
-            bool visible = (user != null) && (user.Role == UserRoleEnum.Client);
+            // Visible only for a loaded Vendor user; the item and separator toggle together.
+            bool visible = (user != null) && (user.Role == UserRoleEnum.Vendor);
             MenuItem.Visible = visible;
             Separator.Visible = visible;
         }

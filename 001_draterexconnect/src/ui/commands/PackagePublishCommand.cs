@@ -1,7 +1,7 @@
 using draterex.connect.ui.models;
 using draterex.core.account.contracts;
 using draterex.core.account.events;
-using draterex.core.package.package_publish;
+using draterex.pm.package.package_submit;
 using draterex.core.services.logging;
 using System;
 using System.Windows.Forms;

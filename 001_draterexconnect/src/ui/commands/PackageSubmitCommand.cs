@@ -1,12 +1,12 @@
 /*
- * Adds a "Submit local package" item for Client users that opens PackageSubmitForm as a modal
+ * Adds a "Submit local package" item for Vendor users that opens PackageSubmitForm as a modal
  * dialog and stays disabled until that form closes. Unlike the add command, it has no separator of
  * its own.
  */
 using draterex.connect.ui.models;
 using draterex.infra.services.logging;
-using draterex.pm.account._events;
-using draterex.pm.account.user_profile;
+using draterex.core.account.events;
+using draterex.core.account.contracts;
 using draterex.pm.package.package_submit;
 using System;
 using System.ComponentModel.Composition;
@@ -17,7 +17,7 @@ namespace draterex.connect.ui.commands
     internal class PackageSubmitCommand : ITrayCommand, IOnUserLoaded
     {
         public int SortIndex { get => 250; }
-        public UserRoleEnum[] Scope => new UserRoleEnum[]{ UserRoleEnum.Client };
+        public UserRoleEnum[] Scope => new UserRoleEnum[]{ UserRoleEnum.Vendor };
         public ToolStripMenuItem MenuItem { get; private set; }
 
         public PackageSubmitCommand()
@@ -58,10 +58,10 @@ namespace draterex.connect.ui.commands
             MenuItem.Enabled = true;
         }
 
-        public void OnUserLoaded(UserProfile user)
+        public void OnUserLoaded(UserInfo user)
         {
-            // A null user or any non-Client role hides the item, matching the Client-only Scope.
-            MenuItem.Visible = (user != null) && (user.Role == UserRoleEnum.Client);
+            // A null user or any non-Vendor role hides the item, matching the Vendor-only Scope.
+            MenuItem.Visible = (user != null) && (user.Role == UserRoleEnum.Vendor);
         }
     }
 }

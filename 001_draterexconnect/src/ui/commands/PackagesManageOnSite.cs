@@ -5,8 +5,8 @@
  */
 using draterex.connect.ui.models;
 using draterex.infra.constants;
-using draterex.pm.account._events;
-using draterex.pm.account.user_profile;
+using draterex.core.account.events;
+using draterex.core.account.contracts;
 using draterex.utils.procs;
 using System;
 using System.ComponentModel.Composition;
@@ -17,7 +17,7 @@ namespace draterex.connect.ui.commands
     internal class PackagesManageOnSite : ITrayCommandSeparated, IOnUserLoaded
     {
         public int SortIndex { get => 210; }
-        public UserRoleEnum[] Scope => new UserRoleEnum[]{ UserRoleEnum.Client, UserRoleEnum.ProUser };
+        public UserRoleEnum[] Scope => new UserRoleEnum[]{ UserRoleEnum.Vendor, UserRoleEnum.ProUser };
         public ToolStripMenuItem MenuItem { get; private set; }
         public ToolStripSeparator Separator { get; private set; }
 
@@ -41,10 +41,10 @@ namespace draterex.connect.ui.commands
             UtilsProcs.StartShellExecute(ConstUrls.LANDERA_SITE + "?returnTo=user/own/addins");
         }
 
-        public void OnUserLoaded(UserProfile user)
+        public void OnUserLoaded(UserInfo user)
         {
             // The item and separator always share one visibility, so no stray separator shows.
-            // This check excludes ProTestUser, matching the Client and ProUser Scope.
+            // This check excludes ProTestUser, matching the Vendor and ProUser Scope.
             bool visible = user != null && user.Role != UserRoleEnum.ProTestUser;
             MenuItem.Visible = visible;
             Separator.Visible = visible;

@@ -1,5 +1,5 @@
-using draterex.pm.account._events;
-using draterex.pm.account.user_profile;
+using draterex.core.account.events;
+using draterex.core.account.contracts;
 using draterex.pm.package.packages_sync.contracts;
 using draterex.pm.packages.services;
 using draterex.connect.ui.models;
@@ -75,7 +75,7 @@ namespace draterex.connect.ui.commands
         /// <summary>
         /// A null user, or a role outside Scope, hides the item.
         /// </summary>
-        public void OnUserLoaded(UserProfile user) => MenuItem.Visible = user != null && Scope.Contains(user.Role);
+        public void OnUserLoaded(UserInfo user) => MenuItem.Visible = user != null && Scope.Contains(user.Role);
 
     }
 }

@@ -3,13 +3,13 @@
  * non-modal LoginForm, and the item stays disabled until that form closes. Because it is exported,
  * the first-run handler can get it from the container and call its click handler directly.
  */
-using draterex.pm.account.user_login.ui;
+using draterex.core.account.login.ui;
 using draterex.connect.ui.models;
-using draterex.pm.account._events;
+using draterex.core.account.events;
 using System;
 using System.ComponentModel.Composition;
 using System.Windows.Forms;
-using draterex.pm.account.user_profile;
+using draterex.core.account.contracts;
 
 namespace draterex.connect.ui.commands
 {
@@ -19,7 +19,7 @@ namespace draterex.connect.ui.commands
     {
 
         public int SortIndex { get => 100; }
-        public UserRoleEnum[] Scope => new UserRoleEnum[] { UserRoleEnum.Client, UserRoleEnum.ProUser, UserRoleEnum.ProTestUser };
+        public UserRoleEnum[] Scope => new UserRoleEnum[] { UserRoleEnum.Vendor, UserRoleEnum.ProUser, UserRoleEnum.ProTestUser };
         public ToolStripMenuItem MenuItem { get; private set; }
 
         public UserLoginCommand()
@@ -55,7 +55,7 @@ namespace draterex.connect.ui.commands
             MenuItem.Enabled = true;
         }
 
-        public void OnUserLoaded(UserProfile user)
+        public void OnUserLoaded(UserInfo user)
         {
             // Hidden once a user loads, and shown again when the broadcast carries null.
             bool visibility = (user == null);

@@ -2,13 +2,13 @@
  * Adds a Logout item that is shown only while a user is loaded and is labelled with that user's
  * name. Clicking it calls the imported login service to sign out.
  */
-using draterex.pm.account.user_login;
+using draterex.core.account;
 using draterex.connect.ui.models;
-using draterex.pm.account._events;
+using draterex.core.account.events;
 using System;
 using System.ComponentModel.Composition;
 using System.Windows.Forms;
-using draterex.pm.account.user_profile;
+using draterex.core.account.contracts;
 
 namespace draterex.connect.ui.commands
 {
@@ -20,7 +20,7 @@ namespace draterex.connect.ui.commands
         [Import] private ILoginService loginService { get; set; }
 
         public int SortIndex { get => 105; }
-        public UserRoleEnum[] Scope => new UserRoleEnum[]{ UserRoleEnum.Client, UserRoleEnum.ProUser, UserRoleEnum.ProTestUser };
+        public UserRoleEnum[] Scope => new UserRoleEnum[]{ UserRoleEnum.Vendor, UserRoleEnum.ProUser, UserRoleEnum.ProTestUser };
         public ToolStripMenuItem MenuItem { get; private set; }
 
         public UserLogoutCommand()
@@ -40,7 +40,7 @@ namespace draterex.connect.ui.commands
             loginService.Logout();
         }
 
-        public void OnUserLoaded(UserProfile user)
+        public void OnUserLoaded(UserInfo user)
         {
             bool visibility = (user != null);
             MenuItem.Visible = visibility;

@@ -1,4 +1,4 @@
-using draterex.pm.account.user_profile;
+using draterex.core.account.contracts;
 using System.ComponentModel.Composition;
 using System.Windows.Forms;
 

@@ -127,6 +127,21 @@ namespace draterex.mso.ui.constants
 		largeMediumSmall
 	}
 
+	/// <summary>
+	/// Backstage element names; the member text is the element's local name in the ribbon XML.
+	/// </summary>
+	public enum EnumXmlElNames
+	{
+		menuGroup,
+		primaryItem,
+		radioButton,
+		radioGroup,
+		task,
+		taskFormGroup,
+		taskGroup,
+		topItems
+	}
+
 
 
 

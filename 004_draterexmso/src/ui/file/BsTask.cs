@@ -1,5 +1,5 @@
 /*
- * Builds a task element from description, enabled, image, isDefinitve, label, tag and visible
+ * Builds a task element from description, enabled, image, isDefinitive, label, tag and visible
  * settings, then a getVisible callback and the id, in that order.
  */
 using draterex.mso.ui.constants;
@@ -28,7 +28,7 @@ namespace draterex.mso.ui.file {
         GetAttr("description", Description),
         GetAttr("enabled", Enabled),        
         GetAttrImage(true),
-        GetAttr("isDefinitve", IsDefinitve),
+        GetAttr("isDefinitive", IsDefinitve),
         GetAttr("label", Label),
         GetAttr("tag", Tag),
         GetAttr("visible", Visible),

@@ -100,11 +100,11 @@ namespace draterex.mso.ui.server
                 return;
 
             var type = element.GetType();
-            var atrib = Attribute.GetCustomAttribute(type, typeof(Parent));
+            var atrib = Attribute.GetCustomAttribute(type, typeof(ParentAttribute));
             if (atrib == null)
                 return;
 
-            if (atrib is Parent parent)
+            if (atrib is ParentAttribute parent)
             {
                 if (parent.ParentType == null)
                     return;

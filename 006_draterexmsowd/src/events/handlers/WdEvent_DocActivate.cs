@@ -22,6 +22,13 @@ namespace draterex.mso.wd.events.handlers
 
 		public int Order { get => 30; }
 
+		public void RunOnStartedWd(Microsoft.Office.Interop.Word.Application app)
+		{
+			_host = app;
+			_handler = WindowActivate;
+			((ApplicationEvents4_Event)_host).WindowActivate += _handler;
+		}
+
 		public void WindowActivate(Document Doc, Window Wn)
 		{
 			// WindowActivate seems to just FIRE a LOT of events...

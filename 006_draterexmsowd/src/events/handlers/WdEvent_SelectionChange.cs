@@ -24,6 +24,13 @@ namespace draterex.mso.wd.events.handlers
 		/// </summary>
 		public int Order { get => 30; }
 
+		public void RunOnStartedWd(Microsoft.Office.Interop.Word.Application app)
+		{
+			_host = app;
+			_handler = HandleWindowSelectionChange;
+			((ApplicationEvents4_Event)_host).WindowSelectionChange += _handler;
+		}
+
 		void HandleWindowSelectionChange(Selection sel)
 		{
 			foreach (var h in Handlers)

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace draterex.mso.xl.events.handlers
 {
-    public partial class XlEvent_BookOpen : IRunOnStartedXl
+    public partial class XlEvent_BookOpen : IRunOnStartedXl, IDisposable
     {
         public int Order { get { return 20; } }
         
@@ -32,6 +32,13 @@ namespace draterex.mso.xl.events.handlers
                     Log.Error(ex);
                 }
             }
+        }
+
+        public void RunOnStartedXl(Application app)
+        {
+            _host = app;
+            _handler = WorkbookOpen;
+            ((AppEvents_Event)_host).WorkbookOpen += _handler;
         }
 
         private Application _host;

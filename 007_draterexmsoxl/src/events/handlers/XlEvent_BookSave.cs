@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace draterex.mso.xl.events.handlers
 {
-    public partial class XlEvent_BookSave : IRunOnStartedXl
+    public partial class XlEvent_BookSave : IRunOnStartedXl, IDisposable
     {
         public int Order { get { return 20; } }
         
@@ -33,6 +33,13 @@ namespace draterex.mso.xl.events.handlers
                     Log.Error(ex);
                 }
             }
+        }
+
+        public void RunOnStartedXl(Application app)
+        {
+            _host = app;
+            _handler = WorkbookSave;
+            ((AppEvents_Event)_host).WorkbookBeforeSave += _handler;
         }
 
         private Application _host;

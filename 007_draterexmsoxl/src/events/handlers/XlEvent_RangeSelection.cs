@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace draterex.mso.xl.events.handlers
 {
-    public partial class XlEvent_RangeSelection : IRunOnStartedXl
+    public partial class XlEvent_RangeSelection : IRunOnStartedXl, IDisposable
     {
         public int Order { get { return 70; } }
         
@@ -39,6 +39,13 @@ namespace draterex.mso.xl.events.handlers
                     Log.Error(ex);
                 }
             }
+        }
+
+        public void RunOnStartedXl(Application app)
+        {
+            _host = app;
+            _handler = SheetSelectionChanged;
+            ((AppEvents_Event)_host).SheetSelectionChange += _handler;
         }
 
         private Application _host;

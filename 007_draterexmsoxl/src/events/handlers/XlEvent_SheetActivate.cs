@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace draterex.mso.xl.events.handlers
 {
-    public partial class XlEvent_SheetActivate : IRunOnStartedXl
+    public partial class XlEvent_SheetActivate : IRunOnStartedXl, IDisposable
     {
         public int Order { get { return 30; } }
         
@@ -33,6 +33,13 @@ namespace draterex.mso.xl.events.handlers
                     Log.Error(ex);
                 }
             }
+        }
+
+        public void RunOnStartedXl(Application app)
+        {
+            _app = app;
+            _handler = SheetActivate;
+            ((AppEvents_Event)_app).SheetActivate += _handler;
         }
 
         private Application _app;

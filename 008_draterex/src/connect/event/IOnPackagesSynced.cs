@@ -1,4 +1,3 @@
-using draterex.connect.services.api;
 using draterex.infra;
 using draterex.infra.services.logging;
 using draterex.pm.package.packages_list.contracts;

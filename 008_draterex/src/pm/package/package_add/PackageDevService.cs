@@ -4,8 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using draterex.infra.constants;
 using draterex.infra.services.pkg.contracts;
-using draterex.pm.account.auth_mgr;
-using draterex.pm.account.caching;
 using draterex.pm.package.contracts;
 using draterex.pm.package.package_add.contracts;
 using draterex.pm.package.package_metadata;

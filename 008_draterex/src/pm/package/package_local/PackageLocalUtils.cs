@@ -1,16 +1,11 @@
 using System.IO;
 using draterex.infra.constants;
-using draterex.infra.services.folder;
-using draterex.infra.services.log;
 using draterex.infra.services.pkg;
-using draterex.mso.services.account;
 using draterex.pm.package.contracts;
 using draterex.pm.package.package_metadata;
 using draterex.pm.package.packages_reg.contracts;
-using draterex.utils.file;
 using draterex.utils.serialization;
 using draterex.utils.text;
-using draterex.utils.web.http;
 
 namespace draterex.pm.package.package_local
 {

@@ -130,9 +130,9 @@ namespace draterex.pm.package.package_metadata
                 throw new Exception("Package metadata validation failed: " + string.Join("; ", results.Select(r => r.ErrorMessage)));
             }
 
-            // none and devenv pass the Required check as enum values, so they are rejected
-            // separately here.
-            EnumHost[] unsupportedHosts = new EnumHost[] { EnumHost.none, EnumHost.devenv };
+            // Undefined passes the Required check as an enum value, so it is rejected separately
+            // here.
+            EnumHost[] unsupportedHosts = new EnumHost[] { EnumHost.Undefined };
 
             if (unsupportedHosts.Contains(Host))
                 throw new Exception($"Unsupported Host: {Host}. Supported hosts are: {string.Join(", ", System.Enum.GetValues(typeof(EnumHost)).Cast<EnumHost>().Where(h => !unsupportedHosts.Contains(h)))}");

@@ -31,7 +31,7 @@ namespace draterex.pm.package.package_pull
 
                 // Extract
                 SetStatus(UpdateStatusEnum.Extracting);
-                var extractFolder = packageExtractService.PackageExtract(downloadedFilePath, package.Id);
+                var extractFolder = packageExtractService.PackageExtract(downloadedFilePath, package.Id, true);
 
                 // Install
                 SetStatus(UpdateStatusEnum.Installing);

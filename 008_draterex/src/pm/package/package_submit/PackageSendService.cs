@@ -3,7 +3,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using draterex.infra.services.api;
 using draterex.infra.services.reg;
-using draterex.pm.account.user_profile;
 using draterex.pm.package.package_metadata;
 using draterex.utils.serialization;
 
@@ -42,7 +41,6 @@ namespace draterex.pm.package.package_submit
         public static async Task<VersionResponse> SubmitPackageZip(string addinId, string archivePath)
         {
             var content = new ByteArrayContent(File.ReadAllBytes(archivePath));
-            var userInfo = await UserProfileRemoteService.GetRemoteUserProfileAsync();
             var addinVersion = await ApiClient.PostAsync<VersionResponse>($"user/packages/{addinId}/package", content, RegLanderaAuth.Token);
             return addinVersion;
         }

@@ -1,5 +1,5 @@
 using System;
-using draterex.pm.account.user_profile;
+using draterex.core.account;
 using draterex.pm.package.packages_reg;
 using System.ComponentModel.Composition;
 using System.IO;
@@ -24,7 +24,7 @@ namespace draterex.pm.package.package_submit
         {
             // The registry key is keyed by the user's email, so without a local profile email the
             // version cannot be recorded.
-            var email = UserProfileRegService.GetUserProfile(isTest: false)?.Email;
+            var email = UserServiceStatic.GetLoggedInUser()?.Email;
 
             if (string.IsNullOrEmpty(email))
             {

@@ -1,5 +1,5 @@
-using draterex.pm.account._events;
-using draterex.pm.account.user_profile;
+using draterex.core.account.events;
+using draterex.core.account.contracts;
 using draterex.pm.package.contracts;
 using draterex.pm.package.packages_list;
 using draterex.pm.package.packages_reg;
@@ -21,7 +21,7 @@ namespace draterex.pm.package.packages_list
         [Import]
         public PackagesListService packagesListService { get; set; }
 
-        public void OnUserLoaded(UserProfile user)
+        public void OnUserLoaded(UserInfo user)
         {
             if (user == null) return;
 

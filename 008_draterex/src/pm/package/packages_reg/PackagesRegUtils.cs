@@ -17,7 +17,7 @@ namespace draterex.pm.package.packages_reg
             var result = new Dictionary<string, string>();
 
             var hosts = new[]
-                { EnumHost.Autocad, EnumHost.Sketchup, EnumHost.Solidworks, EnumHost.crx_chrome };
+                { EnumHost.Shared, EnumHost.Excel, EnumHost.Word, EnumHost.PowerPoint };
             foreach (var host in hosts)
             {
                 using (var addinsHostRegKey = RegLandera.OpenKeyAddinsHost(userId, host))

@@ -5,7 +5,7 @@ using draterex.infra.services.api;
 using draterex.infra.services.logging;
 using draterex.infra.services.pkg.contracts;
 using draterex.infra.services.reg;
-using draterex.pm.account.user_profile;
+using draterex.core.account;
 using draterex.pm.package.contracts;
 using draterex.pm.package.packages_list.contracts;
 using draterex.pm.package.packages_reg;
@@ -34,7 +34,7 @@ namespace draterex.pm.package.packages_remote
                 _packagesExtended = null;
             }
 
-            var user = UserProfileRegService.GetUserProfile();
+            var user = UserServiceStatic.GetLoggedInUser();
             if (user == null)
             {
                 Log.Warning("User profile is null. Can't get user packages.");

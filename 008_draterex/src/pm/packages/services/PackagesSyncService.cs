@@ -4,7 +4,8 @@ using draterex.infra.constants;
 using draterex.infra.services;
 using draterex.infra.services.logging;
 using draterex.infra.services.reg;
-using draterex.pm.account.user_profile;
+using draterex.core.account;
+using draterex.core.account.contracts;
 using draterex.pm.package.package_pull;
 using draterex.pm.package.packages_list.contracts;
 using draterex.pm.package.packages_reg;
@@ -31,7 +32,7 @@ namespace draterex.pm.packages.services
 
             try
             {
-                var user = UserProfileRegService.GetUserProfile();
+                var user = UserServiceStatic.GetLoggedInUser();
                 if (user == null) throw new Exception("User profile is not available");
 
                 var packagesUser = await packagesGetService.GetUserPackagesAsync(noCache);
@@ -79,7 +80,7 @@ namespace draterex.pm.packages.services
             }
         }
 
-        private async Task<int> PackagesUpdate(UserProfile user, Package[] packagesUser)
+        private async Task<int> PackagesUpdate(UserInfo user, Package[] packagesUser)
         {
             var packagesUpdatedCount = 0;
 
@@ -101,7 +102,7 @@ namespace draterex.pm.packages.services
             return packagesUpdatedCount;
         }
 
-        private async Task<int> InstallMissingPackages(UserProfile user, Package[] packagesUser,
+        private async Task<int> InstallMissingPackages(UserInfo user, Package[] packagesUser,
             System.Collections.Generic.Dictionary<string, string> packagesRegKeys)
         {
             var packagesInstalledCount = 0;

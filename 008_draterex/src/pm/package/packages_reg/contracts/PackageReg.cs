@@ -1,5 +1,4 @@
 using draterex.infra.constants;
-using draterex.infra.services.calc_bridge;
 using draterex.infra.services.logging;
 using draterex.infra.services.pkg.contracts;
 using draterex.infra.services.reg;

@@ -3,7 +3,7 @@ using draterex.core.account.events;
 using draterex.core.services.logging;
 using System.ComponentModel.Composition;
 
-namespace draterex.connect._event.handlers
+namespace draterex.connect.@event.handlers
 {
     class OnLoginUserLoad : IOnAuthLoginHandler
     {

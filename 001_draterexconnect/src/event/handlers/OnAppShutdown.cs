@@ -1,6 +1,6 @@
-using draterex.core.services.reg;
+using draterex.infra.services.reg;
 
-namespace draterex.connect._event.handlers
+namespace draterex.connect.@event.handlers
 {
     class OnAppShutdown : IOnAppShutdownHandler
     {

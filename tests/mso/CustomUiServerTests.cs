@@ -1,0 +1,120 @@
+using System;
+using System.ComponentModel.Composition.Hosting;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+using draterex.infra;
+using draterex.infra.services.logging;
+using draterex.mso.ui.server;
+using Xunit;
+
+namespace draterex.tests.mso
+{
+    /// <summary>
+    /// O1/O2: CustomUiServer composes a package's UxElement parts into customUI XML, and Office's
+    /// callbacks, called by the names written in that XML, reach the parts' delegates.
+    /// </summary>
+    public class CustomUiServerTests
+    {
+        static readonly XNamespace Cui = "http://schemas.microsoft.com/office/2009/07/customui";
+
+        static CustomUiServer Compose(params Type[] parts)
+        {
+            var server = new CustomUiServer();
+            var catalog = new AggregateCatalog(new AssemblyCatalog(typeof(CustomUiServer).Assembly), new TypeCatalog(parts));
+            AppContainer.Bind(server, catalog);
+            return server;
+        }
+
+        static readonly Lazy<(CustomUiServer server, XElement ui)> Demo = new Lazy<(CustomUiServer, XElement)>(() =>
+        {
+            var server = Compose(typeof(DemoTab), typeof(DemoGroup), typeof(DemoEmptyGroup), typeof(DemoButton),
+                typeof(DemoToggle), typeof(DemoGallery), typeof(DemoLast));
+            var xml = server.GetCustomUI("Microsoft.PowerPoint.Presentation");
+            return (server, xml == null ? null : XElement.Parse(xml));
+        });
+
+        static XElement Control(string label) => Demo.Value.ui.Descendants().Single(e => (string)e.Attribute("label") == label);
+
+        /// <summary>Calls the server method named by the XML attribute, as Office does through IDispatch.</summary>
+        static object Callback(XElement control, string attribute, params object[] args)
+        {
+            var name = (string)control.Attribute(attribute);
+            var method = typeof(CustomUiServer).GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+            return method.Invoke(Demo.Value.server, new object[] { new FakeRibbonControl((string)control.Attribute("id")) }.Concat(args).ToArray());
+        }
+
+        [Fact]
+        public void PartsComposeIntoCustomUiThatPassesTheSchema()
+        {
+            var ui = Demo.Value.ui;
+
+            Assert.NotNull(ui); // GetCustomUI returns null when the XML fails the embedded schema
+            Assert.Equal("OnLoad", (string)ui.Attribute("onLoad"));
+            var tab = ui.Element(Cui + "ribbon").Element(Cui + "tabs").Element(Cui + "tab");
+            Assert.Equal("GetLabel", (string)tab.Attribute("getLabel"));
+            Assert.Equal("Slides", (string)tab.Element(Cui + "group").Attribute("label"));
+            Assert.Equal("ApplicationOptionsDialog", (string)ui.Element(Cui + "backstage").Element(Cui + "tab").Attribute("insertBeforeMso"));
+        }
+
+        [Fact]
+        public void CallbacksNamedInTheXmlReachThePartsDelegates()
+        {
+            var ui = Demo.Value.ui;
+            var tab = ui.Descendants(Cui + "tab").First();
+            var button = Control("Hello");
+            var toggle = Control("Toggle");
+            var gallery = Control("Gallery");
+            var ribbon = new FakeRibbonUI();
+            Demo.Value.server.OnLoad(ribbon);
+
+            Assert.Equal("Demo tab", Callback(tab, "getLabel"));
+            Callback(button, "onAction");
+            Assert.Equal(1, ((DemoButton)CustomUiRegistry.Get(typeof(DemoButton))).Clicks);
+            Callback(toggle, "onAction", true);
+            Assert.Equal(true, Callback(toggle, "getPressed"));
+            Assert.Equal(true, Callback(gallery, "getEnabled"));
+            Assert.Equal(3, Callback(gallery, "getItemCount"));
+            Assert.Equal("item 2", Callback(gallery, "getItemScreentip", 2));
+            Callback(gallery, "onAction", "pick", 2);
+            Assert.Equal("pick@2", ((DemoGallery)CustomUiRegistry.Get(typeof(DemoGallery))).Picked);
+
+            CustomUiRegistry.Get(typeof(DemoButton)).Invalidate();
+            Assert.Equal(new[] { (string)button.Attribute("id") }, ribbon.Invalidated);
+        }
+
+        [Fact]
+        public void ChildrenFollowSortIndexWithSeparatorBeforeBeginsGroupAndUnsortedLast()
+        {
+            var group = Control("Slides");
+
+            var order = group.Elements().Select(e => (string)e.Attribute("label") ?? e.Name.LocalName);
+
+            Assert.Equal(new[] { "Toggle", "separator", "Hello", "Gallery", "Last" }, order);
+        }
+
+        [Fact]
+        public void EmptyGroupsAndEmptySectionsArePruned()
+        {
+            var ui = Demo.Value.ui;
+
+            Assert.DoesNotContain(ui.Descendants(Cui + "group"), g => (string)g.Attribute("label") == "Empty");
+            Assert.Null(ui.Element(Cui + "commands"));
+            Assert.Null(ui.Element(Cui + "contextMenus"));
+            Assert.Null(ui.Element(Cui + "ribbon").Element(Cui + "contextualTabs"));
+        }
+
+        [Fact]
+        public void PartWhoseParentIsNotAPartIsLogged()
+        {
+            Compose(typeof(OrphanButton)).GetCustomUI("Microsoft.PowerPoint.Presentation");
+
+            string text;
+            using (var stream = new FileStream(Log.LoggerFullFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (var reader = new StreamReader(stream))
+                text = reader.ReadToEnd();
+            Assert.Contains("missing parent type: " + typeof(NotAPartGroup).FullName, text);
+        }
+    }
+}
