@@ -1,8 +1,7 @@
 /*
  * Encrypts and decrypts strings through CryptoExtensions, using either a caller-supplied secret or
- * one derived from the stored auth token and the Windows user. Because the derived secret depends
- * on the current token, data encrypted with it can be read back only while that same token is in
- * the registry. Callers whose data must outlive a token change pass their own secret.
+ * the derived one: the Windows user, available only while an auth token is stored. The secret does
+ * not depend on the token itself, so data encrypted with it outlives a token refresh.
  */
 using draterex.utils.crypto;
 using draterex.utils.text;
@@ -30,10 +29,9 @@ namespace draterex.core.account
                 throw new Exception("User auth token is missing.");
 
             var osUser = UtilsUser.GetWindowsUser();
-            // Takes the last 15 characters of the token in reverse order and appends the Windows
-            // user name. For example, a token ending in "KLMN" gives a secret starting "NMLK". A
-            // token shorter than 15 characters is used whole, reversed.
-            return $"{new string(token.Reverse().Take(15).ToArray())}{osUser}";
+            // The token is not part of the secret: a refresh replaces it, and the stored profile
+            // must still decrypt afterwards.
+            return osUser;
         }
 
         /// <summary>

@@ -1,9 +1,10 @@
 /*
  * Signs a user in against the web service and saves the session. The trimmed credentials are
- * posted as JSON and the returned token is written to the registry. The profile is then fetched
- * with that token and stored encrypted under a secret derived from it. The last email is saved and
- * login handlers are notified only after both steps succeed, and any failure clears all stored
- * auth data. Logout clears the same data and has the user service re-read the now-empty profile.
+ * posted as JSON and the returned token, refresh token and expiry are written to the registry.
+ * The profile is then fetched with that token and stored encrypted (CryptoService). The last email
+ * is saved and login handlers are notified only after both steps succeed, and any failure clears
+ * all stored auth data. Logout clears the same data and has the user service re-read the
+ * now-empty profile.
  */
 using draterex.core.account.contracts;
 using draterex.core.account.events;
@@ -48,8 +49,10 @@ namespace draterex.core.account
             
 
             // This must come before LoadAndSaveUser, because the profile request reads the token
-            // back from the registry and the profile's encryption secret is derived from it.
+            // back from the registry and the profile is encrypted only while a token is stored.
             RegAuthTokenService.Token = result.Token;
+            RegAuthTokenService.TokenRefresh = result.RefreshToken;
+            draterex.infra.services.api.TokenManager.SetTokenExpiration(result.ExpiresIn);
 
             try
             {
@@ -75,8 +78,7 @@ namespace draterex.core.account
             Log.Debug("User loading from api...");
             var token = RegAuthTokenService.Token;
             var userInfoJs = await ApiClient.GetAsync<UserInfo>("user/profile", token);
-            // Serialized to indented JSON and then encrypted by RegUserProfileService with the
-            // token-derived secret.
+            // Serialized to indented JSON and then encrypted by RegUserProfileService.
             RegUserProfileService.SetUserProfile(userInfoJs.SerializeToJson(true));
         }
 
@@ -87,6 +89,7 @@ namespace draterex.core.account
             // path never derives a secret.
             RegAuthTokenService.Token = "";
             RegAuthTokenService.TokenRefresh = "";
+            draterex.infra.services.api.TokenManager.ClearTokenExpiration();
 
             RegUserProfileService.SetUserProfile("");
         }

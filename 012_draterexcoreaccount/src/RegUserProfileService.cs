@@ -1,5 +1,5 @@
 /*
- * Writes the serialized user profile to the registry, encrypted with the token-derived secret. An
+ * Writes the serialized user profile to the registry, encrypted with CryptoService's secret. An
  * empty value is written as a plain empty string, so clearing works even when no token is stored.
  */
 using draterex.core.account.contracts;

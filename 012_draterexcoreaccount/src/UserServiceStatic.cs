@@ -1,5 +1,5 @@
 /*
- * Reads the encrypted profile from the registry, decrypts it with the token-derived secret and
+ * Reads the encrypted profile from the registry, decrypts it with CryptoService's secret and
  * deserializes it into a UserInfo. Any failure yields null instead of an exception.
  */
 using draterex.core.account.contracts;
@@ -31,8 +31,7 @@ namespace draterex.core.account
                 if (value.IsEmpty())
                     throw new System.Exception("User profile is missing.");
 
-                // Throws when no token is stored, and cannot recover the profile if the token has
-                // changed since it was written, because the secret comes from the token.
+                // Throws when no token is stored.
                 var js = CryptoService.DecryptData(value);
                 user = JsonUtils.DeserializeJsonString<UserInfo>(js);
                 Log.Debug("User loaded");

@@ -1,8 +1,8 @@
-using draterex.connect.services;
-using draterex.connect.user;
-using draterex.connect.utils;
+using draterex.core.account;
+using draterex.core.account.contracts;
 using draterex.core;
-using draterex.core.constants;
+using draterex.infra;
+using draterex.infra.constants;
 using draterex.core.services.logging;
 using draterex.mso;
 using draterex.mso.host;
@@ -11,7 +11,6 @@ using draterex.server.catalog;
 using draterex.utils.text;
 using Microsoft.Office.Core;
 using Microsoft.Office.Tools;
-using Microsoft.Office.Tools.Ribbon;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using System;
 using System.ComponentModel.Composition.Hosting;
@@ -177,6 +176,9 @@ public partial class Server : AddInBase
             }
 
             Log.Start( $"App is Loaded, {MsoHost.HostShort}, {ConstEnv.CurrentEnvironment}", nameof(CreateRibbonExtensibilityObject));
+            // The ribbon name from the user's profile; set before Bind, because parts read it when built.
+            if (userInfo.RibbonName.HasValue())
+                MsoHost.RibbonName = userInfo.RibbonName;
             //--- main thing
             IRibbonExtensibility ribbon = new CustomUiServer();
             // The ribbon is bound to a container built from the resolved packages; hooks later
@@ -195,20 +197,14 @@ public partial class Server : AddInBase
     }
 
     /// <summary>
-    /// Returns null when no user is stored or the stored JSON cannot be read, which counts as not
-    /// logged in.
+    /// Returns null when no user is stored or the stored profile cannot be decrypted or read,
+    /// which counts as not logged in.
     /// </summary>
     private UserInfo GetUserInfo()
     {
         try
         {
-            string user = RegLanderaAuth.User;
-
-            if (user.IsEmpty())
-                return null;
-
-            UserInfo userInfo = JsonUtils.DeserializeJsonString<UserInfo>(user);
-            return userInfo;
+            return UserServiceStatic.GetLoggedInUser();
         }
         catch (Exception ex)
         {
@@ -246,19 +242,19 @@ public partial class Server : AddInBase
         {
             switch (MsoHost.HostShort)
             {
-                case EnumHostShort.PP:
+                case EnumHostShort.Pp:
 
                     IPower.Application powerPointApp = GetHostItem<IPower.Application>(typeof(IPower.Application), hostKey);
                     OnStartedPp(powerPointApp);
                     break;
 
-                case EnumHostShort.XL:
+                case EnumHostShort.Xl:
 
                     Excel.Application excel = GetHostItem<Excel.Application>(typeof(Excel.Application), hostKey);
                     OnStartedXl(excel);
                     break;
 
-                case EnumHostShort.WD:
+                case EnumHostShort.Wd:
 
                     IWord.Application word = GetHostItem<IWord.Application>(typeof(IWord.Application), hostKey);
                     OnStartedWd(word);

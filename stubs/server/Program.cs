@@ -68,7 +68,8 @@ namespace draterex.stubs.server
                 catch (Exception e)
                 {
                     Console.Error.WriteLine(e);
-                    Answer(context, 500, e.Message, null);
+                    // A client that hung up during the answer (a cancelled download) can't get one.
+                    try { Answer(context, 500, e.Message, null); } catch (InvalidOperationException) { }
                 }
             }
         }

@@ -79,7 +79,7 @@ namespace draterex.tests.connect
             Compose();
             IOnAppStarted.Emit();
 
-            Assert.Equal(new[] { "Login", "Exit" }, Menu());
+            Assert.Equal(new[] { "Login", "Check for updates", "Exit" }, Menu());
             Assert.Null(AppContainer.Get<IUserService>().User);
             Assert.Equal(1, RegInt("ConnectStatus"));
         }
@@ -92,15 +92,15 @@ namespace draterex.tests.connect
             IOnAppStarted.Emit();
 
             Assert.Equal(UserRoleEnum.Vendor, AppContainer.Get<IUserService>().User.Role);
-            Assert.Equal(new[] { "Log out (Vera)", "Manage packages on site", "Show log", "Exit" }, Menu());
+            Assert.Equal(new[] { "Log out (Vera)", "Manage packages on site", "Add local package", "Submit local package", "Check for updates", "Show log", "Exit" }, Menu());
             var trayIcon = (NotifyIcon)typeof(AppIcon).GetField("_trayIcon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppContainer.Get<AppIcon>());
             Assert.Equal(IconColor(Resources.icon_app_signed_in), IconColor(trayIcon.Icon));
         }
 
         [Theory]
-        [InlineData(UserRoleEnum.ProTestUser, new[] { "Log out (Vera)", "Exit" })]
-        [InlineData(UserRoleEnum.Member, new[] { "Log out (Vera)", "Manage packages on site", "Sync packages", "Exit" })]
-        [InlineData(UserRoleEnum.User, new[] { "Log out (Vera)", "Manage packages on site", "Exit" })]
+        [InlineData(UserRoleEnum.ProTestUser, new[] { "Log out (Vera)", "Check for updates", "Exit" })]
+        [InlineData(UserRoleEnum.Member, new[] { "Log out (Vera)", "Manage packages on site", "Sync packages", "Check for updates", "Exit" })]
+        [InlineData(UserRoleEnum.User, new[] { "Log out (Vera)", "Manage packages on site", "Check for updates", "Exit" })]
         public void MenuFollowsTheUsersRole(UserRoleEnum role, string[] menu)
         {
             StoreUser(role);

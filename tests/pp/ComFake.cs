@@ -9,12 +9,12 @@ namespace draterex.tests.pp
 {
     /// <summary>
     /// Test fake of an Office stand-in interface: property gets and sets use Values, event handlers
-    /// added by the code are kept so the test can raise the event, other calls are recorded.
+    /// added by the code are kept so the test can raise the event, other methods answer from Values
+    /// by their name.
     /// </summary>
     class ComFake : RealProxy
     {
         public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
-        public readonly List<string> Calls = new List<string>();
 
         ComFake(Type type) : base(type) { }
 
@@ -45,13 +45,9 @@ namespace draterex.tests.pp
                 Values[name.Substring(7)] = Delegate.Remove(ret as Delegate, (Delegate)call.Args[0]);
             else if (name.StartsWith("set_"))
                 Values[name.Substring(4)] = call.Args[call.ArgCount - 1];
-            else if (!name.StartsWith("get_"))
-            {
-                Calls.Add(name + "(" + string.Join(",", call.Args) + ")");
-                ret = null;
-            }
             var type = ((MethodInfo)call.MethodBase).ReturnType;
-            if (ret == null && type.IsValueType && type != typeof(void)) ret = Activator.CreateInstance(type);
+            if (type == typeof(void)) ret = null;
+            else if (ret == null && type.IsValueType) ret = Activator.CreateInstance(type);
             return new ReturnMessage(ret, call.Args, call.ArgCount, call.LogicalCallContext, call);
         }
     }

@@ -54,7 +54,7 @@ namespace draterex.mso.pp.extensions
             public static PpViewType GetViewTypePp(this HostPp context) => 
                 context.Application.GetViewTypePp();
             public static PpViewType GetViewTypePaneSlide(this HostPp context) => 
-                context.Application.GetViewTypePane(PpPaneType.ppPaneSlide);
+                context.Application.GetViewTypePane((int)PpPaneType.ppPaneSlide);
             public static PpViewType GetViewTypePaneActive(this HostPp context) => 
                 context.Application.GetViewTypePaneActive();
 

@@ -9,14 +9,14 @@ namespace draterex.mso.pp.extensions
     public static class PresLocaleExtensions
     {
         /// <summary>
-        /// Cache keyed by path, or by name for unsaved presentations. Entries are never updated, so
-        /// a later call to the setter does not change what the getter returns for a cached key.
+        /// Cache keyed by full file name, or by name for unsaved presentations; the setter updates
+        /// the entry.
         /// </summary>
         public static Dictionary<string, int> localeCache = new Dictionary<string, int>();
 
         public static int Locale(this Presentation pres)
         {
-            var presKey = string.IsNullOrEmpty(pres.Path) ? pres.Name : pres.Path;
+            var presKey = string.IsNullOrEmpty(pres.Path) ? pres.Name : pres.FullName;
 
             if (!localeCache.ContainsKey(presKey))
             {
@@ -39,6 +39,7 @@ namespace draterex.mso.pp.extensions
             // Delete before set, so the property is recreated with the integer type.
             pres.DeleteCustomProperty("Landera.LID");
             pres.SetCustomProperty("Landera.LID", langTo);
+            localeCache[string.IsNullOrEmpty(pres.Path) ? pres.Name : pres.FullName] = langTo;
             PresFixer(pres, (MsoLanguageID)langTo);
         }
 

@@ -103,9 +103,9 @@ namespace draterex.mso.pp.extensions
         {
             string resProp = "";
             // Opens the saved file on disk, so it reflects the last save, not unsaved edits. It
-            // fails for unsaved presentations, whose Path is empty, and may fail while the file is
+            // fails for unsaved presentations, which have no file, and may fail while the file is
             // held open.
-            using (Package package = Package.Open(pres.Path, FileMode.Open, FileAccess.Read))
+            using (Package package = Package.Open(pres.FullName, FileMode.Open, FileAccess.Read))
             {
                 resProp = package.PackageProperties.Subject;
             }

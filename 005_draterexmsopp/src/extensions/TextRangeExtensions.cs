@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using draterex.mso.pp.services;
 using draterex.mso.pp.extensions;
-using draterex.mso.data.parse;
 
 namespace draterex.mso.pp.extensions
 {

@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using Microsoft.Office.Core;
 
-using draterex.infra.post;
 using draterex.utils.input;
 using draterex.mso.pp.extensions;
 

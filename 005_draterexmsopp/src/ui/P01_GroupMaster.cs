@@ -3,11 +3,11 @@ using System.ComponentModel.Composition;
 using draterex.mso.host;
 using draterex.mso.pp.events;
 using draterex.mso.ui;
-using draterex.mso.ui.btns;
 using draterex.mso.ui.ribbon;
 
 namespace draterex.mso.pp.ui
 {
+	[Parent(typeof(P_TabRibbon), 1)]
 	public class P01_GroupMaster
 		: UxControlGroup, IRunOnViewTypeChanged
 	{

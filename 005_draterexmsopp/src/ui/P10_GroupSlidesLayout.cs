@@ -4,12 +4,12 @@ using Microsoft.Office.Interop.PowerPoint;
 
 using draterex.mso.pp.events;
 using draterex.mso.ui;
-using draterex.mso.ui.btns;
 using draterex.mso.ui.constants;
 using draterex.mso.ui.ribbon;
 
 namespace draterex.mso.pp.ui
 {
+	[Parent(typeof(P_TabRibbon), 10)]
 	public class P10_GroupSlidesLayout
 		: UxControlGroup, IRunOnViewTypeChanged
 	{

@@ -17,7 +17,7 @@ namespace draterex.mso.pp.ui
 			: base()
 		{
 			// Stacks its child controls horizontally.
-			BoxStyle = EnumBoxStyle.Horizontal;
+			BoxStyle = EnumBoxStyle.horizontal;
 		}
 	}
 }

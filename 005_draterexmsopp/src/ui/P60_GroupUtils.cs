@@ -1,4 +1,3 @@
-using draterex.mso.ui.btns;
 using draterex.mso.ui.ribbon;
 
 namespace draterex.mso.pp.ui

@@ -1,9 +1,10 @@
 using System.ComponentModel.Composition;
-using draterex.mso.ui.btns;
 using draterex.mso.ui.ribbon;
+using draterex.mso.ui;
 
 namespace draterex.mso.pp.ui
 {
+	[Parent(typeof(P_TabRibbon), 99)]
 	public class P99_GroupSettings
 		: UxControlGroup
 	{

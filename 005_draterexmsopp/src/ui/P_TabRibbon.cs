@@ -13,6 +13,8 @@ namespace draterex.mso.pp.ui
     [Parent(typeof(A121_RnTabs), 2)]
     public class P_TabRibbon : UxControlTab, IRunOnPresChanged
     {
+        private readonly HostPp host;
+
         /// <summary>
         /// Constructor
         /// </summary>

@@ -45,6 +45,8 @@ namespace draterex.pm.version.update
 
         public async Task StartUpdateAsync()
         {
+            // A cancel of an earlier update must not stop this one.
+            Status = UpdateStatusEnum.Idle;
             try
             {
                 var appVersionLatest = await appVersionService.GetVersionRemoteAsync();
@@ -82,6 +84,7 @@ namespace draterex.pm.version.update
         {
             SetStatus(UpdateStatusEnum.Downloading);
             var actionDownload = new DownloadService(fileDownloadUrl, fileSavePath, null);
+            serviceCancellable = actionDownload;
             return await actionDownload.StartDownloadAsync();
         }
     }

@@ -1,6 +1,6 @@
 /*
  * Types and registry value names used by the login flow. The login response is deserialized into
- * AuthResult, and only its Token is read.
+ * AuthResult: the token, the refresh token and the token's lifetime in seconds.
  */
 using System;
 
@@ -17,6 +17,8 @@ namespace draterex.core.account.contracts
     class AuthResult
     {
         public string Token { get; set; }
+        public string RefreshToken { get; set; }
+        public int ExpiresIn { get; set; }
     }
 
     static class AuthConstants

@@ -1,9 +1,9 @@
-using draterex.connect.services;
-using draterex.connect.user;
-using draterex.core.constants;
-using draterex.core.exceptions;
+using draterex.core.account.contracts;
+using draterex.infra.constants;
+using draterex.infra.exceptions;
 using draterex.core.services.logging;
-using draterex.core.services.reg;
+using draterex.infra.services.reg;
+using draterex.utils.reg;
 using draterex.utils.text;
 using Microsoft.Win32;
 using System;
@@ -29,7 +29,7 @@ internal static class PackagesProvider
         _isVendorRole = userRole == UserRoleEnum.Vendor;
 
         // An unresolved host is fatal here; the caller turns the exception into an empty ribbon.
-        if (hostKey == EnumHost.Empty)
+        if (hostKey == EnumHost.Undefined)
             throw new Exception("unknown host");
 
         //open Software\_LanderaAppInfo_\ADD_INS for current user

@@ -1,8 +1,7 @@
-using draterex.connect.utils;
-using draterex.core.constants;
+using draterex.connect.service.reg;
+using draterex.infra.constants;
 using draterex.core.services.logging;
 using draterex.mso.host;
-using draterex.utils.paths;
 using draterex.utils.procs;
 using System;
 using System.IO;
@@ -15,7 +14,7 @@ internal class StartConnector : IRunOnStarted
     public void RunOnStarted()
     {
         // Only one connector is started; if one is already running nothing is done.
-        var isConnectinRunning = ConnectorInstanceInfo.IsConnectorRunning();
+        var isConnectinRunning = RegConnectorRunningService.IsConnectorRunning();
 
         if (isConnectinRunning)
             return;

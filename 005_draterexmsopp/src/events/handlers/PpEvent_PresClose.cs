@@ -13,7 +13,7 @@ namespace draterex.mso.pp.events.handlers
     /// Forwards PresentationBeforeClose to every imported close task, passing along the cancel
     /// flag.
     /// </summary>
-    public class PpEvent_PresClose : IRunOnStartedPp
+    public class PpEvent_PresClose : IRunOnStartedPp, IDisposable
     {
         [ImportMany]
         IEnumerable<IRunOnPresClose> tasksPresClose;
@@ -26,6 +26,16 @@ namespace draterex.mso.pp.events.handlers
 
         app.Application _host = null;
         app.EApplication_PresentationBeforeCloseEventHandler _handler = null;
+
+        /// <summary>
+        /// Subscribes PresentationClose to the host's PresentationBeforeClose event; Dispose detaches it again.
+        /// </summary>
+        public void RunOnStartedPp(app.Application application)
+        {
+            _host = application;
+            _handler = PresentationClose;
+            ((app.EApplication_Event)application).PresentationBeforeClose += _handler;
+        }
 
         #endregion IRunOnStarted Members
 

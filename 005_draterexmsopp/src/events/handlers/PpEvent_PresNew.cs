@@ -12,7 +12,7 @@ namespace draterex.mso.pp.events.handlers
     /// <summary>
     /// Forwards NewPresentation to every imported task.
     /// </summary>
-    public class PpEvent_PresNew : IRunOnStartedPp
+    public class PpEvent_PresNew : IRunOnStartedPp, IDisposable
     {
         [ImportMany]IEnumerable<IRunOnPresNew> tasksPresNew;
 
@@ -25,6 +25,16 @@ namespace draterex.mso.pp.events.handlers
 
         app.EApplication_Event _host = null;
         app.EApplication_NewPresentationEventHandler _handler = null;
+
+        /// <summary>
+        /// Subscribes NewPresentationHandler to the host's NewPresentation event; Dispose detaches it again.
+        /// </summary>
+        public void RunOnStartedPp(app.Application application)
+        {
+            _host = application;
+            _handler = NewPresentationHandler;
+            ((app.EApplication_Event)application).NewPresentation += _handler;
+        }
 
 
         #endregion IRunOnStarted Members

@@ -13,7 +13,7 @@ namespace draterex.mso.pp.events.handlers
     /// Forwards AfterNewPresentation, which fires once the new presentation exists, to the imported
     /// tasks.
     /// </summary>
-    public class PpEvent_PresNewAfter : IRunOnStartedPp
+    public class PpEvent_PresNewAfter : IRunOnStartedPp, IDisposable
     {
         [ImportMany]IEnumerable<IRunOnPresNewAfter> tasksPresNew;
 
@@ -22,6 +22,16 @@ namespace draterex.mso.pp.events.handlers
 
         app.Application _host = null;
         app.EApplication_AfterNewPresentationEventHandler _handler = null;
+
+        /// <summary>
+        /// Subscribes AfterNewPresentation to the host's AfterNewPresentation event; Dispose detaches it again.
+        /// </summary>
+        public void RunOnStartedPp(app.Application application)
+        {
+            _host = application;
+            _handler = AfterNewPresentation;
+            ((app.EApplication_Event)application).AfterNewPresentation += _handler;
+        }
 
         #endregion IRunOnStarted Members
 

@@ -13,7 +13,7 @@ namespace draterex.mso.pp.events.handlers
     /// <summary>
     /// Forwards AfterPresentationOpen to every imported open task.
     /// </summary>
-    public class PpEvent_PresOpenAfter : IRunOnStartedPp
+    public class PpEvent_PresOpenAfter : IRunOnStartedPp, IDisposable
     {
         [ImportMany]IEnumerable<IRunOnPresOpenAfter> tasksPresOpen;
 
@@ -22,6 +22,16 @@ namespace draterex.mso.pp.events.handlers
 
         app.Application _host = null;
         app.EApplication_AfterPresentationOpenEventHandler _handler = null;
+
+        /// <summary>
+        /// Subscribes AfterPresentationOpen to the host's AfterPresentationOpen event; Dispose detaches it again.
+        /// </summary>
+        public void RunOnStartedPp(app.Application application)
+        {
+            _host = application;
+            _handler = AfterPresentationOpen;
+            ((app.EApplication_Event)application).AfterPresentationOpen += _handler;
+        }
 
         #endregion IRunOnStarted Members
 

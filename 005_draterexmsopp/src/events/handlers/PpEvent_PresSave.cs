@@ -12,7 +12,7 @@ namespace draterex.mso.pp.events.handlers
     /// <summary>
     /// Forwards PresentationSave to every imported save task.
     /// </summary>
-    public class PpEvent_PresSave : IRunOnStartedPp
+    public class PpEvent_PresSave : IRunOnStartedPp, IDisposable
     {
         [ImportMany]
         IEnumerable<IRunOnPresSave> presSaveTasks;
@@ -25,6 +25,16 @@ namespace draterex.mso.pp.events.handlers
 
         app.Application _host = null;
         app.EApplication_PresentationSaveEventHandler _handler = null;
+
+        /// <summary>
+        /// Subscribes PresentationSave to the host's PresentationSave event; Dispose detaches it again.
+        /// </summary>
+        public void RunOnStartedPp(app.Application application)
+        {
+            _host = application;
+            _handler = PresentationSave;
+            ((app.EApplication_Event)application).PresentationSave += _handler;
+        }
 
         #endregion IRunOnStarted Members
 

@@ -12,7 +12,7 @@ namespace draterex.mso.pp.events.handlers
     /// <summary>
     /// Forwards PresentationNewSlide to every imported slide task.
     /// </summary>
-    public class PpEvent_SlideNew : IRunOnStartedPp
+    public class PpEvent_SlideNew : IRunOnStartedPp, IDisposable
     {
         [ImportMany]
         IEnumerable<IRunOnSlideNew> tasksSlideNew;
@@ -22,6 +22,16 @@ namespace draterex.mso.pp.events.handlers
 
         app.Application _host = null;
         app.EApplication_PresentationNewSlideEventHandler _handler = null;
+
+        /// <summary>
+        /// Subscribes SlideNew to the host's PresentationNewSlide event; Dispose detaches it again.
+        /// </summary>
+        public void RunOnStartedPp(app.Application application)
+        {
+            _host = application;
+            _handler = SlideNew;
+            ((app.EApplication_Event)application).PresentationNewSlide += _handler;
+        }
 
         #endregion IRunOnStarted Members
 

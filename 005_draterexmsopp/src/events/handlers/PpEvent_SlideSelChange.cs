@@ -12,7 +12,7 @@ namespace draterex.mso.pp.events.handlers
     /// <summary>
     /// Forwards SlideSelectionChanged with the newly selected slide range to every imported task.
     /// </summary>
-    public class PpEvent_SlideSelChange : IRunOnStartedPp
+    public class PpEvent_SlideSelChange : IRunOnStartedPp, IDisposable
     {
         [ImportMany]
         IEnumerable<IRunOnSlideSelectionChanged> tasksSlideSelChanged;
@@ -22,6 +22,16 @@ namespace draterex.mso.pp.events.handlers
 
         app.Application _host = null;
         app.EApplication_SlideSelectionChangedEventHandler _handler = null;
+
+        /// <summary>
+        /// Subscribes SlideSelectionChanged to the host's SlideSelectionChanged event; Dispose detaches it again.
+        /// </summary>
+        public void RunOnStartedPp(app.Application application)
+        {
+            _host = application;
+            _handler = SlideSelectionChanged;
+            ((app.EApplication_Event)application).SlideSelectionChanged += _handler;
+        }
 
         #endregion IRunOnStarted Members
 

@@ -13,7 +13,7 @@ namespace draterex.mso.pp.events.handlers
     /// Splits WindowActivate into two filtered notifications: presentation changed and view type
     /// changed.
     /// </summary>
-    public class PpEvent_WinActivate : IRunOnStartedPp
+    public class PpEvent_WinActivate : IRunOnStartedPp, IDisposable
     {
         #region IRunOnStarter members
         public int Order => 30;
@@ -39,6 +39,16 @@ namespace draterex.mso.pp.events.handlers
         /// </summary>
         app.PpViewType? lastPresViewType = null;
         #endregion Handler fields
+
+        /// <summary>
+        /// Subscribes WindowActivate to the host's WindowActivate event; Dispose detaches it again.
+        /// </summary>
+        public void RunOnStartedPp(app.Application application)
+        {
+            _host = application;
+            _handler = WindowActivate;
+            ((app.EApplication_Event)application).WindowActivate += _handler;
+        }
 
         #region Event handlers
         public void WindowActivate(app.Presentation pres, app.DocumentWindow wnd)

@@ -13,7 +13,7 @@ namespace draterex.mso.pp.events.handlers
     /// Reports every selection change, and reports type changes only when the selection type or the
     /// selected shape count differs.
     /// </summary>
-    public class PpEvent_WinSelChange : IRunOnStartedPp
+    public class PpEvent_WinSelChange : IRunOnStartedPp, IDisposable
     {
         app.PpSelectionType _lastSelType = app.PpSelectionType.ppSelectionNone;
         /// <summary>
@@ -27,6 +27,16 @@ namespace draterex.mso.pp.events.handlers
 
         app.Application _host = null;
         app.EApplication_WindowSelectionChangeEventHandler _handler = null;
+
+        /// <summary>
+        /// Subscribes WindowSelectionChange to the host's WindowSelectionChange event; Dispose detaches it again.
+        /// </summary>
+        public void RunOnStartedPp(app.Application application)
+        {
+            _host = application;
+            _handler = WindowSelectionChange;
+            ((app.EApplication_Event)application).WindowSelectionChange += _handler;
+        }
 
         #endregion IRunOnStarted Members
 

@@ -13,9 +13,9 @@ namespace draterex.core.services.logging
         static Log()
         {
             if (ConstEnv.IsDevApp)
-                logger = new LoggerFile();
+                logger = new LoggerProcess();
             else
-                logger = new LoggerFile();
+                logger = new LoggerProcess();
         }
 
         public static string LoggerFullFilePath => logger.LogFullFileName;

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.Composition;
+using System.ComponentModel.DataAnnotations;
 using System.IO;
 using System.Windows.Forms;
 using draterex.infra.constants;
@@ -71,6 +72,9 @@ namespace draterex.pm.package.package_add
         public PackageReg GetRegPackageFromXml(string filePathXml)
         {
             var pkgDev = filePathXml.FromXmlPathToObject<PackageAdd>(true);
+            // A manifest missing a Required field (Id, Name) is no package: it throws before
+            // anything is written.
+            Validator.ValidateObject(pkgDev, new ValidationContext(pkgDev), true);
 
             //Check MainFile
             var hasMainFile = pkgDev.MainFileName.HasValue();

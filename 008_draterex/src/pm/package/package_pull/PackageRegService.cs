@@ -18,7 +18,7 @@ namespace draterex.pm.package.package_pull
             if (addinId == null) throw new ArgumentNullException(nameof(addinId));
             if (host == 0) throw new ArgumentNullException(nameof(host));
 
-            var status = RegLandera.GetValueInt("StatusLoad", $@"{userId}\{host}\{addinId}", -1);
+            var status = RegLandera.GetValueInt("StatusLoad", RegLandera.GetKeyAddin(userId, host, addinId), -1);
             if (status == -1)
                 return EnumPackageStatusLoad.NotFound;
 
@@ -30,7 +30,7 @@ namespace draterex.pm.package.package_pull
             if (addinId == null) throw new ArgumentNullException(nameof(addinId));
             if (host == 0) throw new ArgumentNullException(nameof(host));
 
-            RegLandera.SetValue((int)status, "StatusLoad", $@"{userId}\{host}\{addinId}");
+            RegLandera.SetValue((int)status, "StatusLoad", RegLandera.GetKeyAddin(userId, host, addinId));
         }
 
         public static void RegisterAddin(string userId, Package pkg, string extractFolder)
@@ -47,6 +47,9 @@ namespace draterex.pm.package.package_pull
                     addinRegKey.SetValueOrThrow("VersionInstalled", pkg.Version);
                     addinRegKey.SetValueOrThrow("Type", pkg.Type.ToString());
                 }
+
+                // The sync's update step reads the same object: a package just installed is not installed again.
+                pkg.VersionInstalled = pkg.Version;
             }
             else
             {

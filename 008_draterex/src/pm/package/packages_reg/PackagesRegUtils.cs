@@ -56,14 +56,13 @@ namespace draterex.pm.package.packages_reg
 
         public static RegistryKey OpenKeyPackage(string userId, EnumHost keyHost, string packageId)
         {
-            var packageFullKey = $@"SOFTWARE\LandeRa2\{userId}\{keyHost}\{packageId}";
+            var packageFullKey = RegLandera.GetKeyAddinFromHive(userId, keyHost, packageId);
             return Registry.CurrentUser.CreateSubKey(packageFullKey);
         }
 
         public static RegistryKey OpenKeyPackages(string userId, EnumHost keyHost)
         {
-            var packageFullKey = $@"SOFTWARE\LandeRa2\{userId}\{keyHost}";
-            return Registry.CurrentUser.CreateSubKey(packageFullKey);
+            return RegLandera.OpenKeyAddinsHost(userId, keyHost);
         }
     }
 }

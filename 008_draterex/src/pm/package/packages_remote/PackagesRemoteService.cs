@@ -26,6 +26,7 @@ namespace draterex.pm.package.packages_remote
     {
         private const string URL_API_PACKAGES = "user/packages";
         private Package[] _packagesExtended = null;
+        private string _packagesUserEmail = null;
 
         public async Task<Package[]> GetUserPackagesAsync(bool noCache = false)
         {
@@ -39,6 +40,12 @@ namespace draterex.pm.package.packages_remote
             {
                 Log.Warning("User profile is null. Can't get user packages.");
                 return Enumerable.Empty<Package>().ToArray();
+            }
+
+            // The list is kept for one user: after a sign-out another user gets their own.
+            if (_packagesUserEmail != user.Email)
+            {
+                _packagesExtended = null;
             }
 
             if (_packagesExtended == null)
@@ -57,6 +64,7 @@ namespace draterex.pm.package.packages_remote
                 }
 
                 _packagesExtended = packagesExtended.ToArray();
+                _packagesUserEmail = user.Email;
             }
 
             return _packagesExtended;
@@ -93,8 +101,15 @@ namespace draterex.pm.package.packages_remote
         {
             var package = new Package(packageRemote);
 
-            using (var key = PackagesRegUtils.OpenKeyPackage(userId, package.Host, package.Id))
+            // Opened, not created: a package with no key is not installed yet, and the sync installs it.
+            using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(RegLandera.GetKeyAddinFromHive(userId, package.Host, package.Id), true))
             {
+                if (key == null)
+                {
+                    package.StatusLoad = EnumPackageStatusLoad.NotFound;
+                    return package;
+                }
+
                 key.SetValueOrThrow("Name", package.Name);
                 package.VersionInstalled = key.GetValueInt("VersionInstalled");
                 package.Path = key.GetValueString("Path");

@@ -40,9 +40,6 @@ namespace draterex.pm.packages.services
                 if (packagesUser == null)
                     return new PackagesSyncResult();
 
-                if (!packagesUser.Any())
-                    return new PackagesSyncResult();
-
                 var packagesUserIds = packagesUser.Select(x => x.Id).ToList();
 
                 var packagesRegKeys = PackagesRegUtils.GetRegPackagesKeys(user.Email);
