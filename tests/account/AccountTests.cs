@@ -64,9 +64,9 @@ namespace draterex.tests.account
             for (var i = 0; i < 1500 && !done(); i++) { Application.DoEvents(); Thread.Sleep(10); }
         }
 
-        static T Run<T>(Task<T> task) { Pump(() => task.IsCompleted); return task.GetAwaiter().GetResult(); }
+        static T Run<T>(Task<T> task) { Pump(() => task.IsCompleted); Assert.True(task.IsCompleted); return task.GetAwaiter().GetResult(); }
 
-        static void Run(Task task) { Pump(() => task.IsCompleted); task.GetAwaiter().GetResult(); }
+        static void Run(Task task) { Pump(() => task.IsCompleted); Assert.True(task.IsCompleted); task.GetAwaiter().GetResult(); }
 
         static string[] Menu() =>
             AppContainer.Get<AppMenu>().Items.OfType<ToolStripMenuItem>().Where(i => i.Available).Select(i => i.Text).ToArray();
