@@ -55,6 +55,8 @@ namespace draterex.tests.common
             {
                 saved = Names.Select(n => key.GetValue(n)).ToArray();
                 foreach (var name in Names) key.SetValue(name, Url);
+                // Programs the test starts read the registry from disk.
+                key.Flush();
             }
             ReloadConstUrls();
         }

@@ -19,6 +19,7 @@ using draterex.infra.constants;
 using draterex.infra.services.logging;
 using draterex.utils.serialization;
 using Microsoft.Win32;
+using draterex.tests.common;
 using Xunit;
 
 namespace draterex.tests.connect
@@ -31,6 +32,8 @@ namespace draterex.tests.connect
     {
         private static readonly string[] Values = { "Auth1", "Auth3", "FirstRun", "ConnectStatus", "ConnectSyncErrorCount" };
         private readonly Dictionary<string, (object, RegistryValueKind)> saved = new Dictionary<string, (object, RegistryValueKind)>();
+        // The start handlers call the backend (version check, token refresh): the stand-in on this machine.
+        private readonly StubServer server = new StubServer();
 
         public ConnectTests()
         {
@@ -50,6 +53,7 @@ namespace draterex.tests.connect
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Close();
             AppContainer.Dispose();
+            server.Dispose();
             using (var key = Registry.CurrentUser.CreateSubKey(ConstReg.KEY_APP))
                 foreach (var name in Values)
                 {
