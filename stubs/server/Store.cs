@@ -115,13 +115,12 @@ namespace draterex.stubs.server
             return session == null ? null : FindUser(session.Email);
         }
 
-        /// <summary>Spends a live refresh token (and its access token) for a new session, or null.</summary>
+        /// <summary>A new session for a live refresh token, or null. The refresh token stays usable until its own expiry.</summary>
         public Session Refresh(string refreshToken)
         {
             var sessions = Read<Session>("tokens.json");
             var old = sessions.FirstOrDefault(s => s.RefreshToken == refreshToken && s.RefreshExpires > DateTime.UtcNow);
             if (old == null) return null;
-            sessions.Remove(old);
             return NewSession(old.Email, sessions);
         }
 

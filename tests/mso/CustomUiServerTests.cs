@@ -29,11 +29,18 @@ namespace draterex.tests.mso
 
         static readonly Lazy<(CustomUiServer server, XElement ui)> Demo = new Lazy<(CustomUiServer, XElement)>(() =>
         {
-            var server = Compose(typeof(DemoTab), typeof(DemoGroup), typeof(DemoEmptyGroup), typeof(DemoButton),
+            var server = Compose(typeof(DemoTab), typeof(DemoGroup), typeof(DemoEmptyGroup), typeof(DemoEmptyBox), typeof(DemoButton),
                 typeof(DemoToggle), typeof(DemoGallery), typeof(DemoLast));
             var xml = server.GetCustomUI("Microsoft.PowerPoint.Presentation");
             return (server, xml == null ? null : XElement.Parse(xml));
         });
+
+        static string LogText()
+        {
+            using (var stream = new FileStream(Log.LoggerFullFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (var reader = new StreamReader(stream))
+                return reader.ReadToEnd();
+        }
 
         static XElement Control(string label) => Demo.Value.ui.Descendants().Single(e => (string)e.Attribute("label") == label);
 
@@ -74,7 +81,10 @@ namespace draterex.tests.mso
             Assert.Equal(1, ((DemoButton)CustomUiRegistry.Get(typeof(DemoButton))).Clicks);
             Callback(toggle, "onAction", true);
             Assert.Equal(true, Callback(toggle, "getPressed"));
-            Assert.Equal(true, Callback(gallery, "getEnabled"));
+            Assert.Equal(true, Callback(gallery, "getEnabled")); // no GetEnabled delegate: enabled, with no error
+            Assert.DoesNotContain("NullReferenceException", LogText());
+            Assert.Equal("Pick one", (string)gallery.Attribute("supertip"));
+            Assert.Equal("false", (string)gallery.Attribute("showItemLabel"));
             Assert.Equal(3, Callback(gallery, "getItemCount"));
             Assert.Equal("item 2", Callback(gallery, "getItemScreentip", 2));
             Callback(gallery, "onAction", "pick", 2);
@@ -99,6 +109,7 @@ namespace draterex.tests.mso
         {
             var ui = Demo.Value.ui;
 
+            Assert.Empty(ui.Descendants(Cui + "box"));
             Assert.DoesNotContain(ui.Descendants(Cui + "group"), g => (string)g.Attribute("label") == "Empty");
             Assert.Null(ui.Element(Cui + "commands"));
             Assert.Null(ui.Element(Cui + "contextMenus"));
@@ -110,11 +121,7 @@ namespace draterex.tests.mso
         {
             Compose(typeof(OrphanButton)).GetCustomUI("Microsoft.PowerPoint.Presentation");
 
-            string text;
-            using (var stream = new FileStream(Log.LoggerFullFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            using (var reader = new StreamReader(stream))
-                text = reader.ReadToEnd();
-            Assert.Contains("missing parent type: " + typeof(NotAPartGroup).FullName, text);
+            Assert.Contains("missing parent type: " + typeof(NotAPartGroup).FullName, LogText());
         }
     }
 }

@@ -18,12 +18,15 @@ namespace draterex.tests.mso
         public DemoGroup() { Label = "Slides"; }
     }
 
-    /// <summary>Has no children, so the composed ribbon leaves it out.</summary>
+    /// <summary>Holds only an empty box, so the composed ribbon leaves both out.</summary>
     [Parent(typeof(DemoTab), 2)]
     public class DemoEmptyGroup : UxControlGroup
     {
         public DemoEmptyGroup() { Label = "Empty"; }
     }
+
+    [Parent(typeof(DemoEmptyGroup), 1)]
+    public class DemoEmptyBox : UxElementBox { }
 
     [Parent(typeof(DemoGroup), 2, true)]
     public class DemoButton : UxControlButton
@@ -57,7 +60,8 @@ namespace draterex.tests.mso
         public DemoGallery()
         {
             Label = "Gallery";
-            GetEnabled = () => true;
+            Supertip = "Pick one";
+            ShowItemLabel = false;
             GetItemCount = () => 3;
             GetItemScreentip = i => "item " + i;
             CollectionOnAction = (id, index) => Picked = id + "@" + index;

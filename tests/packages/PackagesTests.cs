@@ -3,13 +3,16 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using draterex.connect.@event;
 using draterex.connect.ui.app;
 using draterex.core.account;
 using draterex.infra;
 using draterex.infra.constants;
+using draterex.infra.services.logging;
 using draterex.infra.services.reg;
 using draterex.pm.package.package_add;
 using draterex.pm.package.packages_reg;
@@ -36,7 +39,7 @@ namespace draterex.tests.packages
         private readonly Dictionary<string, Dictionary<string, object>> savedOffice = new Dictionary<string, Dictionary<string, object>>();
         private readonly string localAppData = Environment.GetEnvironmentVariable("LOCALAPPDATA");
         private readonly string temp = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "tests-packages-" + Guid.NewGuid().ToString("N"))).FullName;
-        private StubServer server = new StubServer();
+        private StubServer server;
 
         public PackagesTests()
         {
@@ -55,11 +58,18 @@ namespace draterex.tests.packages
 
             Environment.SetEnvironmentVariable("LOCALAPPDATA", temp);
             typeof(ConstFolders).TypeInitializer.Invoke(null, null);
+            StartServer(3600);
+            SetPackages(Mia, ("xl-tools", "Excel", 1), ("wd-notes", "Word", 1));
+            AppContainer.CreateCompositionContainer(new AppCatalog());
+        }
+
+        private void StartServer(int tokenLifetimeSeconds)
+        {
+            server?.Dispose();
+            server = new StubServer(tokenLifetimeSeconds);
             File.WriteAllText(Path.Combine(server.DataFolder, "users.json"), new JArray(
                 new JObject { ["email"] = Mia, ["password"] = "pw", ["name"] = "Mia", ["role"] = "Member" },
                 new JObject { ["email"] = Max, ["password"] = "pw", ["name"] = "Max", ["role"] = "User" }).ToString());
-            SetPackages(Mia, ("xl-tools", "Excel", 1), ("wd-notes", "Word", 1));
-            AppContainer.CreateCompositionContainer(new AppCatalog());
         }
 
         public void Dispose()
@@ -256,6 +266,33 @@ namespace draterex.tests.packages
             WaitForSignInSync(Max, ("PowerPoint", "pp-deck"));
             Assert.NotNull(Registry.CurrentUser.OpenSubKey(OfficeKey("PowerPoint")));
             Assert.Null(Registry.CurrentUser.OpenSubKey(OfficeKey("Excel")));
+        }
+
+        [Fact]
+        public void StartWithAnExpiredTokenKeepsTheUserSignedInAndTheOfficeRegistration()
+        {
+            StartServer(3);
+            SetPackages(Max, ("pp-deck", "PowerPoint", 1));
+            SignIn(Max);
+            WaitForSignInSync(Max, ("PowerPoint", "pp-deck"));
+            AppContainer.Dispose();
+            Thread.Sleep(3500);
+            var registered = Regex.Matches(LogText(), "Server register completed").Count;
+
+            // As Connect starts: the token refresh and the user load run side by side.
+            AppContainer.CreateCompositionContainer(new AppCatalog());
+            IOnAppStarted.Emit();
+            WaitFor(() => Regex.Matches(LogText(), "Server register completed").Count > registered);
+
+            Assert.Equal(Max, UserServiceStatic.GetLoggedInUser()?.Email);
+            Assert.NotNull(Registry.CurrentUser.OpenSubKey(OfficeKey("PowerPoint")));
+        }
+
+        private static string LogText()
+        {
+            using (var stream = new FileStream(Log.LoggerFullFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (var reader = new StreamReader(stream))
+                return reader.ReadToEnd();
         }
     }
 }

@@ -55,8 +55,8 @@ namespace draterex.tests.pp
             var tab = XElement.Parse(server.GetCustomUI("Microsoft.PowerPoint.Presentation")).Element(Cui + "ribbon").Descendants(Cui + "tab").Single();
 
             Assert.Equal(Part<P_TabRibbon>().Id, (string)tab.Attribute("id"));
-            // P10 holds its box, P20 the package's button; the empty groups are left out.
-            Assert.Equal(new[] { "Slides && Layout", "Library" }, tab.Elements(Cui + "group").Select(g => (string)g.Attribute("label")));
+            // P20 holds the package's button; the empty groups, and P10 with only its empty box, are left out.
+            Assert.Equal(new[] { "Library" }, tab.Elements(Cui + "group").Select(g => (string)g.Attribute("label")));
             Assert.Equal(MsoHost.RibbonName, server.GetLabel(Control<P_TabRibbon>()), true);
             Assert.True(server.GetVisible(Control<P20_GroupLibs>()));
             server.OnAction(Control<LibraryButton>());

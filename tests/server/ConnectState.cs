@@ -91,7 +91,7 @@ using draterex.mso.ui; using draterex.mso.ui.ribbon; using draterex.mso.ui.shell
 [Parent(typeof(TestGroup), 1)] public class TestButton : UxControlButton { int clicks; public TestButton() { GetLabel = () => ""Clicked "" + clicks; OnAction = () => clicks++; } }
 [Parent(typeof(TestGroup), 2)] public class TestToggle : UxControlButtonToggle { bool on; public TestToggle() { Label = ""Grid""; GetPressed = () => on; ToggleOnAction = p => on = p; } }
 [Parent(typeof(TestGroup), 3)] public class TestGallery : UxControlGallery { string picked = ""none"";
-  public TestGallery() { Label = ""Layouts""; GetEnabled = () => true; GetItemCount = () => 3; GetItemScreentip = i => ""layout "" + i + "", picked "" + picked; CollectionOnAction = (id, i) => picked = id; } }");
+  public TestGallery() { Label = ""Layouts""; Supertip = ""Pick a layout""; ShowItemLabel = false; GetItemCount = () => 3; GetItemScreentip = i => ""layout "" + i + "", picked "" + picked; CollectionOnAction = (id, i) => picked = id; } }");
             if (result.Errors.HasErrors) throw new Exception(string.Join("\n", result.Errors.Cast<CompilerError>()));
             return result.PathToAssembly;
         });

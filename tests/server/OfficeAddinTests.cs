@@ -61,10 +61,11 @@ namespace draterex.tests.server
             {
                 connect.AddPackage("PowerPoint", "test-package", ConnectState.Package.Value);
                 var office = ConnectState.Office("PowerPoint", "onAction:Tools/button", "getLabel:Tools/button",
-                    "onAction:Grid:true", "getPressed:Grid", "getItemCount:Layouts", "onAction:Layouts:b:1", "getItemScreentip:Layouts:0");
+                    "onAction:Grid:true", "getPressed:Grid", "getEnabled:Layouts", "getItemCount:Layouts", "onAction:Layouts:b:1", "getItemScreentip:Layouts:0");
 
                 Assert.Equal("= Clicked 1", ConnectState.Result(office, "getLabel:Tools/button"));
                 Assert.Equal("= True", ConnectState.Result(office, "getPressed:Grid"));
+                Assert.Equal("= True", ConnectState.Result(office, "getEnabled:Layouts"));
                 Assert.Equal("= 3", ConnectState.Result(office, "getItemCount:Layouts"));
                 Assert.Equal("= layout 0, picked b", ConnectState.Result(office, "getItemScreentip:Layouts:0"));
             }

@@ -29,8 +29,10 @@ namespace draterex.mso.ui.ribbon
 					GetAttr("label", Label),
 					GetAttr("rows", Rows),
 					GetAttr("screentip", Screentip),
+					GetAttr("showItemLabel", ShowItemLabel),
 					GetAttr("showLabel", ShowLabel),
 					GetAttr("size", Size),
+					GetAttr("supertip", Supertip),
 					GetAttr("visible", Visible),
 					GetCallback(EnumCallbacks.GetVisible, GetVisible),
 					GetCallback(EnumCallbacks.GetEnabled),
@@ -67,7 +69,7 @@ namespace draterex.mso.ui.ribbon
 		internal override bool GetVisibleInternal() => GetVisible?.Invoke() ?? true;
 
 		public Func<bool> GetEnabled { get; set; }
-		internal override bool GetEnabledInternal() => GetEnabled.Invoke();
+		internal override bool GetEnabledInternal() => GetEnabled?.Invoke() ?? true;
 
 		public Func<int> GetItemCount { get; set; }
 		internal override int GetItemCountInternal() => GetItemCount.Invoke();

@@ -157,6 +157,7 @@ namespace draterex.mso.ui.server
             BuildTreeInternal(rootElement, id);
 
             rootElement.Element(ConstantsNs.CUI_NS + "ribbon")?.RemoveEmptyElements("tabs");
+            rootElement.Element(ConstantsNs.CUI_NS + "ribbon")?.RemoveEmptyElements("box");
             rootElement.Element(ConstantsNs.CUI_NS + "ribbon")?.RemoveEmptyElements("group");
 
             rootElement.RemoveEmptyElements("commands");

@@ -83,12 +83,12 @@ namespace draterex.pm.package.package_submit
             TextBoxMetadata.Multiline = true;
             TextBoxMetadata.Name = "TextBoxMetadata";
             TextBoxMetadata.ReadOnly = true;
-            TextBoxMetadata.Size = new Size(388, 104);
+            TextBoxMetadata.Size = new Size(388, 128);
             TextBoxMetadata.TabStop = false;
             // 
             // LabelResult
             // 
-            LabelResult.Location = new Point(16, 202);
+            LabelResult.Location = new Point(16, 226);
             LabelResult.Name = "LabelResult";
             LabelResult.Size = new Size(388, 54);
             LabelResult.Visible = false;
@@ -96,7 +96,7 @@ namespace draterex.pm.package.package_submit
             // PicLoader
             // 
             PicLoader.Image = Properties.Resources.Rolling_1s_48px;
-            PicLoader.Location = new Point(16, 262);
+            PicLoader.Location = new Point(16, 286);
             PicLoader.Name = "PicLoader";
             PicLoader.Size = new Size(32, 32);
             PicLoader.TabStop = false;
@@ -105,7 +105,7 @@ namespace draterex.pm.package.package_submit
             // ButtonSubmit
             // 
             ButtonSubmit.Enabled = false;
-            ButtonSubmit.Location = new Point(236, 264);
+            ButtonSubmit.Location = new Point(236, 288);
             ButtonSubmit.Name = "ButtonSubmit";
             ButtonSubmit.Size = new Size(80, 27);
             ButtonSubmit.TabIndex = 2;
@@ -114,7 +114,7 @@ namespace draterex.pm.package.package_submit
             // 
             // ButtonClose
             // 
-            ButtonClose.Location = new Point(324, 264);
+            ButtonClose.Location = new Point(324, 288);
             ButtonClose.Name = "ButtonClose";
             ButtonClose.Size = new Size(80, 27);
             ButtonClose.TabIndex = 3;
@@ -125,7 +125,7 @@ namespace draterex.pm.package.package_submit
             // 
             CancelButton = ButtonClose;
             BackColor = SystemColors.ControlLightLight;
-            ClientSize = new Size(420, 306);
+            ClientSize = new Size(420, 330);
             Controls.Add(PicLogo);
             Controls.Add(LabelPath);
             Controls.Add(TextBoxPath);
