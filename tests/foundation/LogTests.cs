@@ -1,5 +1,6 @@
 using System.IO;
 using draterex.infra.services.logging;
+using draterex.tests.common;
 using Xunit;
 
 namespace draterex.tests.foundation
@@ -16,10 +17,7 @@ namespace draterex.tests.foundation
             Log.Info("info line {0}");
             Log.Error("failed", new IOException("disk gone"));
 
-            string text;
-            using (var stream = new FileStream(Log.LoggerFullFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            using (var reader = new StreamReader(stream))
-                text = reader.ReadToEnd();
+            var text = LogFile.Text();
 
             Assert.EndsWith("draterex.tests.log", Log.LoggerFullFilePath);
             Assert.Contains("[INFO]: info line {0}", text);

@@ -1,12 +1,11 @@
 using System;
 using System.ComponentModel.Composition.Hosting;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
 using draterex.infra;
-using draterex.infra.services.logging;
 using draterex.mso.ui.server;
+using draterex.tests.common;
 using Xunit;
 
 namespace draterex.tests.mso
@@ -34,13 +33,6 @@ namespace draterex.tests.mso
             var xml = server.GetCustomUI("Microsoft.PowerPoint.Presentation");
             return (server, xml == null ? null : XElement.Parse(xml));
         });
-
-        static string LogText()
-        {
-            using (var stream = new FileStream(Log.LoggerFullFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            using (var reader = new StreamReader(stream))
-                return reader.ReadToEnd();
-        }
 
         static XElement Control(string label) => Demo.Value.ui.Descendants().Single(e => (string)e.Attribute("label") == label);
 
@@ -82,7 +74,7 @@ namespace draterex.tests.mso
             Callback(toggle, "onAction", true);
             Assert.Equal(true, Callback(toggle, "getPressed"));
             Assert.Equal(true, Callback(gallery, "getEnabled")); // no GetEnabled delegate: enabled, with no error
-            Assert.DoesNotContain("NullReferenceException", LogText());
+            Assert.DoesNotContain("NullReferenceException", LogFile.Text());
             Assert.Equal("Pick one", (string)gallery.Attribute("supertip"));
             Assert.Equal("false", (string)gallery.Attribute("showItemLabel"));
             Assert.Equal(3, Callback(gallery, "getItemCount"));
@@ -121,7 +113,7 @@ namespace draterex.tests.mso
         {
             Compose(typeof(OrphanButton)).GetCustomUI("Microsoft.PowerPoint.Presentation");
 
-            Assert.Contains("missing parent type: " + typeof(NotAPartGroup).FullName, LogText());
+            Assert.Contains("missing parent type: " + typeof(NotAPartGroup).FullName, LogFile.Text());
         }
     }
 }

@@ -12,7 +12,6 @@ using draterex.connect.ui.app;
 using draterex.core.account;
 using draterex.infra;
 using draterex.infra.constants;
-using draterex.infra.services.logging;
 using draterex.infra.services.reg;
 using draterex.pm.package.package_add;
 using draterex.pm.package.packages_reg;
@@ -277,22 +276,15 @@ namespace draterex.tests.packages
             WaitForSignInSync(Max, ("PowerPoint", "pp-deck"));
             AppContainer.Dispose();
             Thread.Sleep(3500);
-            var registered = Regex.Matches(LogText(), "Server register completed").Count;
+            var registered = Regex.Matches(LogFile.Text(), "Server register completed").Count;
 
             // As Connect starts: the token refresh and the user load run side by side.
             AppContainer.CreateCompositionContainer(new AppCatalog());
             IOnAppStarted.Emit();
-            WaitFor(() => Regex.Matches(LogText(), "Server register completed").Count > registered);
+            WaitFor(() => Regex.Matches(LogFile.Text(), "Server register completed").Count > registered);
 
             Assert.Equal(Max, UserServiceStatic.GetLoggedInUser()?.Email);
             Assert.NotNull(Registry.CurrentUser.OpenSubKey(OfficeKey("PowerPoint")));
-        }
-
-        private static string LogText()
-        {
-            using (var stream = new FileStream(Log.LoggerFullFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            using (var reader = new StreamReader(stream))
-                return reader.ReadToEnd();
         }
     }
 }
