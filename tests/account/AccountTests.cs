@@ -13,6 +13,7 @@ using draterex.connect.ui.app;
 using draterex.connect.ui.commands;
 using draterex.connect.ui.models;
 using draterex.core.account;
+using draterex.core.account.login.ui;
 using draterex.infra;
 using draterex.infra.constants;
 using draterex.infra.services.api;
@@ -129,6 +130,37 @@ namespace draterex.tests.account
                 Assert.Equal(message, form.Controls.Find("LabelError", true).Single().Text);
                 Assert.Equal(loginCalls, server.Requests.Count(r => r == "POST /api/auth/login"));
                 Assert.Null(RegLanderaAuth.Token);
+            }
+        }
+
+        [Fact]
+        public void ModalSignInStaysOpenOnARefusalAndSendsOneRequestPerPress()
+        {
+            using (var server = new StubServer())
+            {
+                Start();
+                var form = new LoginForm();
+                T Find<T>(string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+                var errorAtClose = "";
+                form.FormClosing += (s, e) => errorAtClose = Find<Label>("LabelError").Visible ? Find<Label>("LabelError").Text : "none";
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (s, e) => { if (Find<Label>("LabelError").Visible) form.Close(); };
+                form.Shown += (s, e) =>
+                {
+                    Find<TextBox>("TextBoxLogin").Text = Email;
+                    Find<TextBox>("TextBoxPassword").Text = "wrong";
+                    Find<Button>("ButtonLogin").PerformClick();
+                    // Enter again while the request runs.
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(Find<TextBox>("TextBoxPassword"), new object[] { new KeyEventArgs(Keys.Return) });
+                    timer.Start();
+                };
+
+                form.ShowDialog();
+                timer.Stop();
+
+                Assert.Equal("Wrong email or password", errorAtClose);
+                Assert.Equal(1, server.Requests.Count(r => r == "POST /api/auth/login"));
             }
         }
 

@@ -184,6 +184,25 @@ namespace draterex.tests.connect
         }
 
         [Fact]
+        public void UnhandledErrorOnTheUiThreadEndsTheLoop()
+        {
+            var app = new App();
+            var form = new Form();
+            form.Paint += (s, e) => throw new InvalidOperationException("unhandled");
+            var stillRunning = false;
+            var guard = new Timer { Interval = 5000 };
+            guard.Tick += (s, e) => { stillRunning = true; Application.ExitThread(); };
+            guard.Start();
+            form.Show();
+
+            Application.Run(app);
+            guard.Stop();
+
+            Assert.False(stillRunning);
+            Assert.Equal(0, RegInt("ConnectStatus"));
+        }
+
+        [Fact]
         public void SecondStartExitsAtOnce()
         {
             var exe = Path.Combine(Path.GetDirectoryName(typeof(App).Assembly.Location), "landera.exe");

@@ -83,6 +83,34 @@ namespace draterex.tests.foundation
             }
         }
 
+        [Fact]
+        public async Task PostHelpersSendAPost()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
+            probe.Stop();
+
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add(url);
+                listener.Start();
+                foreach (var post in new Func<string, string>[] { draterex.infra.services.api.HttpReq.HttpPost, draterex.core.services.api.HttpReq.HttpPost })
+                {
+                    var served = Task.Run(() =>
+                    {
+                        var ctx = listener.GetContext();
+                        var body = Encoding.UTF8.GetBytes(ctx.Request.HttpMethod);
+                        ctx.Response.OutputStream.Write(body, 0, body.Length);
+                        ctx.Response.Close();
+                    });
+
+                    Assert.Equal("POST", post(url));
+                    await served;
+                }
+            }
+        }
+
         public class Answer
         {
             public string Path { get; set; }

@@ -156,7 +156,7 @@ namespace draterex.core.account.login
             ButtonLogin.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             ButtonLogin.BackColor = SystemColors.ControlLightLight;
             ButtonLogin.Cursor = Cursors.Hand;
-            ButtonLogin.DialogResult = DialogResult.OK;
+            ButtonLogin.DialogResult = DialogResult.None;
             ButtonLogin.Enabled = false;
             ButtonLogin.FlatAppearance.BorderSize = 0;
             ButtonLogin.FlatAppearance.MouseOverBackColor = Color.LightBlue;

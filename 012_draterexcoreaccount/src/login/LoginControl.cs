@@ -55,7 +55,7 @@ namespace draterex.core.account.login
             PicLoader.Visible = true;
 
             var loginText = TextBoxLogin.Text.Trim();
-            var passwordText = TextBoxPassword.Text.Trim();
+            var passwordText = TextBoxPassword.Text;
 
             try
             {
@@ -116,9 +116,9 @@ namespace draterex.core.account.login
         private void TextBox_KeyDown(object sender, KeyEventArgs e)
         {
             // Checks the fields directly rather than the button state, so Enter works even while
-            // the button is disabled after an error. The key press is suppressed so the text box
-            // does not also handle it.
-            if (e.KeyData == Keys.Return && !string.IsNullOrWhiteSpace(TextBoxLogin.Text) && !string.IsNullOrWhiteSpace(TextBoxPassword.Text))
+            // the button is disabled after an error, but not while a request runs (the loader
+            // shows). The key press is suppressed so the text box does not also handle it.
+            if (e.KeyData == Keys.Return && !PicLoader.Visible && !string.IsNullOrWhiteSpace(TextBoxLogin.Text) && !string.IsNullOrWhiteSpace(TextBoxPassword.Text))
             {
                 e.SuppressKeyPress = true;
                 this.ButtonLogin_Click(null, null);

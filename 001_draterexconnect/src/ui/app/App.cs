@@ -41,9 +41,10 @@ namespace draterex.connect.ui.app
         }
 
         /// <summary>
-        /// Any unhandled UI-thread exception runs the same shutdown steps as a normal exit.
+        /// Any unhandled UI-thread exception ends the app; its ApplicationExit runs the shutdown steps
+        /// of a normal exit once.
         /// </summary>
-        private void Application_ThreadException(object sender, ThreadExceptionEventArgs e) => HandleApplicationExit(sender, e);
+        private void Application_ThreadException(object sender, ThreadExceptionEventArgs e) => Application.Exit();
 
         private void HandleApplicationExit(object sender, EventArgs e)
         {

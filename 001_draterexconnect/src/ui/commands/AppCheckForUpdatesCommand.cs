@@ -61,6 +61,7 @@ namespace draterex.connect.ui.commands
                 // again, and the catch does the same if ShowDialog throws.
                 MenuItem.Enabled = false;
                 currentForm.ShowDialog();
+                currentForm.Dispose();
             }
             catch ( Exception ex )
             {

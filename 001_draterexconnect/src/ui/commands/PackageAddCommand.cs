@@ -48,6 +48,7 @@ namespace draterex.connect.ui.commands
                 // Form_FormClosed then enables it again.
                 MenuItem.Enabled = false;            
                 currentForm.ShowDialog();
+                currentForm.Dispose();
             }
             catch(Exception ex)
             {

@@ -46,6 +46,7 @@ namespace draterex.connect.ui.commands
                 // closes.
                 MenuItem.Enabled = false;            
                 currentForm.ShowDialog();
+                currentForm.Dispose();
             }
             catch(Exception ex)
             {

@@ -139,6 +139,8 @@ namespace draterex.infra.services.api
         /// </summary>
         public static async Task<T> PostAsync<T>(string url, HttpContent httpContent, string token = null)
         {
+            // Sending disposes the content, so a retry posts a copy of the body read beforehand.
+            var body = await httpContent.ReadAsByteArrayAsync();
             try
             {
                 return await PostAsyncInternal<T>(url, httpContent, token);
@@ -154,8 +156,9 @@ namespace draterex.infra.services.api
                     {
                         // Get the new token after refresh
                         var newToken = GetCurrentToken();
-                        // The same HttpContent instance is posted a second time on retry.
-                        return await PostAsyncInternal<T>(url, httpContent, newToken);
+                        var retryContent = new ByteArrayContent(body);
+                        foreach (var header in httpContent.Headers) retryContent.Headers.TryAddWithoutValidation(header.Key, header.Value);
+                        return await PostAsyncInternal<T>(url, retryContent, newToken);
                     }
                 }
                 throw;

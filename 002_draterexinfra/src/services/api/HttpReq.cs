@@ -74,6 +74,8 @@ namespace draterex.infra.services.api
 		public static string HttpPost(this string url)
 		{
 			var request = WebRequest.Create(url);
+			request.Method = "POST";
+			request.ContentLength = 0;
 			request.Credentials = CredentialCache.DefaultCredentials;
 			// 2-second timeout, stricter than the 5 seconds used by HttpGetString.
 			request.Timeout = 2000;
@@ -114,21 +116,23 @@ namespace draterex.infra.services.api
 			{
 				using (var stream = response.GetResponseStream())
 				{
-					img = Image.FromStream(stream);
+					// The image reads its stream for as long as it lives, so it gets a copy of its own.
+					var buffer = new MemoryStream();
+					stream.CopyTo(buffer);
+					img = Image.FromStream(buffer);
 				}
 			}
 
 			return img;
 		}
 
-		internal static HttpWebRequest CreateRequest(string URL)
+		internal static HttpWebRequest CreateRequest(string URL, Credentials cred)
 		{
 			var objRequest = (HttpWebRequest)WebRequest.Create(URL);
 			objRequest.ContentType = "text/xml";
 			objRequest.Method = "GET";
 			objRequest.CookieContainer = new CookieContainer();
 
-			var cred = new Credentials("<username>", "<password>");
 			objRequest.Headers.Add("Authorization", "Basic " + EncodeCredentials(cred));
 
 			return objRequest;

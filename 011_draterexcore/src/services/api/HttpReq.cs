@@ -64,6 +64,8 @@ namespace draterex.core.services.api
         public static string HttpPost(this string url)
         {
             var req = WebRequest.Create(url);
+            req.Method = "POST";
+            req.ContentLength = 0;
             req.Credentials = CredentialCache.DefaultCredentials;
             req.Timeout = 2000;
 
@@ -100,21 +102,21 @@ namespace draterex.core.services.api
             {
                 using (var stream = resp.GetResponseStream())
                 {
-                    webPhoto = Image.FromStream(stream);
-
+                    // The image reads its stream for as long as it lives, so it gets a copy of its own.
+                    var buffer = new MemoryStream();
+                    stream.CopyTo(buffer);
+                    webPhoto = Image.FromStream(buffer);
                 }
             }
             return webPhoto;
         }
 
-        internal static HttpWebRequest CreateRequest(string URL)
+        internal static HttpWebRequest CreateRequest(string URL, Credentials credentials)
         {
             var webRequest = (HttpWebRequest)HttpWebRequest.Create(URL);
             webRequest.ContentType = "text/xml";
             webRequest.Method = "GET";
             webRequest.CookieContainer = new CookieContainer();
-
-            var credentials = new Credentials("service-user", "YOUR_PASSWORD");
 
             webRequest.Headers.Add("Authorization", "Basic " + EncodeCredentials(credentials));
             return webRequest;
