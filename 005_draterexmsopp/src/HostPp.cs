@@ -23,9 +23,9 @@ namespace draterex.mso.pp
 			// plus the build number.
 			Init(app.Version + "." + app.Build);
 			// The lambdas read Application on each call, so after Dispose clears it they report no
-			// open documents.
+			// open documents and no window (IntPtr.Zero).
 			HasOpenDocs = () => Application?.GetPresentationActive() != null;
-			GetWindowHandle = () => (IntPtr)Application?.HWND;
+			GetWindowHandle = () => (IntPtr)(Application?.HWND ?? 0);
 
 		}
 

@@ -22,7 +22,7 @@ namespace draterex.mso.xl
             // Both delegates read Application at call time, so they follow any later reassignment
             // or disposal.
             HasOpenDocs = () => Application?.GetWorkbookActive(false) != null;
-            GetWindowHandle = () => (IntPtr)Application?.Hwnd;
+            GetWindowHandle = () => (IntPtr)(Application?.Hwnd ?? 0);
         }      
 
         public Application Application { get; private set; }

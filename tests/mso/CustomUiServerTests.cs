@@ -1,11 +1,19 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
 using draterex.infra;
+using draterex.mso.constants;
+using draterex.mso.host.models;
+using draterex.mso.ui;
+using draterex.mso.ui.file;
+using draterex.mso.ui.ribbon;
 using draterex.mso.ui.server;
 using draterex.tests.common;
+using Microsoft.Office.Core;
 using Xunit;
 
 namespace draterex.tests.mso
@@ -114,6 +122,47 @@ namespace draterex.tests.mso
             Compose(typeof(OrphanButton)).GetCustomUI("Microsoft.PowerPoint.Presentation");
 
             Assert.Contains("missing parent type: " + typeof(NotAPartGroup).FullName, LogFile.Text());
+        }
+
+        [Fact]
+        public void BackstageContextMenuAndDropDownItemWriteTheirIdMsoAndLabel()
+        {
+            var menu = new BsContextMenu { IdMso = "ContextMenuText" }.GetXElement();
+            var item = new BsDropDownItem { Label = "Blue" }.GetXElement();
+
+            Assert.Equal("ContextMenuText", (string)menu.Attribute("idMso"));
+            Assert.Equal("Blue", (string)item.Attribute("label"));
+        }
+
+        [Fact]
+        public void ElementsWithOneIdAreOneInASet()
+        {
+            var set = new HashSet<UxElement>(new UxElementComparer())
+            {
+                new UxElementBox { Id = "box", ParentId = "group1" },
+                new UxElementBox { Id = "box", ParentId = "group2" }
+            };
+
+            Assert.Single(set);
+        }
+
+        [Fact]
+        public void ColourStringKeepsItsTint()
+        {
+            var color = new FormatColor { Type = MsoColorType.msoColorTypeScheme, ObjectThemeColor = MsoThemeColorIndex.msoThemeColorDark1, TintAndShade = 0.25f };
+
+            Assert.Equal(0.25f, FormatColor.Parse(color.ToString()).TintAndShade);
+        }
+
+        [Fact]
+        public void TemplatesFolderIsUnderAppData()
+        {
+            if (Environment.GetEnvironmentVariable("APPDATA") == null) Environment.SetEnvironmentVariable("APPDATA", Path.GetTempPath());
+
+            // Read by reflection, so the class is first loaded after APPDATA is set.
+            var folder = typeof(ConstMsoFolders).GetField(nameof(ConstMsoFolders.MSFT_TEMPLATES_APPDATA)).GetValue(null);
+
+            Assert.Equal(Environment.GetEnvironmentVariable("APPDATA") + @"\microsoft\templates", folder);
         }
     }
 }

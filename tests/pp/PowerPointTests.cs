@@ -1,11 +1,15 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using draterex.infra;
+using draterex.infra.exceptions;
 using draterex.mso;
 using draterex.mso.host;
 using draterex.mso.pp;
 using draterex.mso.pp.events;
+using draterex.mso.pp.extensions;
 using draterex.mso.pp.ui;
 using draterex.mso.ui;
 using draterex.mso.ui.ribbon;
@@ -13,6 +17,7 @@ using draterex.tests.mso;
 using draterex.tests.xlwd;
 using Microsoft.Office.Interop.PowerPoint;
 using Xunit;
+using Core = Microsoft.Office.Core;
 
 namespace draterex.tests.pp
 {
@@ -29,6 +34,19 @@ namespace draterex.tests.pp
         public List<PpSelectionType> SelTypes { get; } = new List<PpSelectionType>();
         public void RunOnSelTypeChanged(PpSelectionType selectionType) => SelTypes.Add(selectionType);
         public void RunOnPresClose(Presentation pres, ref bool cancel) => cancel = true;
+    }
+
+    /// <summary>A presentation's built-in document properties, at the indexes Office gives them.</summary>
+    class BuiltInProps : Core.DocumentProperties
+    {
+        static readonly string[] Names = ("Title,Subject,Author,Keywords,Comments,Template,Last author,Revision number,"
+            + "Application name,Last print date,Creation date,Last save time,Total editing time,Number of pages,Number of words,"
+            + "Number of characters,Security,Category,Format,Manager,Company,Number of bytes,Number of lines,Number of paragraphs,"
+            + "Number of slides,Number of notes,Number of hidden Slides,Number of multimedia clips,Hyperlink base,"
+            + "Number of characters (with spaces),Content type,Content status,Language,Document version").Split(',');
+        public Core.DocumentProperty this[object index] => ComFake.Of<Core.DocumentProperty>(("Name", Names[(int)index - 1]));
+        public Core.DocumentProperty Add(string name, bool link, object type, object value, object source) => throw new NotSupportedException();
+        public IEnumerator GetEnumerator() => Names.GetEnumerator();
     }
 
     public class PowerPointTests : HostStart
@@ -103,6 +121,40 @@ namespace draterex.tests.pp
             var listener = AppContainer.GetAll<IRunOnSelectionTypeChanged>().OfType<PpListener>().Single();
             Assert.Equal("ppSelectionShapes,ppSelectionShapes", string.Join(",", listener.SelTypes));
             Assert.Equal(true, cancel);
+        }
+
+        [Fact]
+        public void BuiltInPropertiesAreReadAtOfficesIndexes()
+        {
+            var pres = ComFake.Of<Presentation>(("BuiltInDocumentProperties", new BuiltInProps()));
+            string Plain(string name) => new string(name.Where(char.IsLetter).ToArray()).ToLowerInvariant();
+
+            foreach (EnumPropBuiltIn id in Enum.GetValues(typeof(EnumPropBuiltIn)))
+                Assert.Equal(Plain(id.ToString()), Plain(pres.GetBuiltInPropertyObject(id).Name));
+        }
+
+        [Fact]
+        public void ProtectPlaceholdersPassesOverAPlaceholderHoldingAPicture()
+        {
+            var range = ComFake.Of<Core.TextRange2>();
+            var picture = ComFake.Of<Shape>(("Type", Core.MsoShapeType.msoPlaceholder), ("HasTextFrame", Core.MsoTriState.msoFalse));
+            var empty = ComFake.Of<Shape>(("Type", Core.MsoShapeType.msoPlaceholder), ("HasTextFrame", Core.MsoTriState.msoTrue),
+                ("TextFrame", ComFake.Of<TextFrame>(("HasText", Core.MsoTriState.msoFalse))), ("TextFrame2", ComFake.Of<TextFrame2>(("TextRange", range))));
+            var slide = ComFake.Of<Slide>(("Shapes", ComFake.Of<Shapes>(("GetEnumerator", new[] { picture, empty }.GetEnumerator()))));
+            string during = null;
+
+            slide.ProtectPlaceholders(() => during = range.Text);
+
+            Assert.Equal("[temp text, please remove]", during);
+        }
+
+        [Fact]
+        public void CaretInAnEmptyTextShapeAsksForText()
+        {
+            var paragraph = ComFake.Of<Core.TextRange2>(("Count", 1), ("Start", 1), ("Length", 0));
+            var text = ComFake.Of<Core.TextRange2>(("Paragraphs", paragraph), ("Text", ""));
+
+            Assert.Throws<AppExceptionWarning>(() => text.GetSelectionStartParIndex(1));
         }
     }
 }

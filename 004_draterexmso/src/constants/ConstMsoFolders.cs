@@ -7,7 +7,7 @@ namespace draterex.mso.constants
 		/// <summary>
 		/// Expanded once, when the class is first used.
 		/// </summary>
-		public static readonly string MSFT_TEMPLATES_APPDATA = "%appdata\\microsoft\\templates%".ExpandVars();
+		public static readonly string MSFT_TEMPLATES_APPDATA = "%appdata%\\microsoft\\templates".ExpandVars();
 	}
 
 }

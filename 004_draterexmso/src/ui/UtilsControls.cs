@@ -9,8 +9,8 @@ namespace draterex.mso.ui {
     [Export]
     public class UtilsControls {
         /// <summary>
-        /// Counts failed lookups across every call on this instance and is never reset, so only the
-        /// first miss ever schedules a retry.
+        /// Counts failed lookups of one activation; it is reset on a hit and when the retry gives
+        /// up, so each later activation gets its retry too.
         /// </summary>
         private int tabActivateTryCount = 0;
 
@@ -79,11 +79,14 @@ namespace draterex.mso.ui {
         public void ActivateTabWithRetry(Type controlType) {
             var ctrl_id = CustomUiRegistry.Registry.SingleOrDefault(i => i.Value.GetType() == controlType).Key;
             if (ctrl_id != null) {
+                tabActivateTryCount = 0;
                 ActivateTab(ctrl_id);
             } else {
                 tabActivateTryCount++;
                 if (tabActivateTryCount < 2) {
                     draterex.utils.procs.TimerUtils.SetTimeout(700, () => ActivateTabWithRetry(controlType));
+                } else {
+                    tabActivateTryCount = 0;
                 }
             }
         }

@@ -184,13 +184,12 @@ namespace draterex.mso.pp.extensions
 			if (parentShape.HasTable())
 			{
 				var cell = parentShape.Table.GetTableSelectedCellShapes();
-				// With throwIfNull false and not exactly one cell, Single throws instead of a
-				// warning.
+				// With throwIfNull false and not exactly one cell, the result is null.
 				if (cell.Count() != 1 && throwIfNull)
 				{
 					throw new AppExceptionWarning("Please place cursor into a text frame and try again");
 				}
-				else
+				else if (cell.Count() == 1)
 				{
 					targetShape = cell.Single();
 				}
@@ -278,7 +277,7 @@ namespace draterex.mso.pp.extensions
 			{
 				// The count of paragraphs in the selection; one is taken off since the count can
 				// include a trailing empty paragraph.
-				var countPars = selectedRange[-1, -1].Count;
+				var countPars = selectedRange.Paragraphs[-1, -1].Count;
 				if (countPars > 0) countPars--; // remove last empty par (if any) is metimes count the empty par as more one
 
 				// Counts from the first selected paragraph, for example start 3 with 2 paragraphs
@@ -287,7 +286,7 @@ namespace draterex.mso.pp.extensions
 				{
 					// note that entireRange elements should be a range, not individual paragraphs
 					// I have fails when getting individual paragraphs (par.LeadingWhitespace = ...)
-					paragraphs.Add(entireRange[i, -1]);
+					paragraphs.Add(entireRange.Paragraphs[i, -1]);
 				}
 			}
 			return paragraphs;

@@ -46,7 +46,7 @@ namespace draterex.mso.pp.extensions
 
             // Index -1, -1 asks for all paragraphs, so each item is one paragraph of the
             // placeholder.
-            var trLevels = shp.TextFrame2.TextRange[-1, -1].Cast<Microsoft.Office.Core.TextRange2>();
+            var trLevels = shp.TextFrame2.TextRange.Paragraphs[-1, -1].Cast<Microsoft.Office.Core.TextRange2>();
             return trLevels;
         }
 

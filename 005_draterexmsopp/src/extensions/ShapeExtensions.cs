@@ -86,12 +86,12 @@ namespace draterex.mso.pp.extensions
         }
 
         /// <summary>
-        /// The TextRange[-1, -1] range is enumerated as paragraphs; the first paragraph whose
+        /// The TextRange.Paragraphs[-1, -1] range is enumerated as paragraphs; the first paragraph whose
         /// indent level equals the given level is returned, or null if none does.
         /// </summary>
         public static Core.TextRange2 GetPlaceholderLevel(this ppt.Shape placeholder, int level)
         {
-            var ranges = placeholder.TextFrame2.TextRange[-1, -1].Cast<Core.TextRange2>();
+            var ranges = placeholder.TextFrame2.TextRange.Paragraphs[-1, -1].Cast<Core.TextRange2>();
             return ranges.FirstOrDefault(p => p.ParagraphFormat.IndentLevel == level);
         }
 
@@ -317,6 +317,7 @@ namespace draterex.mso.pp.extensions
                             var oldAboveShp = sl.Shapes.Cast<ppt.Shape>().Where(s =>
                               s.Name != shpTarget.Name &&
                               s.Left == shpTarget.Left &&
+                              s.HasTextFrame == Core.MsoTriState.msoTrue &&
                               !s.TextFrame.HasText.ToBool()).FirstOrDefault();
 
                             if (oldAboveShp != null)

@@ -53,14 +53,15 @@ namespace draterex.mso.pp.extensions
 
 
         /// <summary>
-        /// Empty placeholders get temporary text while the callback runs. The finally block clears
-        /// that text again even if the callback throws.
+        /// Empty text placeholders get temporary text while the callback runs; placeholders holding
+        /// a picture, table or chart have no text frame and are left alone. The finally block
+        /// clears that text again even if the callback throws.
         /// </summary>
         public static void ProtectPlaceholders(this ppt.Slide slide, Action callback)
         {
             //ProtectEmptyPlaceholders
             var phs = slide.Shapes.Cast<ppt.Shape>()
-                .Where(s => s.Type == Core.MsoShapeType.msoPlaceholder && s.TextFrame.HasText == Core.MsoTriState.msoFalse)
+                .Where(s => s.Type == Core.MsoShapeType.msoPlaceholder && s.HasTextFrame == Core.MsoTriState.msoTrue && s.TextFrame.HasText == Core.MsoTriState.msoFalse)
                 .ToList();
 
             phs.ForEach(s => s.TextFrame2.TextRange.Text = "[temp text, please remove]");

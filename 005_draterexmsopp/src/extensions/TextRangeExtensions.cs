@@ -102,9 +102,9 @@ namespace draterex.mso.pp.extensions
                 {
                     if (selStart > tr.Text.Length)
                     {
-                        // Text ending in a paragraph mark means the caret is on an empty trailing
-                        // paragraph, so the user is asked to type something first.
-                        if (tr.Text.ToCharArray().Last() == '\r')
+                        // Empty text, or text ending in a paragraph mark, means the caret is on an
+                        // empty paragraph, so the user is asked to type something first.
+                        if (tr.Text.Length == 0 || tr.Text.ToCharArray().Last() == '\r')
                         {
                             throw new AppExceptionWarning("Please add some text to the selected paragraph and try again.");
                         }

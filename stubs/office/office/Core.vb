@@ -118,8 +118,6 @@ Namespace Microsoft.Office.Core
         ReadOnly Property Count As Integer
         ReadOnly Property Font As Font2
         ReadOnly Property ParagraphFormat As ParagraphFormat2
-        ' Called as tr[-1, -1] / tr[i, -1] for paragraphs (005 AppExtensions, MasterExtensions, ShapeExtensions).
-        Default ReadOnly Property Item(Start As Integer, Length As Integer) As TextRange2
         ReadOnly Property Paragraphs(Optional Start As Integer = -1, Optional Length As Integer = -1) As TextRange2
         ReadOnly Property Characters(Optional Start As Integer = -1, Optional Length As Integer = -1) As TextRange2
         Property LanguageID As MsoLanguageID

@@ -64,7 +64,7 @@ namespace draterex.mso.host.models
 					Type = c[0].ToEnum<MsoColorType>(),
 					RGB = c[1].TryInt(),
 					ObjectThemeColor = c[2].ToEnum<MsoThemeColorIndex>(),
-					TintAndShade = c[3].TryInt()
+					TintAndShade = c[3].TrySingle()
 				};
 			}
 			return null;

@@ -1,5 +1,5 @@
 /*
- * Produces a bare contextMenu element in namespace ns; IdMso is held on the object alongside it.
+ * Produces a contextMenu element in namespace ns that names the built-in menu by its idMso.
  */
 using System.Xml.Linq;
 using draterex.mso.ui.ribbon;
@@ -10,7 +10,7 @@ namespace draterex.mso.ui.file
     {
         public override XElement GetXElement()
         {
-            return new XElement(ns + "contextMenu"); 
+            return new XElement(ns + "contextMenu", GetAttr("idMso", IdMso));
         }
 
         public string IdMso { get; set; }

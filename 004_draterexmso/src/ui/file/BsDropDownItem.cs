@@ -1,5 +1,5 @@
 /*
- * Produces an item element whose only content is what GetId returns; Label is held on the object.
+ * Produces an item element with what GetId returns and the Label.
  */
 using System.Xml.Linq;
 using draterex.mso.ui.ribbon;
@@ -12,7 +12,8 @@ namespace draterex.mso.ui.file
 
         public override XElement GetXElement() =>
             new XElement(ns + "item", 
-                GetId()
+                GetId(),
+                GetAttr("label", Label)
             );
     }
 }

@@ -18,10 +18,12 @@ namespace draterex.mso.ui.ribbon
 		public UxGalleryOfPngItem(FileInfo fi)
 		{
 			FilePath = fi.FullName;
-			// The bitmap is built while the stream is open.
+			// The bitmap read from the stream is copied while the stream is open, so the copy does
+			// not need the stream later.
 			using (var ms = fi.Open(FileMode.Open, FileAccess.Read, FileShare.Read))
+			using (var bmp = new Bitmap(ms))
 			{
-				this.ImageData = new Bitmap(ms);
+				this.ImageData = new Bitmap(bmp);
 			}
 			var fileName = Path.GetFileNameWithoutExtension(FilePath);
 			// The first segment is not used; a label cannot itself contain "-".

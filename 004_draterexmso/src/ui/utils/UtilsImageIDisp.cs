@@ -45,10 +45,12 @@ namespace draterex.mso.ui.utils
 
     /// <summary>
     /// Goes through Icon.ToBitmap, so the result is a bitmap picture like the Image overload
-    /// produces.
+    /// produces; the picture holds its own bitmap handle, so the temporary bitmap is disposed.
     /// </summary>
     public static stdole.IPictureDisp ToIPictureDisp(this Icon icon)
-    => ToIPictureDisp(icon.ToBitmap());
+    {
+      using (var bitmap = icon.ToBitmap()) return ToIPictureDisp(bitmap);
+    }
 
     /// <summary>
     /// Returns null for a null picture or any non-bitmap type.
