@@ -14,6 +14,10 @@ using draterex.infra;
 using draterex.infra.constants;
 using draterex.infra.services.reg;
 using draterex.pm.package.package_add;
+using draterex.pm.package.package_pull;
+using draterex.pm.package.package_pull.contracts;
+using draterex.pm.package.packages_list;
+using draterex.pm.package.packages_list.contracts;
 using draterex.pm.package.packages_reg;
 using draterex.pm.package.packages_sync.contracts;
 using draterex.pm.packages.services;
@@ -227,6 +231,31 @@ namespace draterex.tests.packages
 
             Assert.NotNull(Sync().Error);
             Assert.NotNull(Package(Mia, "Excel", "xl-tools"));
+        }
+
+        [Fact]
+        public void PackageListIsTheAskedUsersForTheAskedHost()
+        {
+            SignIn(Mia);
+            WaitForSignInSync(Mia, ("Excel", "xl-tools"), ("Word", "wd-notes"));
+            var list = AppContainer.Get<PackagesListService>();
+
+            Assert.Equal("xl-tools", Assert.Single(list.GetPackagesByHost(Mia, EnumHost.Excel)).Id);
+            Assert.Equal("wd-notes", Assert.Single(list.GetPackagesByHost(Mia, EnumHost.Word)).Id);
+            Assert.Empty(list.GetPackagesByHost(Max, EnumHost.Word));
+        }
+
+        [Fact]
+        public void CancelledInstallStopsAndRegistersNothing()
+        {
+            var install = AppContainer.Get<PackageInstallService>();
+            install.AddinUpdateStatusHandler += (s, e) => { if (e.UpdateStatus == UpdateStatusEnum.Downloading) install.Cancel(); };
+
+            var task = install.PackageInstall(Mia, new Package { Id = "xl-tools", Host = EnumHost.Excel, Version = 1, FileName = "xl-tools.dll" });
+            WaitFor(() => task.IsCompleted);
+
+            Assert.Equal((UpdateStatusEnum.Cancelled, true), (install.Status, task.IsCanceled));
+            Assert.Null(Package(Mia, "Excel", "xl-tools"));
         }
 
         [Fact]

@@ -152,6 +152,7 @@ namespace draterex.tests.update
 
             Assert.Equal(UpdateStatusEnum.Error, events.Last().UpdateStatus);
             Assert.NotEmpty(events.Last().Error);
+            Assert.Equal((UpdateStatusEnum.Error, events.Last().Error), (service.Status, service.Error));
             Assert.False(File.Exists(MsiexecLog));
         }
     }

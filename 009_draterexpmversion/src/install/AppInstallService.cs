@@ -44,7 +44,9 @@ namespace draterex.pm.version.install
                 }
                 catch (Exception ex)
                 {
+                    // An installer that did not start is the caller's failure, not a started update.
                     Log.Error(ex);
+                    throw;
                 }
 
             }

@@ -45,8 +45,9 @@ namespace draterex.pm.version.update
 
         public async Task StartUpdateAsync()
         {
-            // A cancel of an earlier update must not stop this one.
+            // A cancel or an error of an earlier update must not stop or mark this one.
             Status = UpdateStatusEnum.Idle;
+            Error = null;
             try
             {
                 var appVersionLatest = await appVersionService.GetVersionRemoteAsync();
@@ -60,6 +61,12 @@ namespace draterex.pm.version.update
             }
             catch (Exception e)
             {
+                // A download stopped by Cancel ends here too; its status stays Cancelled.
+                if (Status != UpdateStatusEnum.Cancelled)
+                {
+                    Status = UpdateStatusEnum.Error;
+                    Error = e.Message;
+                }
                 UpdateStatusEvent?.Invoke(this, new UpdateStatusEventArgs
                 {
                     UpdateStatus = UpdateStatusEnum.Error,

@@ -33,7 +33,9 @@ namespace draterex.utils.@dynamic {
 
         
         public static bool IsOverride(this MethodInfo methodInfo) {
-            return methodInfo.GetBaseDefinition() != methodInfo;
+            // Compared by declaring type: a MethodInfo reflected through a derived type is another
+            // object than its base definition even when it overrides nothing.
+            return methodInfo.GetBaseDefinition().DeclaringType != methodInfo.DeclaringType;
         }
 
         public static MethodInfo GetCallback(this Type type, string methodName) {
@@ -61,10 +63,10 @@ namespace draterex.utils.@dynamic {
                     PropertyInfo targetProperty = targetType.GetProperty(sourceProperty.Name);
                     if (targetProperty != null && targetProperty.CanWrite) {
                         object valueToSet = sourceProperty.GetValue(source, null);
-                        // Any int property whose name contains "id", ignoring case, is copied only
-                        // when it is positive, so zero or negative ids never overwrite the target,
-                        // and the exclusion list is not checked for it.
-                        if (sourceProperty.Name.ToLower().Contains("id") && valueToSet is int) {
+                        // An int id property (its name ends in "Id") is copied only when it is
+                        // positive, so zero or negative ids never overwrite the target, and the
+                        // exclusion list is not checked for it.
+                        if (sourceProperty.Name.EndsWith("Id") && valueToSet is int) {
                             int idV = (int)valueToSet;
                             if (idV > 0)
                                 targetProperty.SetValue(target, valueToSet, null);

@@ -34,9 +34,9 @@ namespace draterex.utils.@dynamic {
             if (!enumType.IsEnum) {
                 throw new ArgumentException("T must be an enumerated type");
             }
-            // Convert.ToInt32 overflows for enums with values outside the int range, and members
-            // sharing a value can produce duplicate keys.
-            var res = Enum.GetValues(enumType).Cast<object>().ToDictionary(v => v.ToString(), v => Convert.ToInt32(v));              
+            // Keyed by member name, so members sharing a value each keep their own key.
+            // Convert.ToInt32 overflows for enums with values outside the int range.
+            var res = Enum.GetNames(enumType).ToDictionary(n => n, n => Convert.ToInt32(Enum.Parse(enumType, n)));              
             return res;
         }       
 

@@ -2,6 +2,7 @@ using draterex.infra;
 using draterex.infra.services.logging;
 using draterex.pm.package.packages_list.contracts;
 using System;
+using System.Threading.Tasks;
 
 namespace draterex.connect.@event
 {
@@ -16,7 +17,8 @@ namespace draterex.connect.@event
                 {
                     try
                     {
-                        h.OnPackagesSyncedAsync(packages);
+                        // Not awaited: a handler that fails after its first await is logged when it ends.
+                        h.OnPackagesSyncedAsync(packages).ContinueWith(t => Log.Error(t.Exception), TaskContinuationOptions.OnlyOnFaulted);
                     }
                     catch (Exception e)
                     {

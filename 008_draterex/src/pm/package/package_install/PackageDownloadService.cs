@@ -1,4 +1,5 @@
 using draterex.infra.constants;
+using draterex.infra.contracts;
 using draterex.infra.services.api;
 using draterex.infra.services.logging;
 using System;
@@ -9,8 +10,10 @@ using System.Threading.Tasks;
 namespace draterex.pm.package.package_install
 {
 	[Export]
-	public class PackageDownloadService
+	public class PackageDownloadService : IServiceCancellable
 	{
+		private IServiceCancellable serviceCancellable;
+
 		public async Task<string> PackageDownload(string packageId, int packageVersion)
 		{
 			var fileDownloadUrl = GetPackageDownloadFileUrl(packageId, packageVersion);
@@ -41,7 +44,16 @@ namespace draterex.pm.package.package_install
 		public async Task<string> StartDownload(string fileDownloadUrl, string fileSavePath)
 		{
 			var actionDownload = new DownloadService(fileDownloadUrl, fileSavePath, null);
+			serviceCancellable = actionDownload;
 			return await actionDownload.StartDownloadAsync();
+		}
+
+		/// <summary>
+		/// Stops the download that runs now, if any.
+		/// </summary>
+		public void Cancel()
+		{
+			serviceCancellable?.Cancel();
 		}
 	}
 }

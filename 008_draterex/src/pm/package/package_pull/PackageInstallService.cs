@@ -25,13 +25,16 @@ namespace draterex.pm.package.package_pull
         {
             try
             {
-                // Download
+                // Download; Cancel stops it, and a cancelled install stops before its next step
+                serviceCancellable = packageDownloadService;
                 SetStatus(UpdateStatusEnum.Downloading);
                 var downloadedFilePath = await packageDownloadService.PackageDownload(package.Id, package.Version);
+                if (Status == UpdateStatusEnum.Cancelled) throw new OperationCanceledException();
 
                 // Extract
                 SetStatus(UpdateStatusEnum.Extracting);
                 var extractFolder = packageExtractService.PackageExtract(downloadedFilePath, package.Id, true);
+                if (Status == UpdateStatusEnum.Cancelled) throw new OperationCanceledException();
 
                 // Install
                 SetStatus(UpdateStatusEnum.Installing);
@@ -42,7 +45,7 @@ namespace draterex.pm.package.package_pull
             }
             catch (Exception e)
             {
-                SetStatus(UpdateStatusEnum.Error, e.Message);
+                if (Status != UpdateStatusEnum.Cancelled) SetStatus(UpdateStatusEnum.Error, e.Message);
                 Log.Error(e);
                 throw;
             }

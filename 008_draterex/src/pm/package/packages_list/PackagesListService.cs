@@ -14,14 +14,19 @@ namespace draterex.pm.package.packages_list
     {
         private PackageReg[] hostPackagesCache = null;
         private bool isCacheLoaded = false;
+        private string cacheUserEmail = null;
+        private EnumHost cacheHost;
         [Import] private PackagesRegService packageRegService { get; set; }
 
 
         public PackageReg[] GetPackagesByHost(string userEmail, EnumHost host)
         {
-            if (!isCacheLoaded)
+            // The cache holds one user's packages of one host: another user or host loads its own.
+            if (!isCacheLoaded || userEmail != cacheUserEmail || host != cacheHost)
             {
                 hostPackagesCache = packageRegService.GetPackagesByHost(userEmail, host);
+                cacheUserEmail = userEmail;
+                cacheHost = host;
                 isCacheLoaded = true;
             }
                 
