@@ -20,9 +20,9 @@ namespace draterex.mso.xl
             Init($"{app.Version}.{app.Build}");
 
             // Both delegates read Application at call time, so they follow any later reassignment
-            // or disposal.
+            // or disposal (the handle is then IntPtr.Zero).
             HasOpenDocs = () => Application?.GetWorkbookActive(false) != null;
-            GetWindowHandle = () => (IntPtr)Application?.Hwnd;
+            GetWindowHandle = () => (IntPtr)(Application?.Hwnd ?? 0);
         }      
 
         public Application Application { get; private set; }

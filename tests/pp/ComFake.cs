@@ -10,7 +10,7 @@ namespace draterex.tests.pp
     /// <summary>
     /// Test fake of an Office stand-in interface: property gets and sets use Values, event handlers
     /// added by the code are kept so the test can raise the event, other methods answer from Values
-    /// by their name.
+    /// by their name (a delegate there is called with the call's arguments, an omitted one as null).
     /// </summary>
     class ComFake : RealProxy
     {
@@ -45,6 +45,9 @@ namespace draterex.tests.pp
                 Values[name.Substring(7)] = Delegate.Remove(ret as Delegate, (Delegate)call.Args[0]);
             else if (name.StartsWith("set_"))
                 Values[name.Substring(4)] = call.Args[call.ArgCount - 1];
+            else if (ret is Delegate answer)
+                try { ret = answer.DynamicInvoke(Array.ConvertAll(call.Args, a => a is Missing ? null : a)); }
+                catch (TargetInvocationException e) { return new ReturnMessage(e.InnerException, call); }
             var type = ((MethodInfo)call.MethodBase).ReturnType;
             if (type == typeof(void)) ret = null;
             else if (ret == null && type.IsValueType) ret = Activator.CreateInstance(type);

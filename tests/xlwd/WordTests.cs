@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
@@ -44,7 +45,8 @@ namespace draterex.tests.xlwd
         public void DocumentActivationInvalidatesTheTabAndSelectionReachesTheParts()
         {
             Compose(typeof(HostWd), typeof(SelectionRecorder));
-            var app = ComFake.Of<Application>(("Build", "16.0.4266"), ("Documents", ComFake.Of<Documents>()));
+            var documents = ComFake.Of<Documents>();
+            var app = ComFake.Of<Application>(("Build", "16.0.4266"), ("Documents", documents));
             var a = ComFake.Of<Document>(("FullName", "/docs/a.docx"));
             var b = ComFake.Of<Document>(("FullName", "/docs/b.docx"));
             var sel = ComFake.Of<Selection>();
@@ -58,6 +60,30 @@ namespace draterex.tests.xlwd
             var tabId = AppContainer.GetAll<IRunOnDocActivate>().OfType<RibbonWd>().Single().Id;
             Assert.Equal(new[] { tabId, tabId, tabId }, Ribbon.Invalidated); // start, a, b
             Assert.Same(sel, AppContainer.GetAll<IRunOnSelectionChange>().OfType<SelectionRecorder>().Single().Seen.Single());
+
+            // Word started with no document; the host sees the one opened since.
+            Assert.False(HostBase.HasOpenDocs());
+            ComFake.Get(documents).Values["Count"] = 1;
+            ComFake.Get(app).Values["ActiveDocument"] = ComFake.Of<Document>(("ActiveWindow", ComFake.Of<Window>(("Hwnd", 42))));
+            Assert.True(HostBase.HasOpenDocs());
+            Assert.Equal((IntPtr)42, HostBase.GetWindowHandle());
+        }
+
+        [Fact]
+        public void LineHelpersWorkOnTheLineOutsideTables()
+        {
+            var calls = new List<string>();
+            var sel = ComFake.Of<Selection>(("Paragraphs", ComFake.Of<Paragraphs>()),
+                ("Expand", (Func<object, int>)(unit => { calls.Add($"Expand {unit}"); return 1; })),
+                ("HomeKey", (Func<object, object, int>)((unit, extend) => { calls.Add($"HomeKey {unit}"); return 1; })),
+                ("InsertAfter", (Action<string>)(text => calls.Add($"InsertAfter {text}"))));
+            var app = ComFake.Of<Application>(("Selection", sel));
+            ComFake.Get(app).Values["Application"] = app;
+
+            app.SelectSelectionLine();
+            app.InsertAtStartOfLine();
+
+            Assert.Equal(new[] { "Expand wdLine", "HomeKey wdLine", "InsertAfter Test" }, calls);
         }
 
         [Fact]

@@ -31,7 +31,7 @@ namespace draterex.mso.wd.extensions
 		public static void SelectSelectionLine(this mso.Application app)
 		{
 			var selection = app.Application.Selection;
-			selection.SelectRow();
+			selection.Expand(mso.WdUnits.wdLine);
 			var range = selection.Paragraphs[1];
 		}
 
@@ -41,9 +41,9 @@ namespace draterex.mso.wd.extensions
 				throw new Exception($"host is null");
 
 			var selection = app.Selection;
-			// Moves the cursor one line left without extending, so the text goes in at the start
-			// of the line.
-			selection.MoveLeft(mso.WdUnits.wdLine, 1, false);
+			// Moves the cursor to the start of the line without extending, so the text goes in at
+			// the start of the line.
+			selection.HomeKey(mso.WdUnits.wdLine);
 			app.Selection.InsertAfter("Test");
 		}
 

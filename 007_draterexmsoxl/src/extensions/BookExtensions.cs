@@ -11,20 +11,20 @@ namespace draterex.mso.xl.extensions
     public static class BookExtensions
     {
         /// <summary>
-        /// Only visible sheets are returned by default; chart sheets in Sheets make the cast fail,
-        /// which yields an empty list.
+        /// Only visible worksheets are returned by default (chart sheets are not worksheets); a
+        /// failure while reading them yields an empty list.
         /// </summary>
         public static IEnumerable<Worksheet> GetSheets(this Workbook book, XlSheetVisibility visibility = XlSheetVisibility.xlSheetVisible)
         {
             IEnumerable<Worksheet> sheets;
             try
             {
-                // The query is lazy, so errors during enumeration happen at the caller, outside
-                // this try block.
+                // The list is made here, so errors during enumeration are caught by this block.
                 sheets = book
-                    .Sheets
+                    .Worksheets
                     .Cast<Worksheet>()
-                    .Where(sh => sh.Visible == visibility);
+                    .Where(sh => sh.Visible == visibility)
+                    .ToList();
             }
             catch (Exception ex)
             {
@@ -39,9 +39,8 @@ namespace draterex.mso.xl.extensions
         {
             try
             {
-                // The active sheet comes from the application, not from this book, and a chart
-                // sheet makes the cast fail.
-                return (Worksheet)book.Application.ActiveSheet;
+                // The active sheet of this book; a chart sheet makes the cast fail.
+                return (Worksheet)book.ActiveSheet;
             }
             catch (Exception)
             {
@@ -57,7 +56,7 @@ namespace draterex.mso.xl.extensions
         {
             // Name matching is exact and case sensitive; a missing sheet shows a warning and
             // returns null unless throwing.
-            var sh = book.Sheets.Cast<Worksheet>().FirstOrDefault(sht => sht.Name == shtName);
+            var sh = book.Worksheets.Cast<Worksheet>().FirstOrDefault(sht => sht.Name == shtName);
 
             if (sh == null)
             {
@@ -70,6 +69,8 @@ namespace draterex.mso.xl.extensions
                 }
                 Msg.Warning(pathNfo);
             }
+            else
+                sh.Activate();
 
             return sh;
         }

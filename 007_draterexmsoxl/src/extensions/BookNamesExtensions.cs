@@ -150,13 +150,12 @@ namespace draterex.mso.xl.extensions
 
                 try
                 {
-                    // Find searches Application.Cells, which belongs to the active sheet, not to
-                    // every sheet in the book.
-                    Range vRange = book.Application.Cells
+                    // Find searches the cells of every worksheet in the book; the first hit is kept.
+                    Range vRange = book.Worksheets.Cast<Worksheet>().Select(ws => ws.Cells
                         .Find(nme.Name, Type.Missing,
                         XlFindLookIn.xlFormulas, XlLookAt.xlPart,
                         XlSearchOrder.xlByRows, XlSearchDirection.xlNext,
-                        false, Type.Missing, false);
+                        false, Type.Missing, false)).FirstOrDefault(r => r != null);
 
                     if (vRange == null)
                     {

@@ -78,7 +78,8 @@ namespace draterex.mso.xl.extensions
         public static void RemoveInvalidStyles(this Workbook book, IEnumerable<string> validStylesList)
         {
             List<string> failures = new List<string>();
-            foreach (Style s in book.Styles)
+            // A copy of the collection is walked: deleting from the live one shifts its items.
+            foreach (Style s in book.Styles.Cast<Style>().ToList())
             {
                 // Contains runs on each pass, so a lazy source is re-enumerated once per style.
                 if (!validStylesList.Contains(s.Name))
@@ -187,7 +188,7 @@ Continue?";
                     {
                         foreach (Range cell in sh.UsedRange.Cells)
                         {
-                            if (cell.Style.ToString() == oldName)
+                            if (((Style)cell.Style).Name == oldName)
                             {
                                 // Selects each matching cell before restyling it.
                                 oBook.Application.Goto(cell);

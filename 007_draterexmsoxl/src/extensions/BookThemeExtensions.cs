@@ -41,7 +41,7 @@ namespace draterex.mso.xl.extensions
             book.Application.ScreenUpdating = false;
             try
             {
-                foreach (Excel.Worksheet ws in book.Sheets) 
+                foreach (Excel.Worksheet ws in book.Worksheets) 
                 {
                     // Sets the font name directly on every used cell, which overrides the font
                     // given by the cells' styles.

@@ -58,9 +58,9 @@ namespace draterex.mso.xl.extensions
                     for (int i = (int)Excel.XlBordersIndex.xlEdgeLeft; i <= (int)Excel.XlBordersIndex.xlEdgeRight; i++)
                     {
                         Excel.Border bdr = cell.Borders[(Excel.XlBordersIndex)i];
-                        // xlLineStyleNone is negative, so a positive LineStyle means a line is
-                        // drawn on that edge.
-                        if ((int)bdr.LineStyle > 0)
+                        // Any LineStyle but xlLineStyleNone means a line is drawn on that edge; dashed,
+                        // dotted and double lines have negative values too.
+                        if ((int)bdr.LineStyle != (int)Excel.XlLineStyle.xlLineStyleNone)
                         {
                             bdr.ThemeColor = color;
                         }

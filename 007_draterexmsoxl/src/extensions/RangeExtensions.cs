@@ -109,11 +109,12 @@ namespace draterex.mso.xl.extensions {
             }
 
             // Union of the constant cells and the formula cells of the selection. A formula that
-            // returns an empty string still counts as filled here.
-            return range.Application.Union(
-                range.Cells.SpecialCells(XlCellType.xlCellTypeConstants),
-                range.Cells.SpecialCells(XlCellType.xlCellTypeFormulas)
-            );
+            // returns an empty string still counts as filled here. SpecialCells throws when
+            // nothing matches, so a kind with no cells is left out.
+            Range constants = null, formulas = null;
+            try { constants = range.Cells.SpecialCells(XlCellType.xlCellTypeConstants); } catch(Exception) { }
+            try { formulas = range.Cells.SpecialCells(XlCellType.xlCellTypeFormulas); } catch(Exception) { }
+            return new[] { constants, formulas }.Where(r => r != null).Union();
         }
 
         /// <summary>
@@ -133,8 +134,13 @@ namespace draterex.mso.xl.extensions {
             }
 
             // Only the visible constant cells are kept, so filtered or hidden rows are skipped.
-            var result = range.SpecialCells(XlCellType.xlCellTypeConstants).SpecialCells(XlCellType.xlCellTypeVisible);
-            return result;
+            // SpecialCells throws when nothing matches, and null is returned then.
+            try {
+                var result = range.SpecialCells(XlCellType.xlCellTypeConstants).SpecialCells(XlCellType.xlCellTypeVisible);
+                return result;
+            } catch(Exception) {
+                return null;
+            }
         }
 
 

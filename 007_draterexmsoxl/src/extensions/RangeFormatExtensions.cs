@@ -16,7 +16,7 @@ namespace draterex.mso.xl.extensions
         public static string MergeDecimalPointsToFormat(this Range range, string dataFormat)
         {
             //Handle values, not set in the selection
-            int rangeDformatPrescision = range.GetRangeNumberPrecision();
+            int rangeDformatPrescision = range.GetRangeNumberPrecision(-1);
 
             // -1 means no usable precision was found, and the format is then returned unchanged.
             if (rangeDformatPrescision > -1)
@@ -38,7 +38,7 @@ namespace draterex.mso.xl.extensions
             {
                 dataFormatPrecision = dataFormat.Split(';')[0].GetNumberFormatPrecision();
                 //Handle values, not set in the selection
-                int rangeNPrecision = range.GetRangeNumberPrecision();
+                int rangeNPrecision = range.GetRangeNumberPrecision(-1);
                 if (rangeNPrecision > -1)
                     if (dataFormatPrecision != rangeNPrecision)
                         dataFormat = SetFormatPrecision(dataFormat, rangeNPrecision);
@@ -72,11 +72,11 @@ namespace draterex.mso.xl.extensions
                 // percent signs, spaces and quotes are stripped first so they are not counted as
                 // digits after the separator.
                 string format = ((string)numberCell.Text.Replace("%", "")).Replace(" ", "").Trim('"', ' ');
-                // Precision is the number of characters after the last separator. With separator
-                // "." and text "12.345" that is 6 - 2 - 1 = 3.
-                int pos = format.LastIndexOf(decimalSeparator);
+                // Precision is the number of digits right after the separator, so a suffix such as
+                // a currency sign is not counted. With separator "." and text "12.345" that is 3.
+                int pos = format.IndexOf(decimalSeparator);
                 if (pos == -1) resultPrecision = 0;
-                else resultPrecision = format.Length - format.LastIndexOf(decimalSeparator) - 1;
+                else resultPrecision = format.Substring(pos + 1).TakeWhile(char.IsDigit).Count();
             }
             return resultPrecision;
         }
@@ -113,14 +113,14 @@ namespace draterex.mso.xl.extensions
 
         public static int GetNumberFormatPrecision(this string format)
         {
-            // A format with no "." reports 0 decimals. Otherwise the count is the zeros from the
-            // last "0" to the end.
-            var dotPos = format.LastIndexOf(".");
+            // A format with no "." reports 0 decimals. Otherwise the count is the zeros right
+            // after the first ".", so "#,##0.00" gives 2.
+            var dotPos = format.IndexOf(".");
             if (dotPos == -1)
                 return 0;
             var pos = format.LastIndexOf("0");
             if (pos > -1)
-                return CountCharacter(format.Substring(pos), '0');
+                return format.Substring(dotPos + 1).TakeWhile(c => c == '0').Count();
             else
                 return 0;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Microsoft.Office.Interop.Excel;
+using draterex.infra.services.logging;
 
 namespace draterex.mso.xl.extensions
 {
@@ -30,9 +31,8 @@ namespace draterex.mso.xl.extensions
         {
             if (book == null)
             {
-                // GetWorkbookActive is a host extension not shown here, so what it returns with no
-                // workbook open is not covered.
-                book = rng.Application.GetWorkbookActive();
+                // The workbook that owns the range, which need not be the active one.
+                book = rng.Worksheet.Parent as Microsoft.Office.Interop.Excel.Workbook;
             }
 
             // Stays empty for multi-area or read-only cases, so callers see an empty string
@@ -101,8 +101,9 @@ namespace draterex.mso.xl.extensions
             {
                 if (xlName.Name.StartsWith(XL_NAME_TABLE_PREFIX))
                 {
-                    // Reading RefersToRange throws for names whose reference is broken; the catch
-                    // below relies on that.
+                    // Reading RefersToRange throws for names whose reference is broken, and also
+                    // for names that refer to a constant or a formula; the catch below tells them
+                    // apart.
                     try
                     {
                         //$CHANGED;add the sheet prefix in order to check for a 'fake' name, a reference error
@@ -129,14 +130,15 @@ namespace draterex.mso.xl.extensions
                     }
                     catch (Exception)
                     {
-                        //consume reference errors and delete name
-                        try { xlName.Delete(); } catch(Exception) { }
+                        //consume reference errors and delete name; other names are kept
+                        try { if (xlName.RefersTo.ToString().Contains("#REF!")) xlName.Delete(); }
+                        catch (Exception ex) { Log.Error(ex); }
                     }
                 }
             }
 
-            // Side effect: broken prefixed names met before a match have been deleted from the
-            // workbook by this point.
+            // Side effect: prefixed names with a #REF! reference met before a match have been
+            // deleted from the workbook by this point.
             return null;
         }
 
@@ -190,17 +192,21 @@ namespace draterex.mso.xl.extensions
             {
                 if (xlName.Name.StartsWith(XL_NAME_TABLE_PREFIX))
                 {
-                    // No try/catch here, so a prefixed name with a broken reference throws from
-                    // RefersToRange instead of being deleted.
-                    if (xlName.RefersToRange.Parent.Name == _sheetName)
+                    // A prefixed name with a broken reference throws from RefersToRange; it is
+                    // skipped, not deleted.
+                    try
                     {
-                        //$CHANGED;add the sheet prefix in order to check for a 'fake' name, a reference error
-                        var xlNameS = xlName.RefersTo.ToString();
-                        if (!xlNameS.Contains("#") && xlNameS.Contains("!$"))
+                        if (xlName.RefersToRange.Parent.Name == _sheetName)
                         {
-                            if (rng.Application.Intersect(rng, xlName.RefersToRange) != null) return xlName;
+                            //$CHANGED;add the sheet prefix in order to check for a 'fake' name, a reference error
+                            var xlNameS = xlName.RefersTo.ToString();
+                            if (!xlNameS.Contains("#") && xlNameS.Contains("!$"))
+                            {
+                                if (rng.Application.Intersect(rng, xlName.RefersToRange) != null) return xlName;
+                            }
                         }
                     }
+                    catch (Exception) { }
                 }
             }
 

@@ -99,10 +99,10 @@ namespace draterex.mso.xl.models
                 finally
                 {
                     Book = null;
-                    // Waiting for finalizers then collecting releases COM references to the closed
+                    // Collecting then waiting for finalizers releases COM references to the closed
                     // workbook.
-                    GC.WaitForPendingFinalizers();
                     GC.Collect();
+                    GC.WaitForPendingFinalizers();
                 }
             }
             if (host.ScreenUpdating == false) host.ScreenUpdating = true;

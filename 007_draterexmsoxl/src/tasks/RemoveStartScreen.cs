@@ -24,14 +24,15 @@ namespace draterex.mso.xl.tasks
 
         public void RunOnStartedXl(Application application)
         {
-            // The key is read with a default of 0, so an absent value counts as not yet disabled.
+            // The value is read with a default of 0, and a missing key gives null, so both count as
+            // not yet disabled.
             var subKey = $@"{ConstMsoReg.REG_KEY_OFFICE}\Excel\Options";
             string valueName = "DisableBootToOfficeStart";
 
             // Only Excel 2013 (major version 15) is changed, and an existing value of 1 is left as
             // is so the registry is written once.
             if (MsoHost.HostVersion.Major != 15
-                || (int)Registry.GetValue(subKey, valueName, 0) == 1)
+                || (Registry.GetValue(subKey, valueName, 0) as int? ?? 0) == 1)
                 return;
 
             try

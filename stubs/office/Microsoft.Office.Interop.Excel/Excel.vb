@@ -136,6 +136,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property Styles As Styles
         ReadOnly Property Theme As Core.OfficeTheme
         ReadOnly Property Application As Application
+        <Dynamic> ReadOnly Property ActiveSheet As <Dynamic> Object
         <Dynamic> ReadOnly Property BuiltinDocumentProperties As <Dynamic> Object
         <Dynamic> ReadOnly Property CustomDocumentProperties As <Dynamic> Object
         Sub Close(<[Optional]> SaveChanges As Object, <[Optional]> Filename As Object, <[Optional]> RouteWorkbook As Object)
@@ -157,6 +158,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property Range(Cell1 As Object, <[Optional]> Cell2 As Object) As Range
         ReadOnly Property Names As Names
         ReadOnly Property Shapes As Shapes
+        Sub Activate()
     End Interface
 
     <ComImport, Guid("9E3AE36B-A54D-496B-A4F0-1402ED0759DB")>

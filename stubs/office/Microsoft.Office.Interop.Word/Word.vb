@@ -87,8 +87,8 @@ Namespace Microsoft.Office.Interop.Word
         ReadOnly Property Type As WdSelectionType
         ReadOnly Property Application As Application
         ReadOnly Property Paragraphs As Paragraphs
-        Sub SelectRow()
-        Function MoveLeft(Optional ByRef Unit As Object = Nothing, Optional ByRef Count As Object = Nothing, Optional ByRef Extend As Object = Nothing) As Integer
+        Function HomeKey(Optional ByRef Unit As Object = Nothing, Optional ByRef Extend As Object = Nothing) As Integer
+        Function Expand(Optional ByRef Unit As Object = Nothing) As Integer
         Sub InsertAfter(Text As String)
         Sub TypeText(Text As String)
         Sub TypeParagraph()

@@ -18,19 +18,21 @@ namespace draterex.mso.xl.events.handlersCustom
 
         public void RunOnBookNew(Workbook book)
         {
-            FireEvent(++count);
+            FireEvent(count = book.Application.Workbooks.Count);
         }
 
         public void RunOnBookOpen(Workbook book)
         {
-            FireEvent(++count);
+            FireEvent(count = book.Application.Workbooks.Count);
         }
 
         public void RunOnBookClose(Workbook book, ref bool Cancel)
         {
-            // Decrements before the close can be cancelled, so a cancelled close leaves the count
-            // one too low.
-            FireEvent(--count);
+            // Excel still counts the closing book. A close already cancelled sends nothing; one
+            // cancelled later (by a later task or at the save prompt) leaves the book open, and
+            // the next event takes Excel's count again, so the count does not stay low.
+            if (!Cancel)
+                FireEvent(count = book.Application.Workbooks.Count - 1);
         }
 
         /// <summary>
