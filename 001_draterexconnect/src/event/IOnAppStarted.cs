@@ -5,6 +5,7 @@
 using draterex.infra;
 using draterex.infra.services.logging;
 using System;
+using System.Threading.Tasks;
 
 namespace draterex.connect.@event
 {
@@ -20,8 +21,9 @@ namespace draterex.connect.@event
                     try
                     {
                         // The returned Task is not awaited, so the loop moves on once a handler
-                        // reaches its first incomplete await.
-                        handler.RunOnAppStart();
+                        // reaches its first incomplete await; a handler that fails later is logged
+                        // when it ends.
+                        handler.RunOnAppStart().ContinueWith(t => Log.Error(t.Exception), TaskContinuationOptions.OnlyOnFaulted);
                     }
                     catch ( Exception e )
                     {
