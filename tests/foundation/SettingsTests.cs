@@ -40,6 +40,16 @@ namespace draterex.tests.foundation
 
         private static void ReloadConstUrls() => typeof(ConstUrls).TypeInitializer.Invoke(null, null);
 
+        /// <summary>http://127.0.0.1:PORT of a port that is free now.</summary>
+        private static string FreeLoopbackUrl()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return $"http://127.0.0.1:{port}";
+        }
+
         [Fact]
         public void MissingEnvironmentKeyGivesDefaults()
         {
@@ -54,11 +64,7 @@ namespace draterex.tests.foundation
         [Fact]
         public async Task CoreApiClientCallsTheConfiguredApi()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            var api = $"http://127.0.0.1:{port}";
+            var api = FreeLoopbackUrl();
             using (var key = Registry.CurrentUser.CreateSubKey("Environment"))
                 key.SetValue("LANDERA2_URL_API", api);
             ReloadConstUrls();
@@ -86,10 +92,7 @@ namespace draterex.tests.foundation
         [Fact]
         public async Task PostHelpersSendAPost()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
-            probe.Stop();
+            var url = FreeLoopbackUrl() + "/";
 
             using (var listener = new HttpListener())
             {

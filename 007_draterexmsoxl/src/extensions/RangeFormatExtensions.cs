@@ -118,16 +118,7 @@ namespace draterex.mso.xl.extensions
             var dotPos = format.IndexOf(".");
             if (dotPos == -1)
                 return 0;
-            var pos = format.LastIndexOf("0");
-            if (pos > -1)
-                return format.Substring(dotPos + 1).TakeWhile(c => c == '0').Count();
-            else
-                return 0;
-        }
-
-        private static int CountCharacter(string value, char ch)
-        {
-            return value.Count(c => c == ch);
+            return format.Substring(dotPos + 1).TakeWhile(c => c == '0').Count();
         }
 
         private static string GetFirstNumberCellFormat(this Range range)

@@ -18,12 +18,12 @@ namespace draterex.mso.xl.events.handlersCustom
 
         public void RunOnBookNew(Workbook book)
         {
-            FireEvent(count = book.Application.Workbooks.Count);
+            FireEvent(book.Application.Workbooks.Count);
         }
 
         public void RunOnBookOpen(Workbook book)
         {
-            FireEvent(count = book.Application.Workbooks.Count);
+            FireEvent(book.Application.Workbooks.Count);
         }
 
         public void RunOnBookClose(Workbook book, ref bool Cancel)
@@ -32,12 +32,12 @@ namespace draterex.mso.xl.events.handlersCustom
             // cancelled later (by a later task or at the save prompt) leaves the book open, and
             // the next event takes Excel's count again, so the count does not stay low.
             if (!Cancel)
-                FireEvent(count = book.Application.Workbooks.Count - 1);
+                FireEvent(book.Application.Workbooks.Count - 1);
         }
 
         /// <summary>
-        /// Replaces the running tally with Excel's actual count, so workbooks already open before
-        /// the add-in loaded are included. With zero workbooks no event fires.
+        /// Sends Excel's actual count, so workbooks already open before the add-in loaded are
+        /// included. With zero workbooks no event fires.
         /// </summary>
         public void RunOnStartedXl(Application app)
         {
