@@ -33,8 +33,8 @@ namespace draterex.connect.ui.commands
         {
             const string MENU_TITLE = "Check for updates";
 
-            // Dev builds start disabled; a MATCH or DIFF status later enables the item whatever
-            // the build.
+            // Dev builds start disabled; a VersionIsOk or VersionIsStale status later enables the
+            // item whatever the build.
             MenuItem = new ToolStripMenuItem(MENU_TITLE)
             {
                 Enabled = ConstEnv.IsDevApp == false,
