@@ -87,8 +87,7 @@ namespace draterex.connect.@event.handlers
 
             // Example: last sync at 09:00 yesterday and now 10:00 today. Now minus one day is
             // 10:00 yesterday, and 09:00 is not later, so the result is false and the sync runs.
-            var result = lastSyncTime > DateTime.Now.AddDays(-1.0);
-            return result;
+            return lastSyncTime > DateTime.Now.AddDays(-1.0);
         }
 
     }

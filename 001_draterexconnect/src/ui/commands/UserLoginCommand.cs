@@ -58,8 +58,7 @@ namespace draterex.connect.ui.commands
         public void OnUserLoaded(UserInfo user)
         {
             // Hidden once a user loads, and shown again when the broadcast carries null.
-            bool visibility = (user == null);
-            MenuItem.Visible = visibility;
+            MenuItem.Visible = user == null;
         }
     }
 
