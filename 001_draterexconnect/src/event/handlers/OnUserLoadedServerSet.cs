@@ -12,7 +12,7 @@ using System.ComponentModel.Composition;
 
 namespace draterex.connect.@event.handlers
 {
-    internal partial class OnUserLoadedServerSet : draterex.core.account.events.IOnUserLoaded
+    internal class OnUserLoadedServerSet : draterex.core.account.events.IOnUserLoaded
     {
         /// <summary>
         /// The container sets this when the part is composed; it is null before that.
