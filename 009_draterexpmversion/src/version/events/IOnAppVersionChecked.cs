@@ -19,12 +19,12 @@ namespace draterex.pm.version.version.events
     {
         public static void Emit(VersionStatusEnum appVersionStatus)
         {
-            var allItems = AppContainer.GetAll<IOnAppVersionCheckedHandler>();
-            foreach (var obj in allItems)
+            var handlers = AppContainer.GetAll<IOnAppVersionCheckedHandler>();
+            foreach (var handler in handlers)
             {
                 try
                 {
-                    obj.RunOnVersionChecked(appVersionStatus);
+                    handler.RunOnVersionChecked(appVersionStatus);
                 }
                 catch (Exception ex)
                 {
