@@ -11,11 +11,9 @@ namespace draterex.pm.version.download
         {
 
             var fileName = Path.GetFileName(versionLatestUrl);
-            var saveFileName = Path.Combine(
+            return Path.Combine(
                 ConstFolders.INSTALL_ROOT,
                 fileName);
-
-            return saveFileName;
         }
 
     }

@@ -63,11 +63,9 @@ namespace draterex.pm.version.register
             var assetFolderPath = ConstEnv.IsDevApp
                     ? ConstFolders.BUILD_DEBUG
                     : typeof(ServerRegService).Assembly.GetAssemblyDir();
-            var vstoFilePath = Path.Combine(
+            return Path.Combine(
                         assetFolderPath,
                         "draterex.server.vsto");
-
-            return vstoFilePath;
         }
 
         private static readonly EnumHost[] allHostTypes = new[]

@@ -83,8 +83,7 @@ namespace draterex.pm.version.update
         private string GetDownloadFilePath(string versionLatestUrl)
         {
             var fileName = Path.GetFileName(versionLatestUrl);
-            var filePath = Path.Combine(ConstFolders.INSTALL_ROOT, fileName);
-            return filePath;
+            return Path.Combine(ConstFolders.INSTALL_ROOT, fileName);
         }
 
         private async Task<string> StartDownload(string fileDownloadUrl, string fileSavePath)

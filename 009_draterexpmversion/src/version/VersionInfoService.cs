@@ -49,8 +49,7 @@ namespace draterex.pm.version.version
         public async Task<VersionInfo> GetVersionInfoAsync()
         {
             var url = this.GetChannelUrlVersion();
-            var info = await ApiClient.GetAsync<VersionInfo>(url, null);
-            return info;
+            return await ApiClient.GetAsync<VersionInfo>(url, null);
         }
 
         private string GetChannelUrlVersion()
@@ -61,8 +60,7 @@ namespace draterex.pm.version.version
                 channel = "pre";
             }
 
-            var resp = ConstUrls.LANDERA_CDN + "/app/" + channel + "/version-info.json";
-            return resp;
+            return ConstUrls.LANDERA_CDN + "/app/" + channel + "/version-info.json";
          }
     }
 }
