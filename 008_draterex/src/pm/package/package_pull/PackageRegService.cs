@@ -16,7 +16,7 @@ namespace draterex.pm.package.package_pull
         public static EnumPackageStatusLoad GetStatus(string userId, EnumHost host, string addinId)
         {
             if (addinId == null) throw new ArgumentNullException(nameof(addinId));
-            if (host == 0) throw new ArgumentNullException(nameof(host));
+            if (host == EnumHost.Undefined) throw new ArgumentNullException(nameof(host));
 
             var status = RegLandera.GetValueInt("StatusLoad", RegLandera.GetKeyAddin(userId, host, addinId), -1);
             if (status == -1)
@@ -28,7 +28,7 @@ namespace draterex.pm.package.package_pull
         public static void SetStatusLoad(string userId, EnumHost host, string addinId, EnumPackageStatusLoad status)
         {
             if (addinId == null) throw new ArgumentNullException(nameof(addinId));
-            if (host == 0) throw new ArgumentNullException(nameof(host));
+            if (host == EnumHost.Undefined) throw new ArgumentNullException(nameof(host));
 
             RegLandera.SetValue((int)status, "StatusLoad", RegLandera.GetKeyAddin(userId, host, addinId));
         }
@@ -43,7 +43,7 @@ namespace draterex.pm.package.package_pull
                 using (var addinRegKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(addinRegKeyPath, true))
                 {
                     addinRegKey.SetValueOrThrow("Path", file);
-                    addinRegKey.SetValueOrThrow("StatusLoad", 0);
+                    addinRegKey.SetValueOrThrow("StatusLoad", (int)EnumPackageStatusLoad.On);
                     addinRegKey.SetValueOrThrow("VersionInstalled", pkg.Version);
                     addinRegKey.SetValueOrThrow("Type", pkg.Type.ToString());
                 }
