@@ -13,12 +13,12 @@ namespace draterex.connect.@event
             var handlers = AppContainer.GetAll<IOnPackagesSyncedHandler>();
             if (handlers != null)
             {
-                foreach (var h in handlers)
+                foreach (var handler in handlers)
                 {
                     try
                     {
                         // Not awaited: a handler that fails after its first await is logged when it ends.
-                        h.OnPackagesSyncedAsync(packages).ContinueWith(t => Log.Error(t.Exception), TaskContinuationOptions.OnlyOnFaulted);
+                        handler.OnPackagesSyncedAsync(packages).ContinueWith(t => Log.Error(t.Exception), TaskContinuationOptions.OnlyOnFaulted);
                     }
                     catch (Exception e)
                     {

@@ -33,9 +33,9 @@ namespace draterex.pm.package.package_install
 			return extArchive;
 		}
 
-		public string GetSaveFilePath(string versionLatestUrl)
+		public string GetSaveFilePath(string fileDownloadUrl)
 		{
-			var archiveName = Path.GetFileName(versionLatestUrl);
+			var archiveName = Path.GetFileName(fileDownloadUrl);
 			var fileSavePath = Path.Combine(ConstFolders.INSTALL_ROOT, "packages", archiveName);
 
 			return fileSavePath;

@@ -18,11 +18,11 @@ namespace draterex.pm.package.package_submit
         /// </summary>
         public static string GetPackageArchiveName(PackageLocalMetadata packageMetadata, bool isTest = false)
         {
-            var packageJetFolder = Path.GetDirectoryName(packageMetadata.MainFilePath);
+            var packageFolder = Path.GetDirectoryName(packageMetadata.MainFilePath);
             // Outside test mode the name is just the Id, e.g. "abc.zip", so repeated publishes
             // reuse one path; test mode adds a timestamp to keep names distinct.
             var archiveName = isTest ? $"{packageMetadata.Id}_{DateTime.Now:yyyyMMddHHmmssffff}.zip" : $"{packageMetadata.Id}.zip";
-            var archiveFullPath = Path.Combine(packageJetFolder, archiveName);
+            var archiveFullPath = Path.Combine(packageFolder, archiveName);
             
             return archiveFullPath;
         }
