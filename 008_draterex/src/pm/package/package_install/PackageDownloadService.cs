@@ -19,9 +19,7 @@ namespace draterex.pm.package.package_install
 			var fileDownloadUrl = GetPackageDownloadFileUrl(packageId, packageVersion);
 			var fileSavePath = GetSaveFilePath(fileDownloadUrl);
 
-			var downloadedFilePath = await StartDownload(fileDownloadUrl, fileSavePath);
-
-			return downloadedFilePath;
+			return await StartDownload(fileDownloadUrl, fileSavePath);
 		}
 
 		/// <summary>
@@ -29,16 +27,13 @@ namespace draterex.pm.package.package_install
 		/// </summary>
 		public string GetPackageDownloadFileUrl(string packageId, int packageVersion)
 		{
-			var extArchive = $"{ConstUrls.LANDERA_CDN}/packages/{packageId}/{packageId}_{packageVersion}.zip";
-			return extArchive;
+			return $"{ConstUrls.LANDERA_CDN}/packages/{packageId}/{packageId}_{packageVersion}.zip";
 		}
 
 		public string GetSaveFilePath(string fileDownloadUrl)
 		{
 			var archiveName = Path.GetFileName(fileDownloadUrl);
-			var fileSavePath = Path.Combine(ConstFolders.INSTALL_ROOT, "packages", archiveName);
-
-			return fileSavePath;
+			return Path.Combine(ConstFolders.INSTALL_ROOT, "packages", archiveName);
 		}
 
 		public async Task<string> StartDownload(string fileDownloadUrl, string fileSavePath)

@@ -111,9 +111,7 @@ namespace draterex.pm.package.package_metadata
             var json = File.ReadAllText(addinJsonFilePath);
             // A "null" JSON body deserializes to null and is turned into an exception here, so
             // callers never receive null.
-            var submitInfo = JsonConvert.DeserializeObject<PackageSubmitInfo>(json) ?? throw new ArgumentNullException("addinSubmitInfo");
-
-            return submitInfo;
+            return JsonConvert.DeserializeObject<PackageSubmitInfo>(json) ?? throw new ArgumentNullException("addinSubmitInfo");
         }
 
         private void ValidateMetadata()

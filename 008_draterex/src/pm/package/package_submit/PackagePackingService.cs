@@ -22,9 +22,7 @@ namespace draterex.pm.package.package_submit
             // Outside test mode the name is just the Id, e.g. "abc.zip", so repeated publishes
             // reuse one path; test mode adds a timestamp to keep names distinct.
             var archiveName = isTest ? $"{packageMetadata.Id}_{DateTime.Now:yyyyMMddHHmmssffff}.zip" : $"{packageMetadata.Id}.zip";
-            var archiveFullPath = Path.Combine(packageFolder, archiveName);
-            
-            return archiveFullPath;
+            return Path.Combine(packageFolder, archiveName);
         }
 
         public static void PackPackageToZip(string archiveFilePath)
@@ -44,12 +42,10 @@ namespace draterex.pm.package.package_submit
             
             // Only .dll and .xml files are packed; matching against the ignore list is by exact,
             // case-sensitive file name.
-            var filesToArchive = dirInfo.GetFilesByExtensions(".dll", ".xml")
+            return dirInfo.GetFilesByExtensions(".dll", ".xml")
                 .Where(f => !IgnoredFrameworkDependencies.Contains(f.Name))
                 .Select(f => f.FullName)
                 .ToArray();
-
-            return filesToArchive;
         }
         
         public static void CreateZip(string archiveFileName, string[] filesToArchive)

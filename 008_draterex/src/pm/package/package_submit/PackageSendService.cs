@@ -41,8 +41,7 @@ namespace draterex.pm.package.package_submit
         public static async Task<VersionResponse> SubmitPackageZip(string addinId, string archivePath)
         {
             var content = new ByteArrayContent(File.ReadAllBytes(archivePath));
-            var addinVersion = await ApiClient.PostAsync<VersionResponse>($"user/packages/{addinId}/package", content, RegLanderaAuth.Token);
-            return addinVersion;
+            return await ApiClient.PostAsync<VersionResponse>($"user/packages/{addinId}/package", content, RegLanderaAuth.Token);
         }
 
         public static async Task SubmitPackageMetadata(string packageId, string addinMetaJson)

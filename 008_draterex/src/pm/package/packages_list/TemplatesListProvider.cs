@@ -54,8 +54,7 @@ namespace draterex.pm.package.packages_list
 
         public PackageReg GetTemplateById(string id)
         {
-            var template = templates.FirstOrDefault(t => t.Id == id);
-            return template;
+            return templates.FirstOrDefault(t => t.Id == id);
         }
     }
 }

@@ -75,11 +75,9 @@ namespace draterex.pm.package.packages_remote
             try
             {
                 var addins = await GetUserPackagesAsync();
-                var types = addins.GroupBy(a => a.Host)
+                return addins.GroupBy(a => a.Host)
                     .Select(a => a.Key)
                     .ToArray();
-
-                return types;
             }
             catch (ApiRequestException ae)
             {
