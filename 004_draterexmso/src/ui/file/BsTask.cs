@@ -15,7 +15,7 @@ namespace draterex.mso.ui.file {
 
     public bool? Enabled { get; set; }
     public bool? Visible { get; set; }
-    public bool? IsDefinitve { get; set; }
+    public bool? IsDefinitive { get; set; }
     protected Func<bool> GetVisible { get; set; }
     /// <summary>
     /// Forwards to the protected GetVisible delegate, so the visibility callback can be assigned
@@ -28,7 +28,7 @@ namespace draterex.mso.ui.file {
         GetAttr("description", Description),
         GetAttr("enabled", Enabled),        
         GetAttrImage(true),
-        GetAttr("isDefinitive", IsDefinitve),
+        GetAttr("isDefinitive", IsDefinitive),
         GetAttr("label", Label),
         GetAttr("tag", Tag),
         GetAttr("visible", Visible),

@@ -8,7 +8,7 @@ using System.Xml.Linq;
 namespace draterex.mso.ui.file {
   public class BsTaskFormGroup: UxControl {
     public EnumTaskSize? AllowedTaskSizes { get; set; }
-    public string НelperText { get; set; }
+    public string HelperText { get; set; }
     public string Label { get; set; }
     public bool? ShowLabel { get; set; }
     public string Tag { get; set; }
@@ -24,7 +24,7 @@ namespace draterex.mso.ui.file {
     public override XElement GetXElement() {
       return new XElement(ns+EnumXmlElNames.taskFormGroup.ToString(),
         GetAttr("allowedTaskSizes", AllowedTaskSizes),
-        GetAttr("helperText", НelperText),
+        GetAttr("helperText", HelperText),
         GetAttr("label", Label),
         GetAttr("showLabel", ShowLabel),
         GetAttr("tag", Tag),

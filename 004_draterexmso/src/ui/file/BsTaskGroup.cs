@@ -12,7 +12,7 @@ namespace draterex.mso.ui.file {
     /// assigned.
     /// </summary>
     public string AllowedTaskSizes { get; set; }
-    public string НelperText { get; set; }
+    public string HelperText { get; set; }
 
     public string Label { get; set; }
     public bool? ShowLabel { get; set; }
@@ -22,7 +22,7 @@ namespace draterex.mso.ui.file {
     public override XElement GetXElement() {
       return new XElement(ns+EnumXmlElNames.taskGroup.ToString(),
         GetAttr("allowedTaskSizes", AllowedTaskSizes),
-        GetAttr("helperText", НelperText),
+        GetAttr("helperText", HelperText),
         GetAttr("label", Label),
         GetAttr("showLabel", ShowLabel),
         GetAttr("tag", Tag),
