@@ -40,8 +40,7 @@ namespace draterex.mso.host
 
         public static string GetTemplatesFolderName()
         {
-            var hklmRegOfficePath = ConstMsoReg.REG_KEY_OFFICE + "\\Common\\General";
-            var officeCommonTemplatesFolder = (string)Microsoft.Win32.Registry.GetValue(hklmRegOfficePath, "Templates", null);
+            var officeCommonTemplatesFolder = (string)Microsoft.Win32.Registry.GetValue(ConstMsoReg.REG_KEY_OFFICE_GENERAL, "Templates", null);
             if (officeCommonTemplatesFolder.HasValue())
             {
                 return officeCommonTemplatesFolder;
