@@ -9,8 +9,8 @@ namespace draterex.mso {
         /// segment throws, leaving Host and HostShort at their previous values.
         /// </summary>
         public static void SetHostKey(string factoryTypeName) {
-            string _parsed = factoryTypeName.Split('.')[3];
-            switch (_parsed) {
+            string hostKey = factoryTypeName.Split('.')[3];
+            switch (hostKey) {
               case "Excel":
                 Host = EnumHost.Excel;
                 HostShort = EnumHostShort.Xl;
@@ -23,7 +23,7 @@ namespace draterex.mso {
                 Host = EnumHost.Word;
                 HostShort = EnumHostShort.Wd;
                 break;
-              default: throw new Exception("unknown host key: " + _parsed); }
+              default: throw new Exception("unknown host key: " + hostKey); }
         }
         public static Version HostVersion { get; set; }
 

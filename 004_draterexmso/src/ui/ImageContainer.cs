@@ -16,9 +16,9 @@ namespace draterex.mso.ui {
         /// <summary>
         /// Stores the bitmap as given and does not copy it.
         /// </summary>
-        public ImageContainer(string name, System.Drawing.Bitmap standardParagraph2) {
+        public ImageContainer(string name, System.Drawing.Bitmap image) {
             this.ImageName = name;
-            this.Image = standardParagraph2;
+            this.Image = image;
         }
 
         public string ImageName { get; set; }

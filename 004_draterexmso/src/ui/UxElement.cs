@@ -24,9 +24,9 @@ namespace draterex.mso.ui {
         public int SortIndex { get; set; }
         public bool BeginsGroup { get; set; }
         public override bool Equals(object obj) {
-            UxElement k = obj as UxElement;
-            if (k == null) return false;
-            else return this.Id.Equals(k.Id);
+            UxElement other = obj as UxElement;
+            if (other == null) return false;
+            else return this.Id.Equals(other.Id);
         }
         public override int GetHashCode() {
             return this.Id.GetHashCode();

@@ -56,11 +56,11 @@ namespace draterex.mso.ui.ribbon
 					var dir = new DirectoryInfo(galleryPath);
 					// The extension match is case-sensitive: "a.PNG" is skipped.
 					var imageExtensions = new string[] { ".png", ".jpg" };
-					var ff = dir.EnumerateFiles()
+					var imageFiles = dir.EnumerateFiles()
 						.Where(fi => imageExtensions.Contains(fi.Extension));
-					if (ff != null && ff.Any())
+					if (imageFiles != null && imageFiles.Any())
 					{
-						list.AddRange(ff.Select(f =>
+						list.AddRange(imageFiles.Select(f =>
 							new UxGalleryOfPngItem(f)
 						));
 					}
