@@ -73,8 +73,7 @@ namespace draterex.mso.ui {
         private string GetCamelCasedCallback(EnumCallbacks callback) {
             string val = callback.ToString();
             // Throws if the enum's ToString is empty.
-            string res = char.ToLowerInvariant(val[0]) + val.Substring(1);
-            return res;
+            return char.ToLowerInvariant(val[0]) + val.Substring(1);
         }
     }
 }

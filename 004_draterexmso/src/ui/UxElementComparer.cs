@@ -17,8 +17,7 @@ namespace draterex.mso.ui {
         /// </summary>
         public override int GetHashCode(UxElement obj) {
             if (obj == null) return 0;
-            int hashCode = obj.Id.GetHashCode();
-            return hashCode;
+            return obj.Id.GetHashCode();
         }
     }
 }

@@ -20,14 +20,12 @@ namespace draterex.mso.ui.file
         internal override string GetHelperTextInternal() => GetHelperText();
         public override XElement GetXElement()
         {
-            var e = base.GetXElement()
+            return base.GetXElement()
                 .Content(
                 GetAttr("helperText", HelperText),
                 GetAttrWarning("style", HasWarning),
 
                 GetCallback(EnumCallbacks.GetHelperText, GetHelperText));
-
-            return e;
         }
 
         /// <summary>

@@ -39,13 +39,12 @@ namespace draterex.mso.ui.file
 
         public override XElement GetXElement()
         {
-            var e = new XElement(ns + "imageControl",
+            return new XElement(ns + "imageControl",
                 GetAttr("visible", Visible), 
                 GetAttrImage(true)
                 , GetCallback(EnumCallbacks.GetVisible, GetVisible),
     GetId()
             );
-            return e;
         }
 
 

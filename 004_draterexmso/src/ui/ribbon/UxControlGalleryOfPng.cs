@@ -90,8 +90,7 @@ namespace draterex.mso.ui.ribbon
 		private Bitmap HandleGetItemImage(int index)
 		{
 			// Index comes from the host and must be below HandleGetItemCount.
-			var image = (Bitmap)Items[index].ImageData;
-			return image;
+			return (Bitmap)Items[index].ImageData;
 		}
 	}
 }

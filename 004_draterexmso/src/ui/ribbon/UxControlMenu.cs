@@ -13,7 +13,7 @@ namespace draterex.mso.ui.ribbon
 		public override XElement GetXElement()
 		{
 			// Enabled and the GetEnabled callback are both emitted when set.
-			var el = new XElement(ns + "menu",
+			return new XElement(ns + "menu",
 				GetAttr("label", Label),
 				GetAttr("showLabel", ShowLabel),
 				GetAttr("supertip", Supertip),
@@ -24,7 +24,6 @@ namespace draterex.mso.ui.ribbon
 				GetCallback(EnumCallbacks.GetEnabled, GetEnabled),
 				GetId()
 				);
-			return el;
 		}
 
 		public string Label { get; set; }

@@ -12,11 +12,10 @@ namespace draterex.mso.ui.ribbon
 	{
 		public override XElement GetXElement()
 		{
-			var el = new XElement(ns + "contextMenu",
+			return new XElement(ns + "contextMenu",
 				GetAttr("enabled", Enabled),
 				GetAttr("idMso", IdMso)
 				);
-			return el;
 		}
 
 		public bool? Enabled { get; set; }

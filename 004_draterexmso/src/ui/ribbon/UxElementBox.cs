@@ -9,11 +9,10 @@ namespace draterex.mso.ui.ribbon
 	{
 		public override XElement GetXElement()
 		{
-			XElement xel = new XElement(ns + "box"
+			return new XElement(ns + "box"
 				, GetAttr("boxStyle", this.BoxStyle)
 				, GetId()
 			);
-			return xel;
 		}
 
 		public constants.EnumBoxStyle? BoxStyle { get; set; }

@@ -9,8 +9,7 @@ namespace draterex.mso.ui.ribbon
 	{
 		public override XElement GetXElement()
 		{
-			XElement xel = new XElement(ns + "buttonGroup", GetId());
-			return xel;
+			return new XElement(ns + "buttonGroup", GetId());
 		}
 	}
 }

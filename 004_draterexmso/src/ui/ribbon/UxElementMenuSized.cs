@@ -10,11 +10,10 @@ namespace draterex.mso.ui.ribbon
 	{
 		public override XElement GetXElement()
 		{
-			XElement xel = new XElement(ns + "menu"
+			return new XElement(ns + "menu"
 				, GetAttr("itemSize", this.ItemSize)
 				, GetId()
 			);
-			return xel;
 		}
 
 		public EnumSize? ItemSize { get; set; }

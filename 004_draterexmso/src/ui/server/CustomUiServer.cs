@@ -424,8 +424,7 @@ namespace draterex.mso.ui.server
         {
             try
             {
-                var ux = GetUxControlById(control.Id);
-                ux.OnActionRepurposedInternal(ref CancelDefault);
+                GetUxControlById(control.Id).OnActionRepurposedInternal(ref CancelDefault);
             }
             catch (Exception ex)
             {
@@ -450,9 +449,7 @@ namespace draterex.mso.ui.server
         {
             try
             {
-                var ux = GetUxControlById(control.Id);
-                var res = ux.GetContentInternal();
-                return res;
+                return GetUxControlById(control.Id).GetContentInternal();
             }
             catch (Exception ex)
             {

@@ -46,8 +46,7 @@ namespace draterex.mso.ui.server
                     var xsdName = GetType().Namespace + ".CustomUiXmlSchema.xsd";
                     var xsd = Assembly.GetExecutingAssembly().GetAsmTextResource(xsdName);
                     ribbon.ValidateElement(xsd);
-                    var res = ribbon.ToString();
-                    return res;
+                    return ribbon.ToString();
                 }
                 catch
                 {

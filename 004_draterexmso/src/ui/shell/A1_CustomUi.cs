@@ -17,12 +17,11 @@ namespace draterex.mso.ui.shell
   {
     public override XElement GetXElement()
     {
-      var xel =
+      return
         new XElement(ns + "customUI",
           new XAttribute("onLoad", "OnLoad"),
           new XAttribute("loadImage", "LoadImage")
           );
-      return xel;
     }
   }
 }

@@ -39,8 +39,7 @@ namespace draterex.mso.ui.utils
       // fOwn is true, so the created picture takes ownership of the HBITMAP from GetHbitmap and
       // frees it when released.
       OleCreatePictureIndirect(pictDescBitmap, ref guid, true, out imageIDisp);
-      stdole.IPictureDisp converted = (stdole.IPictureDisp)imageIDisp;
-      return converted;
+      return (stdole.IPictureDisp)imageIDisp;
     }
 
     /// <summary>
