@@ -10,7 +10,7 @@ namespace draterex.mso.ui {
 
         /// <summary>
         /// A non-null ImageData wins over ImageMso when getImage is supported, and the ribbon then
-        /// fetches the picture through the GetImage callback. The returns null when neither is set,
+        /// fetches the picture through the GetImage callback. It returns null when neither is set,
         /// which LINQ to XML drops from the element.
         /// </summary>
         protected XAttribute GetAttrImage(bool getImageSupported = true) {

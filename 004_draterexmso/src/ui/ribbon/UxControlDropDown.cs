@@ -6,8 +6,8 @@ using draterex.mso.ui.constants;
 namespace draterex.mso.ui.ribbon {
     public class UxControlDropDown : UxControl {
         /// <summary>
-        /// Enabled is never written to the XML. GetSelectedItemIndex has no matching *Internal...
-        /// it has one, but GetSelectedItemID does not. The selection handler is emitted as onAction
+        /// Enabled is never written to the XML. Of the selection callbacks only GetSelectedItemIndex
+        /// is supported; GetSelectedItemID is not. The selection handler is emitted as onAction
         /// instead of an attribute named after the enum.
         /// </summary>
         public override XElement GetXElement() {
