@@ -16,7 +16,7 @@ namespace draterex.infra
 
         public static void Bind<T>(T root, AggregateCatalog catalog)
         {
-            string lastOne = null;
+            string errorMessage = null;
 
             try
             {
@@ -25,12 +25,12 @@ namespace draterex.infra
             }
             catch (CompositionException cex)
             {
-                lastOne = cex.ToString();
+                errorMessage = cex.ToString();
             }
-            catch (ReflectionTypeLoadException rkex1)
+            catch (ReflectionTypeLoadException rkex)
             {
-                Exception[] loaderExceptions1 = rkex1.LoaderExceptions;
-                lastOne = String.Join("\r\n", loaderExceptions1.Select(x => x.Message));
+                Exception[] loaderExceptions = rkex.LoaderExceptions;
+                errorMessage = String.Join("\r\n", loaderExceptions.Select(x => x.Message));
             }
             catch (Exception ex)
             {
@@ -39,12 +39,12 @@ namespace draterex.infra
                     ReflectionTypeLoadException rkex = (ex as ReflectionTypeLoadException);
 
                     Exception[] loaderExceptions = rkex.LoaderExceptions;
-                    lastOne = String.Join("\r\n", loaderExceptions.Select(x => x.Message));
+                    errorMessage = String.Join("\r\n", loaderExceptions.Select(x => x.Message));
                 }
                 else
                     throw;
             }
-            if (lastOne.HasValue()) throw new Exception(lastOne);
+            if (errorMessage.HasValue()) throw new Exception(errorMessage);
         }
 
         /// <summary>
