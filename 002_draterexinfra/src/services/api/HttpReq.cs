@@ -35,8 +35,7 @@ namespace draterex.infra.services.api
 			var req = (HttpWebRequest)WebRequest.Create(url);
 			req.Credentials = CredentialCache.DefaultCredentials;
 			req.Timeout = 5000;
-			var noCachePolicy = new HttpRequestCachePolicy(HttpRequestCacheLevel.NoCacheNoStore);
-			req.CachePolicy = noCachePolicy;
+			req.CachePolicy = new HttpRequestCachePolicy(HttpRequestCacheLevel.NoCacheNoStore);
 
 			var watch = Stopwatch.StartNew();
 
@@ -142,8 +141,7 @@ namespace draterex.infra.services.api
 		{
 			string text = credentials.UserName + ":" + credentials.Password;
 			// Basic auth format: "user:pass" as UTF-8, then Base64.
-			string output = Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
-			return output;
+			return Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
 		}
 
 		internal static string ReadResponseFromError(WebException error)
@@ -163,14 +161,12 @@ namespace draterex.infra.services.api
 
 		internal static WebResponse GetResponseNoCache(Uri uri)
 		{
-			var policy = new HttpRequestCachePolicy(HttpRequestCacheLevel.Default);
 			// Sets the process-wide default policy, while this request alone bypasses the cache.
-			HttpWebRequest.DefaultCachePolicy = policy;
+			HttpWebRequest.DefaultCachePolicy = new HttpRequestCachePolicy(HttpRequestCacheLevel.Default);
 
 			// Here's how to set a No-Cache policy for just one particular HttpWebRequest
 			var request = WebRequest.Create(uri);
-			var noCachePolicy = new HttpRequestCachePolicy(HttpRequestCacheLevel.NoCacheNoStore);
-			request.CachePolicy = noCachePolicy;
+			request.CachePolicy = new HttpRequestCachePolicy(HttpRequestCacheLevel.NoCacheNoStore);
 			var response = request.GetResponse();
 			Console.WriteLine("IsFromCache? {0}", response.IsFromCache);
 

@@ -166,7 +166,6 @@ namespace draterex.infra.services.logging
 
 				// The writer always opens in append mode; truncation happens later through the
 				// append false path in WriteLine.
-				bool append = File.Exists(LogFullFileName);
 				this.writer = new StreamWriter(LogFullFileName, true, System.Text.Encoding.UTF8)
 				{
 					AutoFlush = true
