@@ -4,19 +4,19 @@ using System.Windows.Forms;
 namespace draterex.infra.forms.dialogs {
     public static class DialogUtils {
         public static string ShowFileSaveDialog(string title, string filter, string fileName, string iniDir = null) {
-            SaveFileDialog saveFileDialog1 = new SaveFileDialog();
+            SaveFileDialog saveFileDialog = new SaveFileDialog();
 
-            saveFileDialog1.Title = title;
-            saveFileDialog1.Filter = filter;
-            saveFileDialog1.FilterIndex = 1;
-            saveFileDialog1.FileName = fileName;
-            saveFileDialog1.RestoreDirectory = true;
+            saveFileDialog.Title = title;
+            saveFileDialog.Filter = filter;
+            saveFileDialog.FilterIndex = 1;
+            saveFileDialog.FileName = fileName;
+            saveFileDialog.RestoreDirectory = true;
             // Without a directory, the dialog falls back to its own default location.
             if (!string.IsNullOrEmpty(iniDir))
-                saveFileDialog1.InitialDirectory = iniDir;
+                saveFileDialog.InitialDirectory = iniDir;
 
-            if (saveFileDialog1.ShowDialog() == DialogResult.OK) {
-                return saveFileDialog1.FileName;
+            if (saveFileDialog.ShowDialog() == DialogResult.OK) {
+                return saveFileDialog.FileName;
             }
             // Cancelling returns an empty string, not null, so callers must test with
             // IsNullOrEmpty.
@@ -37,19 +37,18 @@ namespace draterex.infra.forms.dialogs {
         }
 
         public static string ShowFilePickerDialog(string title= "Select file to open", string filter = "All files (*.*)|*.*|All files (*.*)|*.*") {
-            OpenFileDialog openFileDialog1 = new OpenFileDialog();
+            OpenFileDialog openFileDialog = new OpenFileDialog();
 
-            openFileDialog1.Title = title;
-            openFileDialog1.Filter = filter;
+            openFileDialog.Title = title;
+            openFileDialog.Filter = filter;
             // FilterIndex is 1-based, so 2 preselects the second filter pair; a filter with one
             // pair has no second entry.
-            openFileDialog1.FilterIndex = 2;
-            openFileDialog1.RestoreDirectory = true;
+            openFileDialog.FilterIndex = 2;
+            openFileDialog.RestoreDirectory = true;
 
-            if (openFileDialog1.ShowDialog() == DialogResult.OK) {
+            if (openFileDialog.ShowDialog() == DialogResult.OK) {
                 //Get the path of specified file
-                string filePath = openFileDialog1.FileName;
-                return filePath;
+                return openFileDialog.FileName;
             }
             // Cancelling returns null here, unlike the save dialog.
             return null;
