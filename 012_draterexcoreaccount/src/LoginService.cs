@@ -77,9 +77,9 @@ namespace draterex.core.account
         {
             Log.Debug("User loading from api...");
             var token = RegAuthTokenService.Token;
-            var userInfoJs = await ApiClient.GetAsync<UserInfo>("user/profile", token);
+            var userInfo = await ApiClient.GetAsync<UserInfo>("user/profile", token);
             // Serialized to indented JSON and then encrypted by RegUserProfileService.
-            RegUserProfileService.SetUserProfile(userInfoJs.SerializeToJson(true));
+            RegUserProfileService.SetUserProfile(userInfo.SerializeToJson(true));
         }
 
 
