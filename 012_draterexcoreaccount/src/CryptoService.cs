@@ -28,10 +28,9 @@ namespace draterex.core.account
             if(token.IsEmpty())
                 throw new Exception("User auth token is missing.");
 
-            var osUser = UtilsUser.GetWindowsUser();
             // The token is not part of the secret: a refresh replaces it, and the stored profile
             // must still decrypt afterwards.
-            return osUser;
+            return UtilsUser.GetWindowsUser();
         }
 
         /// <summary>
