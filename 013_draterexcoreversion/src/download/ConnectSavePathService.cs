@@ -20,8 +20,7 @@ namespace draterex.core.version.download
         {
             // For example, ".../app/pro/setup.msi" gives "setup.msi".
             string fileName = Path.GetFileName( versionLatestUrl );
-            string installerFilePath = Path.Combine( ConstFolders.INSTALL_ROOT, fileName );
-            return installerFilePath;
+            return Path.Combine( ConstFolders.INSTALL_ROOT, fileName );
         }
     }
 }

@@ -95,8 +95,7 @@ namespace draterex.core.version.info
                 pathSegment = "pre";
             }
 
-            string url = $@"{ConstUrls.LANDERA_CDN}/app/{pathSegment}/version-info.json";
-            return url;
+            return $@"{ConstUrls.LANDERA_CDN}/app/{pathSegment}/version-info.json";
         }
     }
 }

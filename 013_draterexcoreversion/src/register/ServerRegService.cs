@@ -72,8 +72,7 @@ namespace draterex.core.version.register
         {
             string releaseDir = ConstEnv.IsDevApp ? ConstFolders.BUILD_DEBUG : typeof(ServerRegService).Assembly.GetAssemblyDir();
 
-            string vsto = Path.Combine( releaseDir, "dp.server.vsto" );
-            return vsto;
+            return Path.Combine( releaseDir, "dp.server.vsto" );
         }
     }
 }
