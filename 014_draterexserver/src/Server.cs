@@ -36,11 +36,11 @@ public partial class Server : AddInBase
     /// </summary>
     private void OnStartedPp(IPower.Application app)
     {
-        var allHosts = AppContainer.GetAll<IRunOnStartedPp>();
+        var hooks = AppContainer.GetAll<IRunOnStartedPp>();
 
-        if (allHosts != null)
+        if (hooks != null)
         {
-            foreach (IRunOnStartedPp item in allHosts)
+            foreach (IRunOnStartedPp item in hooks)
             {
                 try
                 {
@@ -56,11 +56,11 @@ public partial class Server : AddInBase
 
     private void OnStartedXl(Excel.Application app)
     {
-        var allHosts = AppContainer.GetAll<IRunOnStartedXl>();
+        var hooks = AppContainer.GetAll<IRunOnStartedXl>();
 
-        if (allHosts != null)
+        if (hooks != null)
         {
-            foreach (IRunOnStartedXl item in allHosts)
+            foreach (IRunOnStartedXl item in hooks)
             {
                 try
                 {
@@ -76,11 +76,11 @@ public partial class Server : AddInBase
 
     private void OnStartedWd(IWord.Application app)
     {
-        var allHosts = AppContainer.GetAll<IRunOnStartedWd>();
+        var hooks = AppContainer.GetAll<IRunOnStartedWd>();
 
-        if (allHosts != null)
+        if (hooks != null)
         {
-            foreach (IRunOnStartedWd item in allHosts)
+            foreach (IRunOnStartedWd item in hooks)
             {
                 try
                 {
@@ -96,11 +96,11 @@ public partial class Server : AddInBase
 
     private void OnStarted()
     {
-        var allHosts = AppContainer.GetAll<IRunOnStarted>();
+        var hooks = AppContainer.GetAll<IRunOnStarted>();
 
-        if (allHosts != null)
+        if (hooks != null)
         {
-            foreach (IRunOnStarted item in allHosts)
+            foreach (IRunOnStarted item in hooks)
             {
                 try
                 {
@@ -121,10 +121,10 @@ public partial class Server : AddInBase
     {
         Log.Debug("OnShutdown called!");
 
-        var allHosts = AppContainer.GetAll<IRunOnShutdown>();
-        if (allHosts != null)
+        var hooks = AppContainer.GetAll<IRunOnShutdown>();
+        if (hooks != null)
         {
-            foreach (IRunOnShutdown item in allHosts)
+            foreach (IRunOnShutdown item in hooks)
             {
                 try
                 {
