@@ -20,13 +20,13 @@ namespace draterex.server
   {
     void OnStartedPp(Application app)
     {
-      var x = AppContainer.GetAll<draterex.mso.host.IRunOnStartedPp>();
-      if (x == null) return;
-      foreach (var v in x)
+      var hooks = AppContainer.GetAll<draterex.mso.host.IRunOnStartedPp>();
+      if (hooks == null) return;
+      foreach (var item in hooks)
       {
         try
         {
-          v.RunOnStartedPp(app);
+          item.RunOnStartedPp(app);
         }
         catch (Exception ex)
         {
@@ -37,13 +37,13 @@ namespace draterex.server
 
     void OnStartedXl(Microsoft.Office.Interop.Excel.Application app)
     {
-      var x = AppContainer.GetAll<draterex.mso.host.IRunOnStartedXl>();
-      if (x == null) return;
-      foreach (var v in x)
+      var hooks = AppContainer.GetAll<draterex.mso.host.IRunOnStartedXl>();
+      if (hooks == null) return;
+      foreach (var item in hooks)
       {
         try
         {
-          v.RunOnStartedXl(app);
+          item.RunOnStartedXl(app);
         }
         catch (Exception ex)
         {
@@ -54,13 +54,13 @@ namespace draterex.server
 
     void OnStartedWd(Microsoft.Office.Interop.Word.Application app)
     {
-      var x = AppContainer.GetAll<draterex.mso.host.IRunOnStartedWd>();
-      if (x == null) return;
-      foreach (var v in x)
+      var hooks = AppContainer.GetAll<draterex.mso.host.IRunOnStartedWd>();
+      if (hooks == null) return;
+      foreach (var item in hooks)
       {
         try
         {
-          v.RunOnStartedWd(app);
+          item.RunOnStartedWd(app);
         }
         catch (Exception ex)
         {
@@ -71,13 +71,13 @@ namespace draterex.server
 
     void OnStarted()
     {
-      var x = AppContainer.GetAll<draterex.mso.host.IRunOnStarted>();
-      if (x == null) return;
-      foreach (var v in x)
+      var hooks = AppContainer.GetAll<draterex.mso.host.IRunOnStarted>();
+      if (hooks == null) return;
+      foreach (var item in hooks)
       {
         try
         {
-          v.RunOnStarted();
+          item.RunOnStarted();
         }
         catch (Exception ex)
         {
@@ -89,13 +89,13 @@ namespace draterex.server
     void OnShutdownLocal()
     {
       Log.Debug("OnShutdown called!");
-      var x = AppContainer.GetAll<draterex.mso.host.IRunOnShutdown>();
-      if (x == null) return;
-      foreach (var v in x)
+      var hooks = AppContainer.GetAll<draterex.mso.host.IRunOnShutdown>();
+      if (hooks == null) return;
+      foreach (var item in hooks)
       {
         try
         {
-          v.RunOnShutdown();
+          item.RunOnShutdown();
         }
         catch (Exception ex)
         {
@@ -137,11 +137,11 @@ namespace draterex.server
           return new NoRibbonExtensibility();
         }
 
-        IRibbonExtensibility resObj = new mso.ui.server.CustomUiServer();
-        AppContainer.Bind(resObj, new AddinCatalog(packages));
+        IRibbonExtensibility ribbon = new mso.ui.server.CustomUiServer();
+        AppContainer.Bind(ribbon, new AddinCatalog(packages));
         Log.Debug("IRibbonExtensibility: App is Loaded");
 
-        return resObj;
+        return ribbon;
       }
       catch (Exception e)
       {
@@ -169,16 +169,16 @@ namespace draterex.server
         switch (MsoHost.HostShort)
         {
           case core.constants.EnumHostShort.Pp:
-            var x = GetHostItem<Application>(typeof(Application), initName);
-            OnStartedPp(x);
+            var powerPointApp = GetHostItem<Application>(typeof(Application), initName);
+            OnStartedPp(powerPointApp);
             break;
           case core.constants.EnumHostShort.Xl:
-            var y = GetHostItem<Microsoft.Office.Interop.Excel.Application>(typeof(Microsoft.Office.Interop.Excel.Application), initName);
-            OnStartedXl(y);
+            var excel = GetHostItem<Microsoft.Office.Interop.Excel.Application>(typeof(Microsoft.Office.Interop.Excel.Application), initName);
+            OnStartedXl(excel);
             break;
           case core.constants.EnumHostShort.Wd:
-            var z = GetHostItem<Microsoft.Office.Interop.Word.Application>(typeof(Microsoft.Office.Interop.Word.Application), initName);
-            OnStartedWd(z);
+            var word = GetHostItem<Microsoft.Office.Interop.Word.Application>(typeof(Microsoft.Office.Interop.Word.Application), initName);
+            OnStartedWd(word);
             break;
           default:
             throw new Exception($"Invalid Host Key: {MsoHost.HostShort}");
