@@ -14,7 +14,7 @@ namespace draterex.mso.pp.extensions
 			FileDialog d = null; 
 			string fileName = string.Empty;
 
-			d = (Microsoft.Office.Core.FileDialog)host.FileDialog[MsoFileDialogType.msoFileDialogSaveAs];
+			d = host.FileDialog[MsoFileDialogType.msoFileDialogSaveAs];
 			d.Title = title;
 			d.InitialFileName = initialFileName;
 
@@ -41,7 +41,7 @@ namespace draterex.mso.pp.extensions
 			string iniFilePath = "")
 		{
 			var fileName = string.Empty;
-			var d = (FileDialog)host.FileDialog[MsoFileDialogType.msoFileDialogFilePicker];
+			var d = host.FileDialog[MsoFileDialogType.msoFileDialogFilePicker];
 			d.Title = title;
 
 			if (!string.IsNullOrEmpty(iniFilePath))

@@ -21,14 +21,12 @@ namespace draterex.mso.pp.extensions
 
 		public static bool IsNormalViewType(this PpViewType viewType)
 		{
-			var ret = !MasterViews.Contains(viewType);
-			return ret;
+			return !MasterViews.Contains(viewType);
 		}
 
 		public static bool IsMasterViewType(this PpViewType viewType)
 		{
-			var ret = MasterViews.Contains(viewType);
-			return ret;
+			return MasterViews.Contains(viewType);
 		}
 
 		public static PpViewType GetViewTypePp(this Application app)

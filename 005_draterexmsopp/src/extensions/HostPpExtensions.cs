@@ -32,14 +32,12 @@ namespace draterex.mso.pp.extensions
             /// </summary>
             public static bool IsNormalViewType(this HostPp context)
             {
-                bool rslt = false;
                 var nvTypes = new[]{ PpViewType.ppViewNormal,
                                  PpViewType.ppViewSlide,
                                  PpViewType.ppViewSlideSorter,
                                  PpViewType.ppViewThumbnails };
 
-                rslt = nvTypes.Contains(context.GetViewTypePp());
-                return rslt;
+                return nvTypes.Contains(context.GetViewTypePp());
             }
 
             public static bool IsShapeSelection(this HostPp context) =>

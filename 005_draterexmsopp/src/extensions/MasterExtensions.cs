@@ -46,8 +46,7 @@ namespace draterex.mso.pp.extensions
 
             // Index -1, -1 asks for all paragraphs, so each item is one paragraph of the
             // placeholder.
-            var trLevels = shp.TextFrame2.TextRange.Paragraphs[-1, -1].Cast<Microsoft.Office.Core.TextRange2>();
-            return trLevels;
+            return shp.TextFrame2.TextRange.Paragraphs[-1, -1].Cast<Microsoft.Office.Core.TextRange2>();
         }
 
         public static Microsoft.Office.Core.TextRange2 GetMasterTextParagraphByLevel(this Master master, int level, string placeholderName = null)

@@ -27,15 +27,13 @@ namespace draterex.mso.pp.extensions
             // Only the Latin font slot is read; East Asian and complex-script theme fonts are
             // ignored.
             var fontTh = pres.SlideMaster.Theme.ThemeFontScheme.MajorFont.Item(MsoFontLanguageIndex.msoThemeLatin);
-            var fontName = fontTh.Name;
-            return fontName;
+            return fontTh.Name;
         }
 
         public static string GetThemeFontMinor(this Presentation pres)
         {
             var fontTh = pres.SlideMaster.Theme.ThemeFontScheme.MinorFont.Item(MsoFontLanguageIndex.msoThemeLatin);
-            var fontName = fontTh.Name;
-            return fontName;
+            return fontTh.Name;
         }
 
         /// <summary>
@@ -98,8 +96,7 @@ namespace draterex.mso.pp.extensions
 
         public static Shape GetMasterShapeByName(this Presentation pres, string shpName)
         {
-            var shp = pres.SlideMaster.Shapes.Cast<Shape>().Where(s => s.Name == shpName).FirstOrDefault();
-            return shp;
+            return pres.SlideMaster.Shapes.Cast<Shape>().Where(s => s.Name == shpName).FirstOrDefault();
         }
 
         /// <summary>

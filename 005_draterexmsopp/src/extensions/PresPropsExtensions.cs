@@ -52,8 +52,7 @@ namespace draterex.mso.pp.extensions
         public static DocumentProperty GetCustomPropertyObject(this Presentation pres, string propName)
         {
             // Names are compared case-sensitively. Duplicate names make SingleOrDefault throw.
-            var prop = pres.GetCustomProperties().Cast<DocumentProperty>().SingleOrDefault(p => p.Name == propName);
-            return prop;
+            return pres.GetCustomProperties().Cast<DocumentProperty>().SingleOrDefault(p => p.Name == propName);
         }
 
         public static bool CustomPropertyExists(this Presentation pres, string propName)

@@ -116,13 +116,11 @@ namespace draterex.mso.pp.extensions
                   Math.Abs(sh.Height - shape.Height) < 15
             );
 
-            var placehold = layout_phs.FirstOrDefault();
-
-            return placehold;
+            return layout_phs.FirstOrDefault();
         }
 
-        public static ppt.Application GetApplication(this ppt.Shape shape) => shape.Application as ppt.Application;
-        public static ppt.Application GetApplication(this ppt.ShapeRange shape) => shape.Application as ppt.Application;
+        public static ppt.Application GetApplication(this ppt.Shape shape) => shape.Application;
+        public static ppt.Application GetApplication(this ppt.ShapeRange shape) => shape.Application;
 
         /// <summary>
         /// For a table, only the first selected cell's text frame is returned, or null when no cell

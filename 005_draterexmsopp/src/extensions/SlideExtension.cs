@@ -23,15 +23,13 @@ namespace draterex.mso.pp.extensions
 
             ppt.Shape shpTEMPLATE = slideActive.CustomLayout?.Shapes.Cast<ppt.Shape>().FirstOrDefault(sh => sh.Name == "CONTENT_AREA");
             if (shpTEMPLATE == null) { shpTEMPLATE =slideActive.Master.GetMasterTextPlaceholder(); }
-            var ret = new Position<float>()
+            return new Position<float>()
             {
                 Top = shpTEMPLATE.Top,
                 Left = shpTEMPLATE.Left,
                 Width = shpTEMPLATE.Width,
                 Height = shpTEMPLATE.Height
             };
-
-            return ret;
         }
 
 
@@ -85,8 +83,7 @@ namespace draterex.mso.pp.extensions
         {
             //special purpose slides for letter generation do not have section name
             string[] letterLayouts = new[] { "Letter" };
-            var hasSection = !letterLayouts.Any(ln => slide.CustomLayout.Name.Contains(ln));
-            return hasSection;
+            return !letterLayouts.Any(ln => slide.CustomLayout.Name.Contains(ln));
         }
 
         /// <summary>

@@ -56,25 +56,20 @@ namespace draterex.mso.pp.extensions
                 // Without it, the returned range would be whatever was selected before.
                 rng.Select();
 
-                var tr2 = appp.ActiveWindow.Selection.TextRange2;
-
-                return tr2;
+                return appp.ActiveWindow.Selection.TextRange2;
             }
             /// <summary>
             /// Same select-then-read round trip as ToTextRange2, in the other direction. It also
             /// moves the user's selection.
             /// </summary>
             public static app.TextRange ToTextRange(this TextRange2 rng) {
-                app.TextRange rslt = null;
                 // The TextRange2 Application comes back untyped, so it is cast. If the cast fails,
                 // appp is null and the next line throws.
                 app.Application appp = rng.Application as app.Application;
 
                 rng.Select();
 
-                rslt = appp.ActiveWindow.Selection.TextRange;
-
-                return rslt;
+                return appp.ActiveWindow.Selection.TextRange;
             }
             
             /// <summary>
