@@ -11,27 +11,27 @@ namespace draterex.mso.pp.extensions
 			this Application host, string initialFileName,
 			string filterDecr, string filterExts, string title)
 		{
-			FileDialog d = null; 
+			FileDialog dialog = null; 
 			string fileName = string.Empty;
 
-			d = host.FileDialog[MsoFileDialogType.msoFileDialogSaveAs];
-			d.Title = title;
-			d.InitialFileName = initialFileName;
+			dialog = host.FileDialog[MsoFileDialogType.msoFileDialogSaveAs];
+			dialog.Title = title;
+			dialog.InitialFileName = initialFileName;
 
-			d.AllowMultiSelect = false;
+			dialog.AllowMultiSelect = false;
 
 			// Show returns -1 when the user confirms; otherwise an empty string is returned.
-			if (d.Show() == -1)
+			if (dialog.Show() == -1)
 			{
 				// Dialog item indexes start at 1.
-				fileName = d.SelectedItems.Item(1);
+				fileName = dialog.SelectedItems.Item(1);
 			}
 			else
 			{
 				// cancelled by user
 			}
 
-			d = null;
+			dialog = null;
 			return fileName;
 		}
 
@@ -41,8 +41,8 @@ namespace draterex.mso.pp.extensions
 			string iniFilePath = "")
 		{
 			var fileName = string.Empty;
-			var d = host.FileDialog[MsoFileDialogType.msoFileDialogFilePicker];
-			d.Title = title;
+			var dialog = host.FileDialog[MsoFileDialogType.msoFileDialogFilePicker];
+			dialog.Title = title;
 
 			if (!string.IsNullOrEmpty(iniFilePath))
 			{
@@ -50,24 +50,24 @@ namespace draterex.mso.pp.extensions
 					// example "C:\a\b.pptx" becomes "C:\a\".
 					iniFilePath = iniFilePath.Remove(iniFilePath.LastIndexOf(Path.GetFileName(iniFilePath)));
 
-				d.InitialFileName = iniFilePath;
+				dialog.InitialFileName = iniFilePath;
 			}
 
 			// Filters from an earlier use of the shared dialog are cleared before the single
 			// filter is added.
-			d.Filters.Clear();
-			d.Filters.Add(filterDecr, filterExts, Type.Missing);
+			dialog.Filters.Clear();
+			dialog.Filters.Add(filterDecr, filterExts, Type.Missing);
 
-			if (d.Show() == -1)
+			if (dialog.Show() == -1)
 			{
-				fileName = d.SelectedItems.Item(1);
+				fileName = dialog.SelectedItems.Item(1);
 			}
 			else
 			{
 				// cancelled by user
 			}
 
-			d = null;
+			dialog = null;
 			return fileName;
 		}
 	}

@@ -50,13 +50,13 @@ namespace draterex.mso.pp.extensions
          /// </summary>
          public static TextRange2 ToTextRange2(this app.TextRange rng)
             {
-                app.Application appp = rng.Application;
+                app.Application application = rng.Application;
 
                 // Selecting is what makes the active window's selection stand for this range.
                 // Without it, the returned range would be whatever was selected before.
                 rng.Select();
 
-                return appp.ActiveWindow.Selection.TextRange2;
+                return application.ActiveWindow.Selection.TextRange2;
             }
             /// <summary>
             /// Same select-then-read round trip as ToTextRange2, in the other direction. It also
@@ -64,12 +64,12 @@ namespace draterex.mso.pp.extensions
             /// </summary>
             public static app.TextRange ToTextRange(this TextRange2 rng) {
                 // The TextRange2 Application comes back untyped, so it is cast. If the cast fails,
-                // appp is null and the next line throws.
-                app.Application appp = rng.Application as app.Application;
+                // application is null and reading its window throws.
+                app.Application application = rng.Application as app.Application;
 
                 rng.Select();
 
-                return appp.ActiveWindow.Selection.TextRange;
+                return application.ActiveWindow.Selection.TextRange;
             }
             
             /// <summary>

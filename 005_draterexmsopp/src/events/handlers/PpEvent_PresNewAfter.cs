@@ -15,7 +15,7 @@ namespace draterex.mso.pp.events.handlers
     /// </summary>
     public class PpEvent_PresNewAfter : IRunOnStartedPp, IDisposable
     {
-        [ImportMany]IEnumerable<IRunOnPresNewAfter> tasksPresNew;
+        [ImportMany]IEnumerable<IRunOnPresNewAfter> tasksPresNewAfter;
 
         #region IRunOnStarted members
         public int Order => 10;
@@ -38,7 +38,7 @@ namespace draterex.mso.pp.events.handlers
         #region Event handlers
         public void AfterNewPresentation(app.Presentation pres)
         {
-            foreach (var task in tasksPresNew)
+            foreach (var task in tasksPresNewAfter)
             {
                 try
                 {

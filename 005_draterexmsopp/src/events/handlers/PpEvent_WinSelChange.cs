@@ -65,10 +65,10 @@ namespace draterex.mso.pp.events.handlers
 
             if (sel.Type == app.PpSelectionType.ppSelectionShapes)
             {
-                app.ShapeRange shpRngx = sel.ShapeRange;
-                if (_lastSelShapeCount != shpRngx.Count)
+                app.ShapeRange shpRng = sel.ShapeRange;
+                if (_lastSelShapeCount != shpRng.Count)
                 {
-                    _lastSelShapeCount = shpRngx.Count;
+                    _lastSelShapeCount = shpRng.Count;
                     // The same selection type is re-raised when only the shape count changed, e.g.
                     // from 1 shape to 3.
                     SelectionTypeChanged(_lastSelType);
