@@ -89,8 +89,8 @@ namespace draterex.mso.pp.extensions
         {
             var resultName = name;
 
-            // 1049 is the Windows LCID for Russian. Other UI languages return the name unchanged.
-            if (master.Application.GetLocaleUi() == 1049)
+            // Only a Russian UI gets localized names. Other UI languages return the name unchanged.
+            if (master.Application.GetLocaleUi() == (int)Microsoft.Office.Core.MsoLanguageID.msoLanguageIDRussian)
             {
                 switch (name)
                 {
