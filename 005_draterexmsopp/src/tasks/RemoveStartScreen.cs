@@ -15,7 +15,7 @@ namespace draterex.mso.pp.tasks
 	{
 		public int Order { get => 100; }
 
-		#region IDlrRunOnStarted
+		#region IRunOnStartedPp
 
 		public void Dispose()
 		{
@@ -40,6 +40,6 @@ namespace draterex.mso.pp.tasks
 				}
 		}
 
-		#endregion IDlrRunOnStarted
+		#endregion IRunOnStartedPp
 	}
 }
