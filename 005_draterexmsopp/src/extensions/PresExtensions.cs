@@ -57,11 +57,11 @@ namespace draterex.mso.pp.extensions
 
         #region slides
 
-        public static void RemoveSlidesByIndex(this Presentation pres, List<int> selesctedIds)
+        public static void RemoveSlidesByIndex(this Presentation pres, List<int> selectedIndexes)
         {
             // Input values are slide indexes, but they are turned into SlideIDs first, because
             // indexes shift as slides are deleted while IDs stay fixed.
-            List<int> selectedSpids = pres.Slides.Range(selesctedIds.ToArray())
+            List<int> selectedSlideIds = pres.Slides.Range(selectedIndexes.ToArray())
                 .Cast<Slide>()
                 .Select(s => s.SlideID)
                 .ToList();
@@ -70,14 +70,14 @@ namespace draterex.mso.pp.extensions
             // not been visited yet.
             for (var i = pres.Slides.Count; i > 0; i--)
             {
-                if (!selectedSpids.Contains(pres.Slides[i].SlideID))
+                if (!selectedSlideIds.Contains(pres.Slides[i].SlideID))
                     pres.Slides[i].Delete();
             }
         }
 
         public static List<int> GetSlidesSelection(this Presentation pres)
         {
-            var selectionIds = new List<int>();
+            var selectionIndexes = new List<int>();
 
             if (pres.Slides.Count == 0)
                 throw new AppExceptionWarning("Please add slides and try again.");
@@ -87,9 +87,9 @@ namespace draterex.mso.pp.extensions
             var slidesRange = pres.Application.ActiveWindow.Selection.SlideRange;
             var slidesList = slidesRange.Cast<Slide>().ToList();
             // Returns 1-based slide indexes, the form RemoveSlidesByIndex expects.
-            selectionIds.AddRange(slidesList.Select(s => s.SlideIndex));
+            selectionIndexes.AddRange(slidesList.Select(s => s.SlideIndex));
 
-            return selectionIds;
+            return selectionIndexes;
         }
 
         #endregion slides
