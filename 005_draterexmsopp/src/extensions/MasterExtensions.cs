@@ -46,8 +46,7 @@ namespace draterex.mso.pp.extensions
 
             // Index -1, -1 asks for all paragraphs, so each item is one paragraph of the
             // placeholder.
-            var trLevels = shp.TextFrame2.TextRange.Paragraphs[-1, -1].Cast<Microsoft.Office.Core.TextRange2>();
-            return trLevels;
+            return shp.TextFrame2.TextRange.Paragraphs[-1, -1].Cast<Microsoft.Office.Core.TextRange2>();
         }
 
         public static Microsoft.Office.Core.TextRange2 GetMasterTextParagraphByLevel(this Master master, int level, string placeholderName = null)
@@ -90,8 +89,8 @@ namespace draterex.mso.pp.extensions
         {
             var resultName = name;
 
-            // 1049 is the Windows LCID for Russian. Other UI languages return the name unchanged.
-            if (master.Application.GetLocaleUi() == 1049)
+            // Only a Russian UI gets localized names. Other UI languages return the name unchanged.
+            if (master.Application.GetLocaleUi() == (int)Microsoft.Office.Core.MsoLanguageID.msoLanguageIDRussian)
             {
                 switch (name)
                 {
