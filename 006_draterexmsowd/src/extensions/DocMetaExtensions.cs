@@ -35,9 +35,9 @@ namespace draterex.mso.wd.extensions
 			}
 		}
 
-		public static T GetPropertyCustomValue<T> (this mso.Document book, string propName)
+		public static T GetPropertyCustomValue<T> (this mso.Document doc, string propName)
 		{
-			var ps = GetPropertyCustom(book, propName);
+			var ps = GetPropertyCustom(doc, propName);
 			// A missing property gives default(T), which is null for reference types and zero for
 			// numbers.
 			return ps == null
@@ -49,13 +49,11 @@ namespace draterex.mso.wd.extensions
 		{
 			// SingleOrDefault throws if two properties share the name, and names are compared
 			// case-sensitively.
-			var prop = GetPropertiesCustom(doc).SingleOrDefault(p => p.Name == propName);
-			return prop;
+			return GetPropertiesCustom(doc).SingleOrDefault(p => p.Name == propName);
 		}
 
 		public static DocumentProperty[] GetPropertiesCustom(this mso.Document doc)
 		{
-			var cp = doc.CustomDocumentProperties;
 			if (doc.CustomDocumentProperties is DocumentProperties Props)
 			{
 				return Props.Cast<DocumentProperty>().ToArray();
@@ -88,14 +86,12 @@ namespace draterex.mso.wd.extensions
 
 		public static DocumentProperties GetBuiltInProperties(this mso.Document doc)
 		{
-			DocumentProperties DocProps = doc.BuiltInDocumentProperties;
-			return DocProps;
+			return doc.BuiltInDocumentProperties;
 		}
 
 		public static DocumentProperty GetBuiltInPropertyObject(this mso.Document doc, EnumPropBuiltIn propId)
 		{
-			DocumentProperty prop = doc.GetBuiltInProperties()[propId];
-			return prop;
+			return doc.GetBuiltInProperties()[propId];
 		}
 
 		public static R GetBuiltInProperty<R>(this mso.Document doc, EnumPropBuiltIn propId)
