@@ -49,27 +49,27 @@ namespace draterex.mso.wd.extensions
 
 		public static void InsertAtStartOfSelection(this mso.Application app)
 		{
-			var myRange = app.Selection;
+			var selection = app.Selection;
 			// An insertion point and a normal selection are handled apart; any other selection
 			// type is left as it is.
-			if (myRange.Type == mso.WdSelectionType.wdSelectionIP)
+			if (selection.Type == mso.WdSelectionType.wdSelectionIP)
 			{
 				// Insert text and a paragraph at the insertion point.
-				myRange.TypeText("Inserting at insertion point. ");
-				myRange.TypeParagraph();
+				selection.TypeText("Inserting at insertion point. ");
+				selection.TypeParagraph();
 			}
-			else if (myRange.Type == mso.WdSelectionType.wdSelectionNormal)
+			else if (selection.Type == mso.WdSelectionType.wdSelectionNormal)
 			{
 				// Collapse the selection to the start of the selection.
 				if (app.Options.ReplaceSelection)
 				{
 					object selAction = mso.WdCollapseDirection.wdCollapseStart;
-					myRange.Collapse(ref selAction);
+					selection.Collapse(ref selAction);
 				}
 
 				// Insert text and a paragraph before the original selection.
-				myRange.TypeText("Inserting before a text block. ");
-				myRange.TypeParagraph();
+				selection.TypeText("Inserting before a text block. ");
+				selection.TypeParagraph();
 			}
 			else
 			{

@@ -28,9 +28,9 @@ namespace draterex.mso.wd.ui
 
 		string HandleGetLabel()
 		{
-			var l = MsoHost.RibbonName;
+			var label = MsoHost.RibbonName;
 			// The label is upper-cased only when the host asks for uppercase ribbon tabs.
-			return HostBase.HasUppercaseRibbonTabs ? l.ToUpper() : l;
+			return HostBase.HasUppercaseRibbonTabs ? label.ToUpper() : label;
 		}
 
 		bool HandleGetVisible()

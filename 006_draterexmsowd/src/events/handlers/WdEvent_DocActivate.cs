@@ -18,7 +18,7 @@ namespace draterex.mso.wd.events.handlers
 		/// <summary>
 		/// Holds the full name of the last document that was passed on.
 		/// </summary>
-		string _lastPresName = null;
+		string _lastDocName = null;
 
 		public int Order { get => 30; }
 
@@ -32,9 +32,9 @@ namespace draterex.mso.wd.events.handlers
 		public void WindowActivate(Document Doc, Window Wn)
 		{
 			// WindowActivate seems to just FIRE a LOT of events...
-			if (Doc.FullName != _lastPresName)
+			if (Doc.FullName != _lastDocName)
 			{
-				_lastPresName = Doc.FullName;
+				_lastDocName = Doc.FullName;
 				foreach (var s in Subs)
 				{
 					// A failing subscriber is logged and the rest are still called.
