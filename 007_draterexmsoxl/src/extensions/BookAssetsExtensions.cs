@@ -13,8 +13,7 @@ namespace draterex.mso.xl.extensions
     {
         public static string GetTemplateName(this Workbook book)
         {
-            string strTemplate = book.GetPropertyCustomValue<string>("LorbeTro.Theme");
-            return strTemplate;
+            return book.GetPropertyCustomValue<string>("LorbeTro.Theme");
         }
 
         /// <summary>

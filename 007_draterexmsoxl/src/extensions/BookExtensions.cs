@@ -106,13 +106,11 @@ namespace draterex.mso.xl.extensions
             var curBookName = app.ActiveWorkbook.Name;
 
             // Only books whose window is visible are listed, and the active book is left out.
-            var operatingXlFiles = app.Workbooks.Cast<Workbook>()
+            return app.Workbooks.Cast<Workbook>()
                 .Where(w => w.Name != curBookName)
                 .Where(w => app.Windows[w.Name].Visible)
                 .Select(w => w.Name)
                 .ToList();
-
-            return operatingXlFiles;
         }
 
         public static bool SheetExists(this Workbook book, string sheetName)

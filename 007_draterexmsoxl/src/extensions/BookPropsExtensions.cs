@@ -69,8 +69,7 @@ namespace draterex.mso.xl.extensions
         /// </summary>
         public static DocumentProperty GetPropertyCustom(this Workbook book, string propName)
         {
-            DocumentProperty prop = book.GetPropertiesCustom().Cast<DocumentProperty>().SingleOrDefault(p => p.Name == propName);
-            return prop;
+            return book.GetPropertiesCustom().Cast<DocumentProperty>().SingleOrDefault(p => p.Name == propName);
         }
 
         public static bool PropertyCustomExists(this Workbook book, string propName)

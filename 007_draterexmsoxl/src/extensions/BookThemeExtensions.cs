@@ -57,15 +57,13 @@ namespace draterex.mso.xl.extensions
         {
             // Only the Latin script entry of the minor font is read.
             var thmFontMinor = book.Theme.ThemeFontScheme.MinorFont.Item(Microsoft.Office.Core.MsoFontLanguageIndex.msoThemeLatin);
-            string themeFontMinor = thmFontMinor.Name;
-            return themeFontMinor;
+            return thmFontMinor.Name;
         }
         static public string GetThemeFontMajor(this Excel.Workbook book)
         {
             // Only the Latin script entry of the major font is read.
             var thmFontMajor = book.Theme.ThemeFontScheme.MajorFont.Item(Microsoft.Office.Core.MsoFontLanguageIndex.msoThemeLatin);
-            string themeFontMajor = thmFontMajor.Name;
-            return themeFontMajor;
+            return thmFontMajor.Name;
         }
     }
 }

@@ -88,8 +88,7 @@ namespace draterex.mso.xl.extensions {
         }
 
         public static Worksheet GetWorksheet(this Range rng) {
-            Worksheet ws = (Worksheet)rng.Parent;
-            return ws;
+            return (Worksheet)rng.Parent;
         }
 
         /// <summary>
@@ -136,8 +135,7 @@ namespace draterex.mso.xl.extensions {
             // Only the visible constant cells are kept, so filtered or hidden rows are skipped.
             // SpecialCells throws when nothing matches, and null is returned then.
             try {
-                var result = range.SpecialCells(XlCellType.xlCellTypeConstants).SpecialCells(XlCellType.xlCellTypeVisible);
-                return result;
+                return range.SpecialCells(XlCellType.xlCellTypeConstants).SpecialCells(XlCellType.xlCellTypeVisible);
             } catch(Exception) {
                 return null;
             }
@@ -171,8 +169,7 @@ namespace draterex.mso.xl.extensions {
             }
             // Dates and numbers both pass IsNumber, so only strings, booleans and errors remain.
             // If every cell is numeric, the Union of the empty sequence gives null.
-            var txt = result.Cells.Cast<Range>().Where(cell => !cell.IsNumeric()).Union();
-            return txt;
+            return result.Cells.Cast<Range>().Where(cell => !cell.IsNumeric()).Union();
         }
 
         public static CellType GetCellType(this Range cell) {
