@@ -115,7 +115,7 @@ namespace draterex.mso.xl.extensions
         }
         public static void ListStylesOnNewSheet(this Workbook oBook)
         {
-            var oSRng = (Microsoft.Office.Interop.Excel.Range)null;
+            Range oSRng = null;
             var iLRow = 0;
             var tmpSheet = (Worksheet)oBook.Worksheets.Add();
             tmpSheet.Name = "Config - Styles2";

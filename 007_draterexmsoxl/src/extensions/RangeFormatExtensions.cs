@@ -93,10 +93,10 @@ namespace draterex.mso.xl.extensions
                 // measured by their first section.
                 if (cl.NumberFormat.ToString() == "General")
                 {
-                    var posSep = xlApp.DecimalSeparator;
-                    object resultFormat = cl.Value2.ToString().LastIndexOf(posSep);
-                    if ((int)resultFormat == -1) return 0;
-                    return cl.Value2.ToString().Length - cl.Value2.ToString().LastIndexOf(posSep) - 1;
+                    var decimalSeparator = xlApp.DecimalSeparator;
+                    int separatorPos = cl.Value2.ToString().LastIndexOf(decimalSeparator);
+                    if (separatorPos == -1) return 0;
+                    return cl.Value2.ToString().Length - cl.Value2.ToString().LastIndexOf(decimalSeparator) - 1;
                 }
                 else
                 {
@@ -127,8 +127,8 @@ namespace draterex.mso.xl.extensions
                 .Where(c => c.Application.WorksheetFunction.IsNumber(c))
                 .Select(c => new { c, fmt = (string)c.NumberFormat })
                 .Where(b => b.fmt.Contains(";"))
-                .Select(b => new { b, pos = b.fmt.Split(';')[0] })
-                .Where(b => b.pos.Contains("0") && !b.pos.Contains("%"))
+                .Select(b => new { b, firstSection = b.fmt.Split(';')[0] })
+                .Where(b => b.firstSection.Contains("0") && !b.firstSection.Contains("%"))
                 .Select(b => (string)b.b.c.NumberFormat);
 
             return format.FirstOrDefault();
@@ -187,8 +187,7 @@ namespace draterex.mso.xl.extensions
                 }
                 nFormats.Add(resultNFormat);
             }
-            var result = string.Join(";", nFormats.ToArray());
-            return result;
+            return string.Join(";", nFormats.ToArray());
         }
 
         private static string CompilePrecision(int precisionPoints)
