@@ -12,7 +12,7 @@ namespace draterex.mso.xl.events.handlers
         public int Order { get { return 30; } }
         
         [ImportMany]
-        private IEnumerable<IRunOnSheetActivate> tasksWinActivate;
+        private IEnumerable<IRunOnSheetActivate> tasksSheetActivate;
 
         /// <summary>
         /// The sheet arrives as object, since the event also fires for chart sheets; tasks must
@@ -22,7 +22,7 @@ namespace draterex.mso.xl.events.handlers
         {
             Log.Debug("XlEvent_SheetActivate");
 
-            foreach (var item in tasksWinActivate)
+            foreach (var item in tasksSheetActivate)
             {
                 try
                 {

@@ -12,7 +12,7 @@ namespace draterex.mso.xl.events.handlersCustom
     public class RunOnBooksCountChange : IRunOnBookNew, IRunOnBookOpen, IRunOnBookClose, IRunOnStartedXl
     {
         [ImportMany]
-        IEnumerable<IRunOnBooksCountChange> BookExistsSubs { get; set; }
+        IEnumerable<IRunOnBooksCountChange> BooksCountSubs { get; set; }
 
         int count = 0;
 
@@ -47,16 +47,16 @@ namespace draterex.mso.xl.events.handlersCustom
                 FireEvent(count);
         }
 
-        private void FireEvent(int c)
+        private void FireEvent(int booksCount)
         {
             // With no listeners composed the list may be null or empty, and nothing is sent.
-            if (BookExistsSubs != null && BookExistsSubs.Any())
+            if (BooksCountSubs != null && BooksCountSubs.Any())
             {
-                foreach (IRunOnBooksCountChange s in BookExistsSubs)
+                foreach (IRunOnBooksCountChange s in BooksCountSubs)
                 {
                     try
                     {
-                        s.RunOnBooksCountChange(c);
+                        s.RunOnBooksCountChange(booksCount);
                     }
                     catch (Exception ex)
                     {
