@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
-using draterex.utils.@dynamic;
+using draterex.utils.dynamic;
 
 namespace draterex.infra.constants
 {

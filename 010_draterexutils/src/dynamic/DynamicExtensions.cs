@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Xml.Serialization;
 using draterex.utils.text;
 
-namespace draterex.utils.@dynamic {
+namespace draterex.utils.dynamic {
     /// <summary>
     /// Reflection helpers for attributes, descriptions and copying properties.
     /// </summary>

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 
-namespace draterex.utils.@dynamic {
+namespace draterex.utils.dynamic {
     /// <summary>
     /// Helpers for converting and describing enumerations.
     /// </summary>

@@ -6,7 +6,7 @@
  */
 using draterex.core.constants;
 using draterex.core.services.api;
-using draterex.utils.@dynamic;
+using draterex.utils.dynamic;
 using System;
 using System.ComponentModel.Composition;
 using System.Threading.Tasks;

@@ -5,7 +5,7 @@
  * of the others, and RemoveServer deletes all three.
  */
 using draterex.core.constants;
-using draterex.utils.@dynamic;
+using draterex.utils.dynamic;
 using Microsoft.Win32;
 using System;
 using System.IO;

@@ -1,6 +1,6 @@
 using draterex.infra.constants;
 using draterex.infra.services.reg;
-using draterex.utils.@dynamic;
+using draterex.utils.dynamic;
 using draterex.utils.data;
 using draterex.utils.serialization;
 using draterex.utils.text;

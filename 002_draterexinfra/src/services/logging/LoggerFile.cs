@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using draterex.utils.@dynamic;
+using draterex.utils.dynamic;
 
 namespace draterex.infra.services.logging
 {

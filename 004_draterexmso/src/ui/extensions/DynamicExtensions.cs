@@ -2,7 +2,7 @@
  * Reflection and resource helpers for callbacks and embedded custom UI XML.
  */
 using draterex.mso.ui.constants;
-using draterex.utils.@dynamic;
+using draterex.utils.dynamic;
 using System;
 using System.Linq;
 using System.Xml.Linq;

@@ -9,7 +9,7 @@ using draterex.infra.services.logging;
 using draterex.mso.ui.constants;
 using draterex.mso.ui.extensions;
 using draterex.mso.ui.shell;
-using draterex.utils.@dynamic;
+using draterex.utils.dynamic;
 using draterex.utils.objects;
 using draterex.utils.text;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Http;
-using draterex.utils.@dynamic;
+using draterex.utils.dynamic;
 using draterex.infra.exceptions;
 using draterex.infra.services.api;
 

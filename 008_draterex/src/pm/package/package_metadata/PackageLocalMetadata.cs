@@ -5,7 +5,7 @@ using System.Linq;
 using System.Reflection;
 using draterex.infra.constants;
 using draterex.pm.package.contracts;
-using draterex.utils.@dynamic;
+using draterex.utils.dynamic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 

@@ -6,7 +6,7 @@ using draterex.infra.services.logging;
 using draterex.infra.services.pkg.contracts;
 using draterex.infra.services.reg;
 using draterex.pm.package.packages_list.contracts;
-using draterex.utils.@dynamic;
+using draterex.utils.dynamic;
 using draterex.utils.reg;
 
 namespace draterex.pm.package.package_pull

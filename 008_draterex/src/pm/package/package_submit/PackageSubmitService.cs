@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using draterex.infra.services.api;
 using draterex.pm.package.package_metadata;
 using draterex.pm.package.packages_reg.contracts;
-using draterex.utils.@dynamic;
+using draterex.utils.dynamic;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 

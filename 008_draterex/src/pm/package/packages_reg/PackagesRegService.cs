@@ -10,7 +10,7 @@ using draterex.infra.services.pkg.contracts;
 using draterex.pm.package.packages_list.contracts;
 using draterex.pm.package.packages_reg.contracts;
 using draterex.pm.package.contracts;
-using draterex.utils.@dynamic;
+using draterex.utils.dynamic;
 using draterex.utils.reg;
 
 namespace draterex.pm.package.packages_reg

@@ -11,7 +11,7 @@ using draterex.pm.package.packages_list.contracts;
 using draterex.pm.package.packages_reg;
 using draterex.pm.package.packages_reg.contracts;
 using draterex.pm.package.packages_remote.contracts;
-using draterex.utils.@dynamic;
+using draterex.utils.dynamic;
 using draterex.utils.reg;
 using System;
 using System.Collections.Generic;

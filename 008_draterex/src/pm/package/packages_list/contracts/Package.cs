@@ -1,7 +1,7 @@
 using draterex.infra.services.pkg.contracts;
 using draterex.pm.package.packages_reg.contracts;
 using draterex.pm.package.packages_remote.contracts;
-using draterex.utils.@dynamic;
+using draterex.utils.dynamic;
 
 namespace draterex.pm.package.packages_list.contracts
 {
