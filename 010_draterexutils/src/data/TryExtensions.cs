@@ -99,11 +99,11 @@ namespace draterex.utils.data
         }
         public static Version TryVersion(this string versionString)
         {
-            Version o;
+            Version version;
             // Version.TryParse needs two to four numeric parts, so "5" alone falls back to 0.0.0.
-            if (versionString.HasValue() && Version.TryParse(versionString, out o))
+            if (versionString.HasValue() && Version.TryParse(versionString, out version))
             {
-                return o;
+                return version;
             }
             else
                 return new Version("0.0.0");

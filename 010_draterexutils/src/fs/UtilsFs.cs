@@ -117,15 +117,15 @@ namespace draterex.utils.fs
             {
                 bool retValue = true;
                 bool exists = false;
-                Thread _fileCheck = new Thread(() => exists = CheckPathFunction(path));
-                _fileCheck.Start();
+                Thread fileCheck = new Thread(() => exists = CheckPathFunction(path));
+                fileCheck.Start();
                 // Join returns false if the check has not finished within timeout milliseconds; a
                 // timed-out check is reported as not existing.
-                bool _res = _fileCheck.Join(timeout);
-                if (!_res)
+                bool finished = fileCheck.Join(timeout);
+                if (!finished)
                 {
                     retValue = false;
-                    _fileCheck.Abort();
+                    fileCheck.Abort();
                 }
                 else
                 {
