@@ -53,8 +53,7 @@ namespace draterex.utils.crypto {
             // Joins every descendant's Value with no separator. Nested elements repeat their
             // children's text, and different splits can join to the same string.
             var fullContent = xel.Descendants().Select(d => d.Value).ToList();
-            var hashOfSQLTableContent = GetHash(string.Join("", fullContent));
-            return hashOfSQLTableContent;        
+            return GetHash(string.Join("", fullContent));
         }
     }
 

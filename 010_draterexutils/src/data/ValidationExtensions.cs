@@ -40,8 +40,7 @@ namespace draterex.utils.data
             var validationContext = new ValidationContext(target, null, null);
             var results = new List<ValidationResult>();
             // The collected results are discarded; use TryValidate when the messages are needed.
-            var OK = Validator.TryValidateObject(target, validationContext, results, true);
-            return OK;
+            return Validator.TryValidateObject(target, validationContext, results, true);
         }
 
         public static bool TryValidate<T>(this T @object, out ICollection<ValidationResult> results)

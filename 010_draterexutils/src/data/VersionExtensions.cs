@@ -13,8 +13,7 @@ namespace draterex.utils.data
         {
             try
             {
-                var v = Version.Parse(input);
-                return v;
+                return Version.Parse(input);
             }
             catch (ArgumentNullException)
             {

@@ -30,16 +30,14 @@ namespace draterex.utils.dynamic {
         public static string GetAssemblyName(this Assembly asm) {
             // Uses the manifest module file name, which can differ from the assembly identity name
             // given by GetName.
-            var asmName = asm.ManifestModule.Name.GetFileNameWithoutExtension();
-            return asmName;
+            return asm.ManifestModule.Name.GetFileNameWithoutExtension();
         }
 
         public static System.Resources.ResourceManager GetResourceManager(this Assembly asm) {
             // Expects the resources class that the designer puts under the assembly name plus
             // ".Properties.Resources".
             var resMgrName = asm.GetName().Name + ".Properties.Resources";
-            System.Resources.ResourceManager resMgr = new System.Resources.ResourceManager(resMgrName, asm);
-            return resMgr;
+            return new System.Resources.ResourceManager(resMgrName, asm);
         }
 
         public static string GetAsmTextResource(this Assembly asm, string resourceName) {
@@ -49,21 +47,19 @@ namespace draterex.utils.dynamic {
                 // and null is returned if none matches.
                 if (string.Compare(resourceName, names[i], StringComparison.OrdinalIgnoreCase) == 0) {
                     using (StreamReader reader = new StreamReader(asm.GetManifestResourceStream(names[i]))) { 
-                        return reader?.ReadToEnd(); ;
+                        return reader?.ReadToEnd();
                     }
                 }
             }
             return null;
         }
         public static string GetAsmTextResource(string resName) {
-            Assembly _assembly = Assembly.GetExecutingAssembly();
-            var resourceName = resName;
+            Assembly assembly = Assembly.GetExecutingAssembly();
             // Looks only in this library's own assembly, and the name must match exactly including
             // case.
-            using (Stream stream = _assembly.GetManifestResourceStream(resourceName)) {
+            using (Stream stream = assembly.GetManifestResourceStream(resName)) {
                 using (StreamReader reader = new StreamReader(stream)) {
-                    var txt = reader.ReadToEnd();
-                    return txt;
+                    return reader.ReadToEnd();
                 }
             }
         }
@@ -111,8 +107,7 @@ namespace draterex.utils.dynamic {
             Bitmap imageRet = null;
             var resMgr = asm.GetResourceManager();
             try {
-                object e = resMgr.GetObject(imageName);
-                imageRet = (Bitmap)e;
+                imageRet = (Bitmap)resMgr.GetObject(imageName);
             } catch (Exception) {
                 throw;
             }
@@ -212,8 +207,7 @@ namespace draterex.utils.dynamic {
             // default name, and throws if it is not found.
             var ns = type.Namespace;
             string resName = ns + "." + fileName + ".xml";
-            string ret = type.Assembly.GetAsmTextResource(resName);
-            return ret ?? throw new Exception("Resource " + resName + " not found");
+            return type.Assembly.GetAsmTextResource(resName) ?? throw new Exception("Resource " + resName + " not found");
         }
     }
 }

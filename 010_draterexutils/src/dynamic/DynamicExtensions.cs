@@ -27,8 +27,7 @@ namespace draterex.utils.dynamic {
         }
 
         public static TypeCode GetTypeCode(Type type) {
-            var typeCode = Type.GetTypeCode(type);
-            return typeCode;
+            return Type.GetTypeCode(type);
         }
 
         

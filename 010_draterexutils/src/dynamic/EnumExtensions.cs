@@ -36,8 +36,7 @@ namespace draterex.utils.dynamic {
             }
             // Keyed by member name, so members sharing a value each keep their own key.
             // Convert.ToInt32 overflows for enums with values outside the int range.
-            var res = Enum.GetNames(enumType).ToDictionary(n => n, n => Convert.ToInt32(Enum.Parse(enumType, n)));              
-            return res;
+            return Enum.GetNames(enumType).ToDictionary(n => n, n => Convert.ToInt32(Enum.Parse(enumType, n)));
         }       
 
         public static string GetDescription(this Enum tenum) {

@@ -47,13 +47,11 @@ namespace draterex.utils.objects
         /// </summary>
         public static T FromXmlPathToObject<T>(this string filePath)
         {
-            Type typeOf = typeof(T);
-            XmlSerializer serializer = new XmlSerializer(typeOf);
+            XmlSerializer serializer = new XmlSerializer(typeof(T));
 
             using (StreamReader reader = new StreamReader(filePath))
             {
-                T result = (T)serializer.Deserialize(reader);
-                return result;
+                return (T)serializer.Deserialize(reader);
             }
         }
 
