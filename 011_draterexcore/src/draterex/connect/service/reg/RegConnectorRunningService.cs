@@ -1,3 +1,4 @@
+using draterex.connect.constants;
 using draterex.core.services.logging;
 using draterex.infra.services.reg;
 
@@ -8,7 +9,7 @@ namespace draterex.connect.service.reg
         public static bool IsConnectorRunning()
         {
             Log.Debug("Checking for running connector...", nameof(IsConnectorRunning));
-            if (RegLandera.GetValueInt("ConnectStatus") == 1)
+            if (RegLandera.GetValueInt(ConstReg.VALUE_CONNECT_STATUS) == 1)
             {
                 Log.Debug("Connect is already running...", nameof(IsConnectorRunning));
                 return true;
