@@ -9,7 +9,7 @@ namespace draterex.core.controls
 
         public DpButtonPrimary()
         {
-            this.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
+            this.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.AutoSize = true;
             this.BackColor = Color.FromArgb(0, 120, 212);
             this.Cursor = Cursors.Hand;
@@ -17,7 +17,7 @@ namespace draterex.core.controls
             this.FlatAppearance.BorderColor = Color.FromArgb(0, 120, 212);
             this.FlatAppearance.MouseDownBackColor = Color.FromArgb(0, 90, 158);
             this.FlatAppearance.MouseOverBackColor = Color.FromArgb(16, 110, 190);
-            this.Font = new Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.ForeColor = Color.White;
             this.MinimumSize = new System.Drawing.Size(85, 30);
             this.UseVisualStyleBackColor = false;

@@ -7,7 +7,7 @@ namespace draterex.core.controls
     {
         public DpButtonSecondary()
         {
-            this.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
+            this.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.AutoSize = false;
             this.BackColor = Color.WhiteSmoke;
             this.CausesValidation = false;
@@ -16,7 +16,7 @@ namespace draterex.core.controls
             this.FlatAppearance.MouseDownBackColor = Color.FromArgb(237, 235, 233);
             this.FlatAppearance.MouseOverBackColor = Color.FromArgb(243, 242, 241);
             this.FlatStyle = FlatStyle.Flat;
-            this.Font = new Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.ForeColor = Color.FromArgb(50, 49, 48);
             this.Location = new System.Drawing.Point(162, 109);
             this.Name = "Button";
