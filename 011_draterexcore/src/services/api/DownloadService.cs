@@ -72,11 +72,11 @@ namespace draterex.core.services.api
                 }
                 webClient.DownloadFileAsync(new Uri(fileDownloadUrl), fileTargetPath);
             }
-            catch (Exception ax)
+            catch (Exception ex)
             {
-                Log.Error(ax);
+                Log.Error(ex);
                 CleanUp(true);
-                tcs.TrySetException(ax);
+                tcs.TrySetException(ex);
             }
         }
 

@@ -12,24 +12,24 @@ namespace draterex.core.services.reg
         /// <returns>Returns a Dictionary of value names and their values</returns>
         public static Dictionary<string, object> GetKeyValues()
         {
-            string _keyName = Assembly.GetCallingAssembly().GetAssemblyName();
-            return ReadValues(_keyName);
+            string keyPath = Assembly.GetCallingAssembly().GetAssemblyName();
+            return ReadValues(keyPath);
         }
 
         private static Dictionary<string, object> ReadValues(string keyPath)
         {
             Dictionary<string, object> myResults = new Dictionary<string, object>();
-            using (Microsoft.Win32.RegistryKey sk1 = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyPath))
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyPath))
             {
-                if (sk1 != null)
+                if (key != null)
                 {
-                    var valueNames = sk1.GetValueNames();
+                    var valueNames = key.GetValueNames();
                     foreach (var valueName in valueNames)
                     {
-                        var value = sk1.GetValue(valueName);
+                        var value = key.GetValue(valueName);
                         myResults.Add(valueName, value);
                     }
-                    sk1.Close();
+                    key.Close();
                 }
             }
             return myResults;
@@ -40,17 +40,17 @@ namespace draterex.core.services.reg
             string keyPath = GetAssemblyKeyPath(Assembly.GetCallingAssembly());
 
             Dictionary<string, Dictionary<string, object>> myResults = new Dictionary<string, Dictionary<string, object>>();
-            using (Microsoft.Win32.RegistryKey sk1 = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyPath))
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyPath))
             {
-                if (sk1 != null)
+                if (key != null)
                 {
-                    var skNames = sk1.GetSubKeyNames();
+                    var skNames = key.GetSubKeyNames();
                     foreach (var skName in skNames)
                     {
                         var skPath = keyPath + @"\" + skName;
                         myResults.Add(skName, ReadValues(skPath));
                     }
-                    sk1.Close();
+                    key.Close();
                 }
             }
             return myResults;
