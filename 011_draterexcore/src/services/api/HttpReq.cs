@@ -125,8 +125,7 @@ namespace draterex.core.services.api
         internal static string EncodeCredentials(Credentials credentials)
         {
             var merged = credentials.UserName + ":" + credentials.Password;
-            var base64 = Convert.ToBase64String(Encoding.UTF8.GetBytes(merged));
-            return base64;
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(merged));
         }
 
         internal static string ReadResponseFromError(WebException error)

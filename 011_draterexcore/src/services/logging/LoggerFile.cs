@@ -96,8 +96,7 @@ namespace draterex.core.services.logging
             }
             else
             {
-                string msg = "empty log message call";
-                Write(msg, LogLevel.ERROR);
+                Write("empty log message call", LogLevel.ERROR);
             }
         }
 
