@@ -40,7 +40,7 @@ namespace draterex.core.services.logging
         }
 
         [Conditional("DEBUG")]
-        public static void Debug2(params object[] values)
+        public static void DebugValues(params object[] values)
         {
             logger.Write(String.Join(", ", values), LogLevel.DEBUG);
         }
