@@ -19,22 +19,22 @@ namespace draterex.utils.network
                 }
 
                 var assembly = typeof(SmtpClient).Assembly;
-                var _mailWriterType = assembly.GetType("System.Net.Mail.MailWriter");
-                var _mailWriterContructor = _mailWriterType.GetConstructor(
+                var mailWriterType = assembly.GetType("System.Net.Mail.MailWriter");
+                var mailWriterConstructor = mailWriterType.GetConstructor(
                     BindingFlags.Instance | BindingFlags.NonPublic, 
                     null, 
                     new[] { typeof(Stream) }, 
                     null);
-                var _mailWriter = _mailWriterContructor.Invoke(new object[] { filestream });
+                var mailWriter = mailWriterConstructor.Invoke(new object[] { filestream });
                 var sendMethod = typeof(MailMessage).GetMethod("Send", BindingFlags.Instance | BindingFlags.NonPublic);
                 sendMethod.Invoke(
                     message,
                     BindingFlags.Instance | BindingFlags.NonPublic,
                     null,
-                    new[] { _mailWriter, true, true },
+                    new[] { mailWriter, true, true },
                     null);
-                    var closeMethod = _mailWriter.GetType().GetMethod("Close", BindingFlags.Instance | BindingFlags.NonPublic);
-                closeMethod.Invoke(_mailWriter,
+                var closeMethod = mailWriter.GetType().GetMethod("Close", BindingFlags.Instance | BindingFlags.NonPublic);
+                closeMethod.Invoke(mailWriter,
                     BindingFlags.Instance | BindingFlags.NonPublic,
                     null,
                     new object[] { },
