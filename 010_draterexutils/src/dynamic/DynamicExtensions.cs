@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Xml.Serialization;
 using draterex.utils.text;
 
-namespace draterex.utils.@dynamic {
+namespace draterex.utils.dynamic {
     /// <summary>
     /// Reflection helpers for attributes, descriptions and copying properties.
     /// </summary>
@@ -27,8 +27,7 @@ namespace draterex.utils.@dynamic {
         }
 
         public static TypeCode GetTypeCode(Type type) {
-            var typeCode = Type.GetTypeCode(type);
-            return typeCode;
+            return Type.GetTypeCode(type);
         }
 
         
